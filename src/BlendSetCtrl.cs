@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using BelneLia.Common.Library;
 
 using BelneLia.Ethylene.Common;
-using BelneLia.Ethylene.Common.Units;
+using static BelneLia.Ethylene.Common.Units;
 using BelneLia.Ethylene.Common.UI;
 using BelneLia.Ethylene.Config.Properties;
 using BelneLia.Ethylene.Database;

@@ -10,7 +10,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using BelneLia.Ethylene.Config.Properties;
-using BelneLia.Ethylene.Common.ECSupport;
+using static BelneLia.Ethylene.Common.ECSupport;
 
 namespace BelneLia.Ethylene.Config
 {

@@ -9,7 +9,6 @@ using System.Xml;
 using BelneLia.Ethylene.Config.Properties;
 using BelneLia.Common.Library;
 using SysGlobalization = System.Globalization;
-using BelneLia.Common.Library.Plotting;
 
 namespace BelneLia.Ethylene.Config
 {

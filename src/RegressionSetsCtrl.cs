@@ -13,7 +13,6 @@ using BelneLia.Ethylene.Common;
 using BelneLia.Ethylene.Config.Properties;
 using BelneLia.Ethylene.Database;
 using BelneLia.Ethylene.Furnace;
-using ATMaths1.MathsMatrix;
 
 
 namespace BelneLia.Ethylene.Config

@@ -12,7 +12,7 @@ using BelneLia.Common.Library;
 using BelneLia.Ethylene.Common;
 using BelneLia.Ethylene.Database;
 using BelneLia.Ethylene.Furnace;
-using BelneLia.Ethylene.Common.ECSupport;
+using static BelneLia.Ethylene.Common.ECSupport;
 
 using BelneLia.Ethylene.Config.Properties;
 
