@@ -858,7 +858,7 @@ namespace BelneLia.Ethylene.Config
         {
             // Row alternation is turned off so the shading runs down every other header column
             // instead, starting at column 4.
-            this.dgvConnections.AlternatingRowsDefaultCellStyle = null;
+            this.dgvConnections.AlternatingRowsDefaultCellStyle = new DataGridViewCellStyle();
             for (int i = 4; i < this.dgvConnections.ColumnCount; i += 2)
             {
                 this.dgvConnections.Columns[i].DefaultCellStyle = this._alternateStyle.Clone();

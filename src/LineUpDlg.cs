@@ -408,7 +408,7 @@ namespace BelneLia.Ethylene.Config
 			if(LineUpType.FeedAllocation == lineUpType)
 			{
 				// Remove any cell patterns
-				dgvConfiguration.AlternatingRowsDefaultCellStyle = null;
+				dgvConfiguration.AlternatingRowsDefaultCellStyle = new DataGridViewCellStyle();
 
 
 				// Stripe columns and add a totals row

@@ -2,6 +2,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BelneLia.Ethylene.Config.Tests
 {
     public class StartTests

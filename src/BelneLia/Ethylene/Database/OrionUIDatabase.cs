@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using BelneLia.Ethylene.Common;
+
+namespace BelneLia.Ethylene.Database
+{
+    /// <summary>
+    /// Moves the objects the screens edit between the database and the ECSupport lists: uploads
+    /// store them, downloads put them into the lists.
+    /// </summary>
+    public class OrionUIDatabase
+    {
+        #region Fields
+
+        private OrionDatabase _db;
+
+        #endregion
+
+        #region Connection
+
+        /// <summary>
+        /// Uses the database for the uploads and downloads that follow.
+        /// </summary>
+        public void Connect(OrionDatabase db)
+        {
+            _db = db;
+        }
+
+        private OrionDatabase Db
+        {
+            get
+            {
+                if (_db == null || !_db.IsConnected)
+                {
+                    throw new InvalidOperationException("The database is not connected.");
+                }
+                return _db;
+            }
+        }
+
+        #endregion
+
+        #region Download
+
+        /// <summary>
+        /// Loads the configuration kept in the database into the ECSupport lists, replacing what they
+        /// held: the feedstock types, the furnace types (with their simulation cases and regression
+        /// sets) and the furnace banks. The start calls this after connecting.
+        /// </summary>
+        public void DownloadConfiguration()
+        {
+            // Both type lists are emptied first, so no type read links to one of the old lists.
+            ECSupport.FurnaceTypeList.Clear();
+            ECSupport.FeedstockTypeList.Clear();
+            DownloadFeedstockTypes();
+            DownloadFurnaceTypes();
+            DownloadFurnaceBanks();
+        }
+
+        /// <summary>
+        /// Reads the stored feedstock types into ECSupport, each replacing the feedstocks of a listed
+        /// type of its name.
+        /// </summary>
+        private void DownloadFeedstockTypes()
+        {
+            List<string> types = Db.GetFeedstockTypeXml();
+            foreach (string xml in types)
+            {
+                using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
+                {
+                    ECSupport.ReadFeedstocks(reader, true, (FurnaceType)null);
+                }
+            }
+            DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Loaded {0} feedstock types from the database.", types.Count));
+        }
+
+        /// <summary>
+        /// Reads the stored furnace types into ECSupport (each replacing a listed type of its name),
+        /// each with its simulation cases and regression sets, their database ids, regressions and
+        /// regression status.
+        /// </summary>
+        private void DownloadFurnaceTypes()
+        {
+            List<KeyValuePair<int, string>> types = Db.GetFurnaceTypes();
+            foreach (KeyValuePair<int, string> type in types)
+            {
+                XElement furnaceType = XElement.Parse(type.Value);
+                furnaceType.SetAttributeValue("dbSeq", type.Key);
+                XElement cases = new XElement("simulationCases");
+                foreach (KeyValuePair<int, string> simulationCase in Db.GetSimulationCases(type.Key))
+                {
+                    cases.Add(XElement.Parse(simulationCase.Value));
+                }
+                XElement sets = new XElement("regressionSets");
+                foreach (KeyValuePair<int, string> set in Db.GetRegressionSets(type.Key))
+                {
+                    XElement regressionSet = XElement.Parse(set.Value);
+                    regressionSet.SetAttributeValue("dbSeq", set.Key);
+                    regressionSet.SetAttributeValue("status", Db.GetRegressionSetStatus(set.Key).ToString());
+                    sets.Add(regressionSet);
+                }
+                furnaceType.Add(cases, sets);
+
+                FurnaceType loaded;
+                using (XmlReader reader = furnaceType.CreateReader())
+                {
+                    loaded = FurnaceType.ReadFromXml(reader);
+                }
+                loaded.DBSeq = type.Key;
+                foreach (XElement regressionSet in sets.Elements())
+                {
+                    RegressionDataSet set = loaded.GetRegressionSetByName((string)regressionSet.Attribute("name"));
+                    set.DBSeq = (int)regressionSet.Attribute("dbSeq");
+                    XmlDocument correlations = Db.GetCorrelationXmlDocument(set.DBSeq);
+                    set.CorrelationsXml = correlations == null ? null : correlations.OuterXml;
+                }
+                if (!ECSupport.FurnaceTypeList.Contains(loaded))
+                {
+                    ECSupport.FurnaceTypeList.Add(loaded);
+                }
+            }
+            DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Loaded {0} furnace types from the database.", types.Count));
+        }
+
+        /// <summary>
+        /// Replaces the furnace banks of ECSupport with those stored.
+        /// </summary>
+        public void DownloadFurnaceBanks()
+        {
+            List<string> banks = Db.GetFurnaceBankXml();
+            ECSupport.FurnaceBankList.Clear();
+            foreach (string xml in banks)
+            {
+                using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
+                {
+                    ECSupport.FurnaceBankList.Add(FurnaceBank.ReadFromXml(reader));
+                }
+            }
+            DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Loaded {0} furnace banks from the database.", banks.Count));
+        }
+
+        /// <summary>
+        /// Reads the component lumping stored as global information "Component lumping", if any.
+        /// </summary>
+        public void DownloadComponentLumping()
+        {
+            string xml = Db.GetGlobalInfo("Component lumping");
+            if (!String.IsNullOrEmpty(xml))
+            {
+                using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
+                {
+                    ComponentList.ReadLumpingFromXml(reader);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gives the case the simulation results stored for it, if any.
+        /// </summary>
+        public void DownloadSimulationResults(SimulationCase simulationCase)
+        {
+            string xml = Db.GetSimulationResultsXml(simulationCase.FurnaceType.Name, simulationCase.Name);
+            if (xml != null)
+            {
+                using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
+                {
+                    simulationCase.ReadSimulationSetFromStream(stream);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Upload
+
+        /// <summary>
+        /// Stores the feedstock type with its feedstocks.
+        /// </summary>
+        public void UploadFeedstockType(FeedstockType feedstockType)
+        {
+            DBProgressDialog.IncrementProgressDialog(feedstockType.Name);
+            Db.SaveFeedstockType(feedstockType.Name, feedstockType.Description, ToXml(feedstockType.WriteToXml).ToString());
+            DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Uploaded feedstock type {0}.", feedstockType.Name));
+        }
+
+        /// <summary>
+        /// Stores every feedstock type of ECSupport.
+        /// </summary>
+        public void UploadFeedstockTypes()
+        {
+            foreach (FeedstockType feedstockType in ECSupport.FeedstockTypeList)
+            {
+                UploadFeedstockType(feedstockType);
+            }
+        }
+
+        /// <summary>
+        /// Stores the furnace type, its simulation cases and its regression sets (removing those the
+        /// type no longer has, and those marked for delete), and gives the type and its sets their
+        /// database ids.
+        /// </summary>
+        public void UploadFurnaceType(FurnaceType furnaceType)
+        {
+            DBProgressDialog.IncrementProgressDialog(furnaceType.Name);
+            Db.InTransaction(delegate
+            {
+                XElement element = ToXml(furnaceType.WriteToXml);
+                XElement cases = element.Element("simulationCases");
+                XElement sets = element.Element("regressionSets");
+                if (cases != null)
+                {
+                    cases.Remove();
+                }
+                if (sets != null)
+                {
+                    sets.Remove();
+                }
+                element.SetAttributeValue("dbSeq", null);
+                int id = Db.SaveFurnaceType(furnaceType.Name, furnaceType.Description, furnaceType.SpyroId, element.ToString());
+                furnaceType.DBSeq = id;
+
+                List<KeyValuePair<string, string>> caseRows = new List<KeyValuePair<string, string>>();
+                if (cases != null)
+                {
+                    foreach (XElement simulationCase in cases.Elements("simulationCase"))
+                    {
+                        caseRows.Add(new KeyValuePair<string, string>((string)simulationCase.Attribute("name"), simulationCase.ToString()));
+                    }
+                }
+                Db.SaveSimulationCases(id, caseRows);
+                SaveRegressionSets(furnaceType, sets);
+            });
+            DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Uploaded furnace type {0}.", furnaceType.Name));
+        }
+
+        /// <summary>
+        /// Stores every furnace type of ECSupport.
+        /// </summary>
+        public void UploadFurnaceTypes()
+        {
+            foreach (FurnaceType furnaceType in ECSupport.FurnaceTypeList)
+            {
+                UploadFurnaceType(furnaceType);
+            }
+        }
+
+        /// <summary>
+        /// Commits the furnace type's regression sets (weights, screening, status): sets marked for
+        /// delete are removed from the database and from the type. The furnace type is stored
+        /// first when the database does not hold it yet.
+        /// </summary>
+        public void UploadRegressionSets(FurnaceType furnaceType)
+        {
+            if (!Db.GetFurnaceTypeIdFromName(furnaceType.Name).HasValue)
+            {
+                UploadFurnaceType(furnaceType);
+                return;
+            }
+            DBProgressDialog.IncrementProgressDialog(furnaceType.Name);
+            Db.InTransaction(delegate
+            {
+                furnaceType.DBSeq = Db.GetFurnaceTypeIdFromName(furnaceType.Name).Value;
+                SaveRegressionSets(furnaceType, ToXml(furnaceType.WriteToXml).Element("regressionSets"));
+            });
+            DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Committed the regression sets of {0}.", furnaceType.Name));
+        }
+
+        /// <summary>
+        /// Stores the regression set elements of the furnace type's XML and removes the stored sets
+        /// it no longer has; sets marked for delete leave the database and the furnace type.
+        /// </summary>
+        private void SaveRegressionSets(FurnaceType furnaceType, XElement sets)
+        {
+            foreach (RegressionDataSet marked in furnaceType.RegressionSets.Where(s => s.MarkedForDelete).ToList())
+            {
+                furnaceType.RegressionSets.Remove(marked);
+            }
+            List<string> keep = new List<string>();
+            if (sets != null)
+            {
+                foreach (XElement set in sets.Elements("regressionSet"))
+                {
+                    string name = (string)set.Attribute("name");
+                    RegressionDataSet regressionSet = furnaceType.GetRegressionSetByName(name);
+                    if (regressionSet == null || regressionSet.MarkedForDelete)
+                    {
+                        continue;
+                    }
+                    // The id, status and regression have their own columns and tables.
+                    set.SetAttributeValue("dbSeq", null);
+                    set.SetAttributeValue("status", null);
+                    set.SetElementValue("correlations", null);
+                    keep.Add(name);
+                    regressionSet.DBSeq = Db.SaveRegressionSet(furnaceType.DBSeq, name, (string)set.Attribute("description"),
+                        (string)set.Attribute("simulationCase"), regressionSet.Status.ToString(), set.ToString());
+                }
+            }
+            Db.DeleteOtherRegressionSets(furnaceType.DBSeq, keep);
+        }
+
+        /// <summary>
+        /// The element an object's XML write method produces.
+        /// </summary>
+        private static XElement ToXml(Action<XmlWriter> write)
+        {
+            XDocument doc = new XDocument();
+            using (XmlWriter writer = doc.CreateWriter())
+            {
+                write(writer);
+            }
+            return doc.Root;
+        }
+
+        #endregion
+    }
+}

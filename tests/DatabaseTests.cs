@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using BelneLia.Ethylene.Common;
+using BelneLia.Ethylene.Database;
+using Npgsql;
+using Xunit;
+
+namespace BelneLia.Ethylene.Config.Tests
+{
+    /// <summary>
+    /// The database layer against the PostgreSQL server named in the program's App.config ("OrionDB").
+    /// </summary>
+    public class DatabaseTests
+    {
+        private static string NewId()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        private static OrionDatabase Connected()
+        {
+            OrionDatabase db = new OrionDatabase();
+            Assert.True(db.Connect(), "the test database is not reachable");
+            return db;
+        }
+
+        private static string ConfiguredConnectionString()
+        {
+            return System.Configuration.ConfigurationManager
+                .OpenExeConfiguration(typeof(OrionDatabase).Assembly.Location)
+                .ConnectionStrings.ConnectionStrings[OrionDatabase.ConnectionStringName].ConnectionString;
+        }
+
+        private static OrionUIDatabase UI(OrionDatabase db)
+        {
+            OrionUIDatabase ui = new OrionUIDatabase();
+            ui.Connect(db);
+            return ui;
+        }
+
+        private static string Xml(Action<XmlWriter> write)
+        {
+            StringBuilder sb = new StringBuilder();
+            using (XmlWriter writer = XmlWriter.Create(sb))
+            {
+                write(writer);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// A feedstock type with one feedstock and a furnace type processing it, with a case and a
+        /// weighted regression set, in the ECSupport lists.
+        /// </summary>
+        private static FurnaceType MakeTypes(out FeedstockType feedstockType)
+        {
+            string id = NewId();
+            feedstockType = new FeedstockType("DbNaphtha " + id);
+            feedstockType.Description = "light naphtha";
+            SRFeedstock feedstock = new SRFeedstock();
+            feedstock.Name = "N1 " + id;
+            feedstock.PinaAnalysis.SetComposition(30, 30, 25, 15);
+            feedstock.PinaAnalysis.Density = 0.72;
+            feedstockType.AddFeedstock(feedstock);
+            ECSupport.FeedstockTypeList.Add(feedstockType);
+
+            FurnaceType furnaceType = new FurnaceType();
+            furnaceType.Name = "DbF1 " + id;
+            furnaceType.Description = "cracker";
+            furnaceType.NumberOfCoils = 4;
+            furnaceType.AddFeedstockType(feedstockType);
+            ECSupport.FurnaceTypeList.Add(furnaceType);
+            SimulationCase simulationCase = furnaceType.NewSimulationCase();
+            simulationCase.Name = "Case " + id;
+            RegressionDataSet set = furnaceType.NewRegressionSet("Base");
+            set.SimulationCase = simulationCase;
+            set.SetWeights(feedstockType.Name, feedstock.Name, 1, 2);
+            return furnaceType;
+        }
+
+        [Fact]
+        public void UploadedTypesComeBackAfterRestart()
+        {
+            FeedstockType feedstockType;
+            FurnaceType furnaceType = MakeTypes(out feedstockType);
+            OrionUIDatabase ui = UI(Connected());
+            ui.UploadFeedstockType(feedstockType);
+            ui.UploadFurnaceType(furnaceType);
+            Assert.True(furnaceType.DBSeq > 0);
+            string feedstockXml = Xml(feedstockType.WriteToXml);
+            string furnaceXml = Xml(furnaceType.WriteToXml);
+            // Banks come from another part of the larger program: they are put in the table directly.
+            string bankName = "DbBank " + furnaceType.DBSeq;
+            using (NpgsqlConnection connection = new NpgsqlConnection(ConfiguredConnectionString()))
+            using (NpgsqlCommand insert = new NpgsqlCommand("INSERT INTO furnace_bank (name, description, xml) VALUES (@name, 'd', @xml)", connection))
+            {
+                connection.Open();
+                insert.Parameters.AddWithValue("name", bankName);
+                insert.Parameters.AddWithValue("xml", "<furnaceBank name=\"" + bankName + "\" description=\"d\"><feedHeaders><feedHeader name=\"H1\" description=\"\"/></feedHeaders></furnaceBank>");
+                insert.ExecuteNonQuery();
+            }
+
+            // A fresh connection and load, as the program's start does.
+            UI(Connected()).DownloadConfiguration();
+
+            FeedstockType loadedFeedstockType = ECSupport.GetFeedstockTypeByName(feedstockType.Name);
+            FurnaceType loadedFurnaceType = ECSupport.GetFurnaceTypeByDBSeq(furnaceType.DBSeq);
+            Assert.NotSame(feedstockType, loadedFeedstockType);
+            Assert.Equal(feedstockXml, Xml(loadedFeedstockType.WriteToXml));
+            Assert.Equal(furnaceXml, Xml(loadedFurnaceType.WriteToXml));
+            Assert.Same(loadedFeedstockType, loadedFurnaceType.FeedstockTypes.Single());
+            Assert.Equal("H1", ECSupport.FurnaceBankList.Single(b => b.Name == bankName).FeedHeaders.Single().Name);
+        }
+
+        [Fact]
+        public void RegressionStatusFollowsWeightsAndSimulations()
+        {
+            FeedstockType feedstockType;
+            FurnaceType furnaceType = MakeTypes(out feedstockType);
+            OrionDatabase db = Connected();
+            OrionUIDatabase ui = UI(db);
+            ui.UploadFurnaceType(furnaceType);
+            RegressionDataSet set = furnaceType.RegressionSets[0];
+            Assert.Equal(RegressionSetStatus.NoRegressions, db.GetRegressionSetStatus(set.DBSeq));
+            Assert.Equal(RegressionSetStatus.IndexError, db.GetRegressionSetStatus(-1));
+
+            string file = Path.Combine(Path.GetTempPath(), "db-" + furnaceType.DBSeq + ".regression.xml");
+            File.WriteAllText(file, "<regression furnaceType=\"" + furnaceType.Name + "\" regressionSet=\"Base\"><correlations/>" +
+                "<simulations><run feedstockType=\"T\" feedstock=\"N1\" index=\"1\"><in name=\"FLOWR\" value=\"3.5\"/>" +
+                "<out name=\"C2H4\" value=\"28.1\"/></run></simulations></regression>");
+            Assert.True(db.ImportRegression(new List<string> { file }));
+            Assert.False(db.ImportRegression(new List<string> { file + ".missing" }));
+            Assert.Equal(RegressionSetStatus.Regressed, db.GetRegressionSetStatus(set.DBSeq));
+            Assert.Contains("28.1", set.CorrelationsXml);
+
+            // Plot data: inputs then outputs, one column per run; what a run lacks is NaN.
+            List<FurnaceSimulationInfo> runs = new List<FurnaceSimulationInfo>();
+            double[,] data = db.ReadSimulationData(set.DBSeq, new List<string> { "FLOWR", "STEAM" }, new List<string> { "C2H4" }, runs);
+            Assert.Equal(new[] { 3.5, double.NaN, 28.1 }, new[] { data[0, 0], data[1, 0], data[2, 0] });
+            Assert.Equal(furnaceType.Name, runs.Single().Item(0));
+
+            // Uploading unchanged weights keeps the regression current; changed weights outdate it.
+            ui.UploadRegressionSets(furnaceType);
+            Assert.Equal(RegressionSetStatus.Regressed, db.GetRegressionSetStatus(set.DBSeq));
+            set.SetWeights(feedstockType.Name, feedstockType.Feedstocks[0].Name, 1, 5);
+            ui.UploadRegressionSets(furnaceType);
+            Assert.Equal(RegressionSetStatus.RegressionOutOfDate, db.GetRegressionSetStatus(set.DBSeq));
+
+            // Committed simulation results (RunSimulationDlg) outdate the regression and download again.
+            SimulationCase simulationCase = set.SimulationCase;
+            string results = "<simulationResults furnaceType=\"" + furnaceType.Name + "\" simulationCase=\"" + simulationCase.Name +
+                "\"><feedstock feedstockName=\"N1\" feedstockType=\"T\"><spyroRun result=\"OK\" resultTxt=\"Converged\">" +
+                "<inputs><operating FLOWR=\"3.5\"/></inputs><outputs><yields C2H4=\"28.1\"/></outputs></spyroRun></feedstock></simulationResults>";
+            simulationCase.ReadSimulationSetFromStream(new MemoryStream(Encoding.UTF8.GetBytes(results)));
+            db.ImportSimulation(simulationCase);
+            Assert.Equal(RegressionSetStatus.SimulationsOutOfDate, db.GetRegressionSetStatus(set.DBSeq));
+            SimulationCase downloaded = new SimulationCase(furnaceType);
+            downloaded.Name = simulationCase.Name;
+            ui.DownloadSimulationResults(downloaded);
+            Assert.Equal(Xml(simulationCase.WriteSimulationResultsToXml), Xml(downloaded.WriteSimulationResultsToXml));
+
+            // A set marked for delete leaves the database and the furnace type on commit.
+            set.MarkedForDelete = true;
+            ui.UploadRegressionSets(furnaceType);
+            Assert.Empty(furnaceType.RegressionSets);
+            Assert.Null(db.GetRegressionSetIdFromName(furnaceType.DBSeq, "Base"));
+        }
+
+        [Fact]
+        public void GlobalInformationAndLumpingRoundTrip()
+        {
+            string key = "DbTest " + NewId();
+            OrionDatabase db = Connected();
+            Assert.Null(db.GetGlobalInfo(key));
+            db.SetGlobalInfo(key, "first");
+            db.SetGlobalInfo(key, "second");
+            Assert.Equal("second", Connected().GetGlobalInfo(key));
+
+            // The lumping as ComponentLumpingCtrl uploads it comes back through DownloadComponentLumping.
+            string lumpName = "L" + NewId().Substring(0, 3);
+            db.SetGlobalInfo("Component lumping",
+                "<ComponentLumping><Lump name=\"" + lumpName + "\" description=\"d\"><Component name=\"C2H6\" fraction=\"1\"/></Lump></ComponentLumping>");
+            UI(Connected()).DownloadComponentLumping();
+            Assert.NotNull(ComponentList.LumpingList.GetComponentByName(lumpName));
+        }
+
+        [Fact]
+        public void OneProgressDialogAtATime()
+        {
+            DBProgressDialog first = DBProgressDialog.ShowDBProgressDialog((System.Windows.Forms.IWin32Window)null, "loading");
+            Assert.Same(first, DBProgressDialog.ShowDBProgressDialog(null, "still loading"));
+            first.CanCancel = true;
+            Assert.False(first.Canceled);
+            DBProgressDialog.CloseProgressDialog();
+            DBProgressDialog.IncrementProgressDialog("after close: nothing shown");
+            using (DBProgressDialog second = DBProgressDialog.ShowDBProgressDialog(null))
+            {
+                Assert.NotSame(first, second);
+            }
+            DBProgressDialog.CloseProgressDialog();
+        }
+
+        [Fact]
+        public void StartWithoutServerStaysUnconnected()
+        {
+            NpgsqlConnectionStringBuilder closedPort = new NpgsqlConnectionStringBuilder(ConfiguredConnectionString());
+            closedPort.Port = 1;
+            OrionDatabase db = new OrionDatabase();
+            Assert.False(db.Connect(closedPort.ConnectionString));
+            Assert.False(db.IsConnected);
+        }
+    }
+}

@@ -1,0 +1,408 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using BelneLia.Ethylene.Common;
+using BelneLia.Ethylene.Common.UI;
+using BelneLia.Ethylene.Furnace;
+using BelneLia.ProcessTools.Rules;
+using Xunit;
+
+namespace BelneLia.Ethylene.Config.Tests
+{
+    /// <summary>
+    /// Simulations tab, case editor, blends, running cases and PerturbPINA (jobs SI, BL, PP).
+    /// </summary>
+    public class SimulationTests
+    {
+        private static int _count;
+
+        /// <summary>
+        /// The simulator counts as configured once its file exists (GS1 would point at it).
+        /// </summary>
+        static SimulationTests()
+        {
+            if (!File.Exists(ECSupport.SpyroSourceDllName))
+            {
+                string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "simtests")).FullName;
+                ECSupport.SpyroSourceDllName = Path.Combine(dir, Path.GetFileName(ECSupport.SpyroSourceDllName));
+                File.WriteAllText(ECSupport.SpyroSourceDllName, "");
+            }
+        }
+
+        #region Helpers
+
+        /// <summary>
+        /// A furnace type with two feedstock types of two feedstocks each (ethane/propane mixes)
+        /// and one case varying FLOWR and STEAM over three steps each: 4 feeds x 16 points.
+        /// </summary>
+        private static SimulationCase NewCase()
+        {
+            int n = ++_count;
+            FurnaceType ft = new FurnaceType();
+            ft.Name = "SimF" + n;
+            ft.SpyroId = 1;
+            ft.NumberOfCoils = 4;
+            ft.MinFlowrate = 15000;
+            ft.MaxFlowrate = 30000;
+            ft.MinSteamHC = 0.3;
+            ft.MaxSteamHC = 0.8;
+            ft.MinOutletPressure = 1.5;
+            ft.MaxOutletPressure = 2.5;
+            ft.DefaultCITemp = 870;
+            double[] ethane = { 90, 70, 30, 10 };
+            for (int t = 0; t < 2; t++)
+            {
+                FeedstockType type = new FeedstockType("SimT" + n + "_" + t);
+                for (int i = 0; i < 2; i++)
+                {
+                    SRFeedstock feed = new SRFeedstock();
+                    feed.Name = "SimN" + n + "_" + (2 * t + i);
+                    feed.CharacterisationType = CharacterisationType.Full;
+                    feed.FullAnalysis.SetFraction("C2H6", ethane[2 * t + i]);
+                    feed.FullAnalysis.SetFraction("C3H8", 100 - ethane[2 * t + i]);
+                    type.AddFeedstock(feed);
+                }
+                ECSupport.FeedstockTypeList.Add(type);
+                ft.AddFeedstockType(type);
+            }
+            SimulationCase sc = ft.NewSimulationCase();
+            sc.Name = "Case 1";
+            foreach (SimulationParam p in sc.SimulationParameters)
+            {
+                p.FullFactorial = p.Key == "FLOWR" || p.Key == "STEAM";
+                p.NumberSteps = 3;
+            }
+            return sc;
+        }
+
+        private static object Get(object o, string field)
+        {
+            return o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            Call(o, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// While a modal loop runs, hands each newly opened form to act once.
+        /// </summary>
+        private static Timer WhenShown(Action<Form> act)
+        {
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.Visible && seen.Add(form))
+                    {
+                        // Run after this tick returns, so a nested modal loop does not stall the timer.
+                        form.BeginInvoke(act, form);
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        #endregion
+
+        [Theory]
+        [InlineData(BlendModel.IndividualBlends, 5 * 16)]
+        [InlineData(BlendModel.GlobalBlends, (4 + 3) * 16)]
+        public void CaseListCountsRunsPerBlendModel(BlendModel model, int runs)
+        {
+            SimulationCase sc = NewCase();
+            string first = sc.FurnaceType.FeedstockTypes[0].Feedstocks[0].Name;
+            sc.FeedstockBlends.BlendModel = model;
+            sc.FeedstockBlends.SetBlendValue(first, 0, 10, BlendSource.InputBlendValue);
+            using (SimulationListCtrl list = new SimulationListCtrl())
+            {
+                list.FurnaceType = sc.FurnaceType;
+                Assert.Contains(runs.ToString(), Find<Label>(list, "lSimulate").Text);
+                Assert.True(Find<Button>(list, "bRun").Enabled);
+            }
+        }
+
+        [Fact]
+        public void CaseCopiesUnderNewNameAndDeletes()
+        {
+            SimulationCase sc = NewCase();
+            using (SimulationListCtrl list = new SimulationListCtrl())
+            {
+                list.FurnaceType = sc.FurnaceType;
+                Click(list, "bCopy_Click");
+                Assert.Equal(new[] { "Case 1", "Copy of Case 1" }, sc.FurnaceType.SimulationCases.Select(c => c.Name));
+                Assert.Equal(2, sc.FurnaceType.SimulationCases[1].SimulationParameters.Count(p => p.FullFactorial));
+                Click(list, "bDelete_Click");
+                Assert.Single(sc.FurnaceType.SimulationCases);
+            }
+        }
+
+        [Fact]
+        public void EditDialogEnablesOkAndCancelRestoresTheCase()
+        {
+            SimulationCase sc = NewCase();
+            bool okEnabled = false;
+            using (WhenShown(form =>
+            {
+                if (!form.Controls.OfType<SimulationDlgCtrl>().Any())
+                {
+                    form.Close();
+                    return;
+                }
+                okEnabled = ((Button)form.AcceptButton).Enabled;
+                Find<TextBox>(form, "tbDescription").Text = "edited";
+                sc.Description = "edited";
+                sc.SimulationParameters[0].NumberSteps = 7;
+                ((Button)form.CancelButton).PerformClick();
+            }))
+            {
+                SimulationEditDlg.ShowEditDlg(null, sc);
+            }
+            Assert.True(okEnabled);
+            Assert.NotEqual("edited", sc.Description);
+            Assert.Equal(3, sc.SimulationParameters[0].NumberSteps);
+        }
+
+        [Fact]
+        public void RunExportsResultsThatReadBackAndCancelStopsHalfway()
+        {
+            SimulationCase sc = NewCase();
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "simtests")).FullName, sc.FurnaceType.Name + ".SimulationResults.xml");
+            // The save dialog gets the file name; any message box (the cancelled run) is dismissed.
+            using (WhenShown(form =>
+            {
+                Button save = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                if (save == null)
+                {
+                    form.Close();
+                    return;
+                }
+                form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                save.PerformClick();
+            }))
+            using (RunSimulationDlg dlg = new RunSimulationDlg())
+            {
+                typeof(RunSimulationDlg).GetField("_simulationCase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dlg, sc);
+                Call(dlg, "RunSimulation");
+                Assert.True(sc.IsValidSimulation);
+                ((SaveFileDialog)Get(dlg, "sfdSimulationCase")).InitialDirectory = Path.GetDirectoryName(file);
+                dlg.SimCaseXmlStrm.Position = 0;
+                using (MemoryStream copy = new MemoryStream())
+                {
+                    dlg.SimCaseXmlStrm.WriteTo(copy);
+                    copy.Position = 0;
+                    sc.ReadSimulationSetFromStream(copy);
+                }
+                Assert.Equal(4, sc.SimulationResults.Count);
+                Click(dlg, "bExport_Click");
+                XmlDocument doc = new XmlDocument();
+                doc.Load(file);
+                Assert.Equal(4 * 16, doc.SelectNodes("/simulatedFurnaceType/simulationResults/feedstock/spyroRun[@result='OK']").Count);
+                Assert.NotNull(doc.SelectSingleNode("/simulatedFurnaceType/furnaceType/simulationCases/simulationCase[@name='Case 1']"));
+
+                // Cancel from within the progress callback.
+                using (Timer cancel = new Timer { Interval = 1 })
+                {
+                    cancel.Tick += (s, e) => Click(dlg, "bCancel_Click");
+                    cancel.Start();
+                    Call(dlg, "RunSimulation");
+                }
+                Assert.False(sc.IsValidSimulation);
+                Assert.False(Find<Button>(dlg, "bExport").Enabled);
+            }
+        }
+
+        [Fact]
+        public void AutoBlendCreatesTypeAndCrossTypeBlendsWithFillIns()
+        {
+            SimulationCase sc = NewCase();
+            sc.FillInLimit = 0.1;
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+                Click(blends, "bAutoBlend_Click");
+            }
+            FeedstockBlends fb = sc.FeedstockBlends;
+            Assert.Equal(4, fb.FeedstockNames.Count);
+            // Row 0 all feeds, rows 1-2 one type each, row 3 all feeds across types, then fill-ins.
+            Assert.True(fb.Blends.Count > 4);
+            Assert.Equal(BlendSource.PercentOfChargeToFurnace, fb.BlendSources[3]);
+            Assert.Contains(BlendSource.BasicFillIn, fb.BlendSources);
+        }
+
+        [Fact]
+        public void BlendModelSwitchesToGlobal()
+        {
+            SimulationCase sc = NewCase();
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+                Find<RadioButton>(blends, "rbGlobalBlends").Checked = true;
+                Click(blends, "BlendModelClick");
+            }
+            Assert.Equal(BlendModel.GlobalBlends, sc.FeedstockBlends.BlendModel);
+        }
+
+        [Fact]
+        public void BlendSetsGenerateBlendsAndEnableOk()
+        {
+            SimulationCase sc = NewCase();
+            for (int i = 0; i < 2; i++)
+            {
+                BlendSet set = new BlendSet();
+                sc.BlendSets.Add(set);
+                sc.InitialiseBlendSet(set);
+                set.Name = "BS" + i;
+            }
+            bool okEnabled = false;
+            DialogResult result;
+            using (WhenShown(form =>
+            {
+                if (!form.Controls.OfType<BlendSetCtrl>().Any())
+                {
+                    form.Close();
+                    return;
+                }
+                Click(form.Controls.OfType<BlendSetCtrl>().Single(), "bGenerate_Click");
+                okEnabled = ((Button)form.AcceptButton).Enabled;
+                ((Button)form.AcceptButton).PerformClick();
+            }))
+            {
+                result = BlendSetDlg.ShowForm(null, sc);
+            }
+            Assert.True(okEnabled);
+            Assert.Equal(DialogResult.OK, result);
+            Assert.All(sc.BlendSets, s => Assert.NotEmpty(s.Blends.Blends));
+        }
+
+        [Fact]
+        public void BlendSetFlowBelowFurnaceMinimumIsRefused()
+        {
+            SimulationCase sc = NewCase();
+            BlendSet set = new BlendSet();
+            sc.BlendSets.Add(set);
+            sc.InitialiseBlendSet(set);
+            set.Name = "BS";
+            double before = set.MinFlow;
+            using (BlendSetCtrl ctrl = new BlendSetCtrl())
+            {
+                ctrl.SimulationCase = sc;
+                Find<TextBox>(ctrl, "tbMinFlow").Text = (Units.MassFlowrate.Display.External(sc.FurnaceType.MinFlowrate) / 2).ToString();
+                System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+                Call(ctrl, "tbMinFlow_Validating", null, e);
+                Assert.True(e.Cancel);
+            }
+            Assert.Equal(before, set.MinFlow);
+        }
+
+        [Fact]
+        public void FillInPairsBridgeGapsWiderThanTheLimit()
+        {
+            ComponentDistributions data = new ComponentDistributions();
+            ComponentDistribution ethane = new ComponentDistribution();
+            ethane.Add("1", 90);
+            ethane.Add("2", 80);
+            ethane.Add("3", 10);
+            data.Add("C2H6", ethane);
+            List<string> indices = new List<string>();
+            List<string> other = new List<string>();
+            using (ComponentDistributionControl control = new ComponentDistributionControl())
+            {
+                control.SetDistributions(data);
+                control.FindRecommendedBlends(indices, other, 0.4);
+            }
+            // Gaps 70 and 10 of a spread of 80: only 3-2 exceeds 0.4 * 80.
+            Assert.Equal(new[] { "2" }, indices);
+            Assert.Equal(new[] { "3" }, other);
+        }
+
+        [Fact]
+        public void ControlFunctionEvaluatesThroughItsDelegates()
+        {
+            Dictionary<string, double> values = new Dictionary<string, double> { { "COTemp", 1100 }, { "HCRatio", 2 } };
+            Arithmetic function = new Arithmetic();
+            function.OnCheck = (object data, string name, int n, out object check) =>
+            {
+                check = name;
+                return n == 0 && values.ContainsKey(name);
+            };
+            function.OnValue = (object data, object check, object[] args, out object result) =>
+            {
+                result = values[(string)check];
+                return true;
+            };
+            function.Equation = "[COTemp] - 2 * (HCRatio + 1) ^ 2 / -3";
+            Assert.Equal(1106, function.Value, 9);
+            values["COTemp"] = 1000;
+            Assert.Equal(1006, function.Value, 9);
+            function.Equation = "[Unknown] + 1";
+            Assert.Throws<ArithmeticException>(() => function.Value);
+            Assert.Throws<ArithmeticException>(() => function.Equation = "2 * (3 + ");
+        }
+
+        [Fact]
+        public void PerturbPinaAddsCheckedVariants()
+        {
+            FeedstockType type = new FeedstockType("SimPina" + ++_count);
+            SRFeedstock feed = new SRFeedstock();
+            feed.Name = type.Name + "N";
+            feed.CharacterisationType = CharacterisationType.PINA;
+            feed.PinaAnalysis.SetBoilingPoints(310, 320, 340, 360, 380, 410, 420, 440);
+            feed.PinaAnalysis.SetComposition(30, 30, 25, 15);
+            feed.PinaAnalysis.Density = 0.72;
+            type.AddFeedstock(feed);
+            ECSupport.FeedstockTypeList.Add(type);
+            using (PerturbPINA dlg = new PerturbPINA())
+            {
+                ComboBox cb = Find<ComboBox>(dlg, "cbFeedType");
+                cb.DataSource = ECSupport.FeedstockTypeList;
+                cb.DisplayMember = "Name";
+                dlg.Show();
+                cb.SelectedItem = type;
+                Click(dlg, "bRun_Click");
+            }
+            FeedstockType perturbed = ECSupport.GetFeedstockTypeByName(type.Name + "-P");
+            Assert.InRange(perturbed.Feedstocks.Count, 2, 81);
+            Assert.All(perturbed.Feedstocks, f => Assert.True(f.FullAnalysis.IsValid));
+        }
+
+        [Fact]
+        public void EquationFilesTranslateToPinaCorrelations()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "simtests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "C2H4_yield.txt");
+            File.WriteAllLines(file, new[] { "Input", "Form", "0.5*@exp(x)+1" });
+            using (PerturbPINA dlg = new PerturbPINA())
+            {
+                ((OpenFileDialog)Get(dlg, "openFileDialog1")).FileName = file;
+                Find<TextBox>(dlg, "tbFilename").Text = file;
+                Click(dlg, "bTranslate_Click");
+            }
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.ChangeExtension(file, ".xml"));
+            XmlElement eq = (XmlElement)doc.SelectSingleNode("/pinaCorrelations/pinaCorrelation");
+            Assert.Equal("C2H4", eq.GetAttribute("component"));
+            Assert.Equal("0.5*exp(x)+1", eq.InnerText);
+            Directory.Delete(dir, true);
+        }
+    }
+}
