@@ -79,6 +79,8 @@ namespace BelneLia.Ethylene.Config
         {
             // Last row has one combo fully operational and so causes the width to be
             // unconstrained when the user drops the list... oh dear.
+            // Mono completes the binding before it adds the new row, so there may be no row yet.
+            if (this.dgvFeedstreams.RowCount == 0) return;
             for (int i = 1; i < this.dgvFeedstreams.ColumnCount; i++)
             {
                 // Column 0 is skipped here, so the name cell of the new-row placeholder stays
@@ -117,6 +119,7 @@ namespace BelneLia.Ethylene.Config
         {
             // Last row has one combo fully operational and so causes the width to be
             // unconstrained when the user drops the list... oh dear.
+            if (this.dgvFeedHeaders.RowCount == 0) return;
             this.dgvFeedHeaders[1, this.dgvFeedHeaders.RowCount - 1].ReadOnly = true;
             this.dgvFeedHeaders[1, this.dgvFeedHeaders.RowCount - 1].Style.BackColor = System.Drawing.SystemColors.Control;
         }

@@ -129,7 +129,7 @@ namespace BelneLia.Ethylene.Config
                 banks.CurrentDisplayMode = FurnaceBanksCtrl.DisplayMode.Full;
                 banks.Dock = DockStyle.Fill;
                 form.Text = "Furnace Banks";
-                form.ClientSize = new Size(900, 640);
+                form.ClientSize = new Size(1000, 700);
                 form.Controls.Add(banks);
                 banks.InitDatabase(DBSupport.OrionDB);
                 form.ShowDialog(this);

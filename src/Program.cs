@@ -1,5 +1,8 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
+
+using BelneLia.Ethylene.Database;
 
 namespace BelneLia.Ethylene.Config
 {
@@ -16,6 +19,12 @@ namespace BelneLia.Ethylene.Config
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // An error in a window's handler is logged and shown, and the program goes on, as Windows does.
+            Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+            {
+                DBSupport.AddErrorMsg(e.Exception.ToString());
+                MessageBox.Show(e.Exception.Message, "Ethylene Configuration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            };
             Application.Run(new MainForm());
         }
     }

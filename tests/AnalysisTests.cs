@@ -55,7 +55,7 @@ namespace BelneLia.Ethylene.Config.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Concat(_forms).ToList())
             {
-                form.Dispose();
+                SharedStateTest.Close(form);
             }
             ECSupport.FurnaceTypeList.Clear();
             ECSupport.FeedstockTypeList.Clear();

@@ -52,7 +52,7 @@ namespace BelneLia.Ethylene.Config.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                form.Dispose();
+                SharedStateTest.Close(form);
             }
         }
 

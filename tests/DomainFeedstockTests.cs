@@ -15,7 +15,7 @@ namespace BelneLia.Ethylene.Config.Tests
     /// Shares the "UI" collection because it changes the ECSupport lists other tests clear.
     /// </summary>
     [Collection("UI")]
-    public class DomainFeedstockTests
+    public class DomainFeedstockTests : SharedStateTest
     {
         private static int _count;
 

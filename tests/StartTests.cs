@@ -11,12 +11,17 @@ namespace BelneLia.Ethylene.Config.Tests
         [Fact]
         public void MainWindowOpensWithLogTab()
         {
-            using (MainForm form = new MainForm())
+            MainForm form = new MainForm();
+            try
             {
                 form.Show();
                 Application.DoEvents();
                 Assert.True(form.Visible);
                 Assert.Equal("Log", form.Tabs.TabPages[form.Tabs.TabPages.Count - 1].Text);
+            }
+            finally
+            {
+                SharedStateTest.Close(form);
             }
         }
 

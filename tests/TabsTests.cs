@@ -15,7 +15,7 @@ namespace BelneLia.Ethylene.Config.Tests
     /// program joins them.
     /// </summary>
     [Collection("UI")]
-    public class TabsTests : IDisposable
+    public class TabsTests : SharedStateTest
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "tabs-" + Guid.NewGuid().ToString("N"));
         private Form _host;
@@ -27,17 +27,16 @@ namespace BelneLia.Ethylene.Config.Tests
             ECSupport.FurnaceTypeList.Clear();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            if (_host != null)
-                _host.Dispose();
+            base.Dispose();
             Directory.Delete(_dir, true);
         }
 
         #region Helpers
         private T Host<T>(T control) where T : Control
         {
-            _host = new Form() { Size = new Size(900, 650) };
+            _host = Track(new Form() { Size = new Size(900, 650) });
             control.Dock = DockStyle.Fill;
             _host.Controls.Add(control);
             _host.Show();
@@ -173,7 +172,7 @@ namespace BelneLia.Ethylene.Config.Tests
             Call(ctrl, "bFTExport_Click", null, EventArgs.Empty);
             Assert.True(File.Exists(file));
 
-            _host.Dispose();
+            Close(_host);
             ECSupport.FeedstockTypeList.Clear();
             ctrl = Host(new FeedstockTypesCtrl());
             Field<OpenFileDialog>(ctrl, "ofdLoadFeeds").FileName = file;
@@ -246,7 +245,7 @@ namespace BelneLia.Ethylene.Config.Tests
             AcceptFileDialog();
             Call(ctrl, "bFTExport_Click", null, EventArgs.Empty);
 
-            _host.Dispose();
+            Close(_host);
             ECSupport.FurnaceTypeList.Clear();
             ctrl = Host(new FurnaceTypesCtrl());
             Field<OpenFileDialog>(ctrl, "ofdImportFurnaceType").FileName = file;

@@ -44,8 +44,8 @@ namespace BelneLia.Ethylene.Simulator
         /// BP50, FBP (K)</param>
         /// <param name="composition">component -> {wt%, carbon atoms, hydrogen atoms}; SIMULATE reads the wt%,
         /// PINA writes it</param>
-        /// <param name="outputs">SIMULATE: the requested output keys, each set to its value (NaN for a key the
-        /// model does not compute)</param>
+        /// <param name="outputs">SIMULATE: the requested output keys, each set to its value (a yield of 0 for a
+        /// product the feed does not form)</param>
         /// <param name="message">receives the result text</param>
         /// <returns>Ok or an error code</returns>
         public static int RunFurnace(string task, string licenceFile, string version, bool doublePrecision,
@@ -174,7 +174,8 @@ namespace BelneLia.Ethylene.Simulator
                 }
                 else
                 {
-                    outputs[key] = Double.NaN;
+                    // Every other output asked for is the yield of a product this feed does not form.
+                    outputs[key] = 0.0;
                 }
             }
             message.Append(String.Format(CultureInfo.InvariantCulture, "Converged, conversion {0:F1}%", 100.0 * converted));

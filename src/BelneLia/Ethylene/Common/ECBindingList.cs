@@ -4,8 +4,9 @@ namespace BelneLia.Ethylene.Common
 {
     /// <summary>
     /// The binding list of the shared type lists. An item put into the empty list by the program is announced as a
-    /// change of the list's properties, which makes a bound grid rebuild its rows: Mono's DataGridView takes an
-    /// added first item for a row the user began in its new row, and fails.
+    /// change of the list's properties, which makes a bound grid rebuild its rows, and then as a reset, which moves
+    /// the bindings onto it: Mono's DataGridView takes an added first item for a row the user began in its new row,
+    /// and fails.
     /// </summary>
     public class ECBindingList<T> : BindingList<T>
     {
@@ -42,6 +43,7 @@ namespace BelneLia.Ethylene.Common
                 RaiseListChangedEvents = true;
             }
             OnListChanged(new ListChangedEventArgs(ListChangedType.PropertyDescriptorChanged, (PropertyDescriptor)null));
+            ResetBindings();
         }
     }
 }

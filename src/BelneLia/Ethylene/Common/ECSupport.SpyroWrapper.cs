@@ -143,6 +143,11 @@ namespace BelneLia.Ethylene.Common
                     writer.WriteStartElement("feedstock");
                     writer.WriteAttributeString("feedstockName", feed.Feedstock.Name);
                     writer.WriteAttributeString("feedstockType", feed.TypeName);
+                    // The simulator takes a PINA feed through its full analysis, filled here when it is not yet.
+                    if (feed.Feedstock.CharacterisationType == CharacterisationType.Pina && !feed.Feedstock.FullAnalysis.IsValid)
+                    {
+                        RunPinaToFullConversion(log, feed.Feedstock, false);
+                    }
                     decimal ignored = feed.Feedstock.FullAnalysis.PercentIgnored;
                     if (simulationCase.RemoveIgnoredComponents && simulationCase.SkipFeedstocks && ignored > simulationCase.SkipThreshold)
                     {

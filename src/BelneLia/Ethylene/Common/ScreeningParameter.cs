@@ -56,5 +56,13 @@ namespace BelneLia.Ethylene.Common
         /// Largest simulated value; starts below every value so that the first run sets it.
         /// </summary>
         public double SimMaxValue { get; set; }
+
+        /// <summary>
+        /// The parameter's name, as the screening list shows it.
+        /// </summary>
+        public override string ToString()
+        {
+            return ParameterName;
+        }
     }
 }
