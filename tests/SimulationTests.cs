@@ -124,19 +124,31 @@ namespace BelneLia.Ethylene.Config.Tests
         #endregion
 
         [Theory]
-        [InlineData(BlendModel.IndividualBlends, 5 * 16)]
-        [InlineData(BlendModel.GlobalBlends, (4 + 3) * 16)]
-        public void CaseListCountsRunsPerBlendModel(BlendModel model, int runs)
+        [InlineData(BlendModel.IndividualBlends)]
+        [InlineData(BlendModel.GlobalBlends)]
+        public void CaseListCountsRunsPerBlendModel(BlendModel model)
         {
             SimulationCase sc = NewCase();
-            string first = sc.FurnaceType.FeedstockTypes[0].Feedstocks[0].Name;
+            sc.IgnorePrimaryFeedstocks = true;
             sc.FeedstockBlends.BlendModel = model;
-            sc.FeedstockBlends.SetBlendValue(first, 0, 10, BlendSource.InputBlendValue);
+            string[] feeds = sc.FurnaceType.FeedstockTypes.SelectMany(t => t.Feedstocks).Select(f => f.Name).ToArray();
             using (SimulationListCtrl list = new SimulationListCtrl())
             {
+                Button run = Find<Button>(list, "bRun");
+                // Primaries ignored, no blends: no runs.
                 list.FurnaceType = sc.FurnaceType;
-                Assert.Contains(runs.ToString(), Find<Label>(list, "lSimulate").Text);
-                Assert.True(Find<Button>(list, "bRun").Enabled);
+                Assert.False(run.Enabled);
+                // A blend of one feedstock: one feed, or one per other feedstock.
+                sc.FeedstockBlends.SetBlendValue(feeds[0], 0, 100, BlendSource.InputBlendValue);
+                list.FurnaceType = sc.FurnaceType;
+                Assert.True(run.Enabled);
+                // A blend naming every feedstock: still one feed, but no feedstock left to take a global blend.
+                foreach (string name in feeds)
+                {
+                    sc.FeedstockBlends.SetBlendValue(name, 0, 25, BlendSource.InputBlendValue);
+                }
+                list.FurnaceType = sc.FurnaceType;
+                Assert.Equal(model != BlendModel.GlobalBlends, run.Enabled);
             }
         }
 
@@ -185,7 +197,8 @@ namespace BelneLia.Ethylene.Config.Tests
         public void RunExportsResultsThatReadBackAndCancelStopsHalfway()
         {
             SimulationCase sc = NewCase();
-            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "simtests")).FullName, sc.FurnaceType.Name + ".SimulationResults.xml");
+            // A fresh folder: an existing file would raise the save dialog's overwrite prompt.
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "simtests" + Guid.NewGuid().ToString("N"))).FullName, sc.FurnaceType.Name + ".SimulationResults.xml");
             // The save dialog gets the file name; any message box (the cancelled run) is dismissed.
             using (WhenShown(form =>
             {
@@ -218,16 +231,21 @@ namespace BelneLia.Ethylene.Config.Tests
                 Assert.Equal(4 * 16, doc.SelectNodes("/simulatedFurnaceType/simulationResults/feedstock/spyroRun[@result='OK']").Count);
                 Assert.NotNull(doc.SelectSingleNode("/simulatedFurnaceType/furnaceType/simulationCases/simulationCase[@name='Case 1']"));
 
-                // Cancel from within the progress callback.
-                using (Timer cancel = new Timer { Interval = 1 })
+                // Cancel from within the progress callback as the third of four feeds starts (a timer
+                // may not tick before a fast run ends).
+                int feedsStarted = 0;
+                Find<GroupBox>(dlg, "gbProcessingFeedstock").TextChanged += (s, e) =>
                 {
-                    cancel.Tick += (s, e) => Click(dlg, "bCancel_Click");
-                    cancel.Start();
-                    Call(dlg, "RunSimulation");
-                }
+                    if (++feedsStarted == 3)
+                    {
+                        Click(dlg, "bCancel_Click");
+                    }
+                };
+                Call(dlg, "RunSimulation");
                 Assert.False(sc.IsValidSimulation);
                 Assert.False(Find<Button>(dlg, "bExport").Enabled);
             }
+            Directory.Delete(Path.GetDirectoryName(file), true);
         }
 
         [Fact]

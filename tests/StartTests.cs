@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using BelneLia.Ethylene.Database;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -9,19 +11,27 @@ namespace BelneLia.Ethylene.Config.Tests
     public class StartTests
     {
         [Fact]
-        public void MainWindowOpensWithLogTab()
+        public void MainWindowOpensWithSixTabsAndLogAndHelpFollowsTheTab()
         {
             MainForm form = new MainForm();
             try
             {
                 form.Show();
                 Application.DoEvents();
-                Assert.True(form.Visible);
-                Assert.Equal("Log", form.Tabs.TabPages[form.Tabs.TabPages.Count - 1].Text);
+                EthyleneConfigTabsCtrl tabs = form.Controls.OfType<EthyleneConfigTabsCtrl>().Single();
+                Assert.Equal(7, form.Tabs.TabPages.Count);
+                Assert.Equal("Log", form.Tabs.TabPages[6].Text);
+                form.Tabs.SelectedIndex = 6;
+                Assert.Equal("Log_Tab", tabs.HelpTopic);
+                form.Tabs.SelectedIndex = 1;
+                Assert.Equal("Furnace_Types_Tab", tabs.HelpTopic);
+                DBSupport.AddInfoMsg("start test message");
+                Assert.Contains("start test message", form.Tabs.TabPages[6].Controls.OfType<TextBox>().Single().Text);
             }
             finally
             {
                 SharedStateTest.Close(form);
+                DBSupport.Log = null;
             }
         }
 
