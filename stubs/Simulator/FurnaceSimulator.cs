@@ -178,6 +178,17 @@ namespace BelneLia.Ethylene.Simulator
                     outputs[key] = 0.0;
                 }
             }
+            // What the outputs do not name leaves the furnace in the heavy fuel oil, so the yields add up to 100 wt%.
+            if (outputs.ContainsKey("PFO"))
+            {
+                foreach (KeyValuePair<string, double> product in products)
+                {
+                    if (!outputs.ContainsKey(product.Key))
+                    {
+                        outputs["PFO"] += 100.0 * product.Value;
+                    }
+                }
+            }
             message.Append(String.Format(CultureInfo.InvariantCulture, "Converged, conversion {0:F1}%", 100.0 * converted));
             return Ok;
         }
