@@ -348,6 +348,7 @@ namespace BelneLia.Ethylene.Config
                 return;
             }
             var newColumn = (DataGridViewTextBoxColumn) cFeedstockName.Clone();
+            newColumn.HeaderCell = new DataGridViewColumnHeaderCell(); // Mono's Clone shares the header cell
             newColumn.HeaderText = feedstock.Name;
             newColumn.Tag = feedstock;
             dgvBlends.Columns.Add(newColumn);
@@ -388,6 +389,7 @@ namespace BelneLia.Ethylene.Config
                 if (feedstock != null)
                 {
                     var newColumn = (DataGridViewTextBoxColumn) cFeedstockName.Clone();
+                    newColumn.HeaderCell = new DataGridViewColumnHeaderCell(); // Mono's Clone shares the header cell
                     newColumn.Tag = feedstock;
                     newColumn.HeaderText = feedstock.Name;
                     // Values are stored as typed doubles but the column is declared as string.

@@ -267,6 +267,25 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void AddedFeedstocksBecomeBlendColumnsUnderTheirOwnNames()
+        {
+            SimulationCase sc = NewCase();
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+                TreeView tree = Find<TreeView>(blends, "tvFeedstocks");
+                foreach (TreeNode node in new[] { tree.Nodes[0].Nodes[0], tree.Nodes[1].Nodes[0] })
+                {
+                    tree.SelectedNode = node;
+                    Click(blends, "bAdd_Click");
+                }
+                DataGridView grid = Find<DataGridView>(blends, "dgvBlends");
+                Assert.Equal(new[] { tree.Nodes[0].Nodes[0].Text, tree.Nodes[1].Nodes[0].Text },
+                    new[] { grid.Columns[1].HeaderText, grid.Columns[2].HeaderText });
+            }
+        }
+
+        [Fact]
         public void BlendModelSwitchesToGlobal()
         {
             SimulationCase sc = NewCase();
