@@ -47,10 +47,11 @@ namespace BelneLia.Ethylene.Common
         private string _name = string.Empty;
 
         /// <summary>
-        /// Creates an empty set whose component maxima set no limit (100 %).
+        /// Creates an empty set for one furnace whose component maxima set no limit (100 %).
         /// </summary>
         public BlendSet()
         {
+            NumberOfFurnaces = 1;
             foreach (ComponentEntry entry in _componentMaxima.Composition)
             {
                 entry.ComponentFraction = 100.0;
