@@ -21,26 +21,9 @@ namespace BelneLia.Ethylene.Config
         public static DialogResult ShowForm(IWin32Window owner, SimulationCase simulationCase)
         {
             byte[] snapshot = SimulationEditDlg.SaveCase(simulationCase);
-            using (Form form = new Form())
             using (BlendSetCtrl control = new BlendSetCtrl())
+            using (Form form = SimulationEditDlg.CreateHostForm("Blend Sets - " + simulationCase.Name, new Size(760, 600), control))
             {
-                form.Text = "Blend Sets - " + simulationCase.Name;
-                form.ClientSize = new Size(760, 600);
-                form.StartPosition = FormStartPosition.CenterParent;
-                form.ShowInTaskbar = false;
-                form.MinimizeBox = false;
-                Panel pButtons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-                Button bOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Right | AnchorStyles.Top };
-                Button bCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Top, CausesValidation = false };
-                bCancel.Location = new Point(pButtons.Width - bCancel.Width - 10, 8);
-                bOK.Location = new Point(bCancel.Left - bOK.Width - 30, 8);
-                pButtons.Controls.Add(bOK);
-                pButtons.Controls.Add(bCancel);
-                control.Dock = DockStyle.Fill;
-                form.Controls.Add(control);
-                form.Controls.Add(pButtons);
-                form.AcceptButton = bOK;
-                form.CancelButton = bCancel;
                 control.SimulationCase = simulationCase;
                 DialogResult result = form.ShowDialog(owner);
                 if (result != DialogResult.OK)

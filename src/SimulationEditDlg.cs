@@ -20,26 +20,10 @@ namespace BelneLia.Ethylene.Config
         public static void ShowEditDlg(IWin32Window owner, SimulationCase simulationCase)
         {
             byte[] snapshot = SaveCase(simulationCase);
-            using (Form form = new Form())
             using (SimulationDlgCtrl control = new SimulationDlgCtrl())
+            using (Form form = CreateHostForm("Simulation Case - " + simulationCase.FurnaceType.Name, new Size(800, 620), control))
             {
-                form.Text = "Simulation Case - " + simulationCase.FurnaceType.Name;
-                form.ClientSize = new Size(800, 620);
-                form.StartPosition = FormStartPosition.CenterParent;
-                form.ShowInTaskbar = false;
-                form.MinimizeBox = false;
-                Panel pButtons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-                Button bOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Right | AnchorStyles.Top };
-                Button bCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Top, CausesValidation = false };
-                bCancel.Location = new Point(pButtons.Width - bCancel.Width - 10, 8);
-                bOK.Location = new Point(bCancel.Left - bOK.Width - 10, 8);
-                pButtons.Controls.Add(bOK);
-                pButtons.Controls.Add(bCancel);
-                control.Dock = DockStyle.Fill;
-                form.Controls.Add(control);
-                form.Controls.Add(pButtons);
-                form.AcceptButton = bOK;
-                form.CancelButton = bCancel;
+                Button bOK = (Button)form.AcceptButton;
                 control.OnDataChanged = () => bOK.Enabled = control.IsValid;
                 control.SimulationCase = simulationCase;
                 // Pending edits (name, tolerance, grid cells) are validated before OK closes.
@@ -55,6 +39,33 @@ namespace BelneLia.Ethylene.Config
                     RestoreCase(simulationCase, snapshot);
                 }
             }
+        }
+
+        /// <summary>
+        /// A dialog form with the control filling it above an OK/Cancel bar; OK is the accept button,
+        /// Cancel the cancel button
+        /// </summary>
+        internal static Form CreateHostForm(string text, Size clientSize, Control control)
+        {
+            Form form = new Form();
+            form.Text = text;
+            form.ClientSize = clientSize;
+            form.StartPosition = FormStartPosition.CenterParent;
+            form.ShowInTaskbar = false;
+            form.MinimizeBox = false;
+            Panel pButtons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
+            Button bOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Right | AnchorStyles.Top };
+            Button bCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Top, CausesValidation = false };
+            bCancel.Location = new Point(pButtons.Width - bCancel.Width - 10, 8);
+            bOK.Location = new Point(bCancel.Left - bOK.Width - 10, 8);
+            pButtons.Controls.Add(bOK);
+            pButtons.Controls.Add(bCancel);
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Controls.Add(pButtons);
+            form.AcceptButton = bOK;
+            form.CancelButton = bCancel;
+            return form;
         }
 
         /// <summary>
