@@ -267,6 +267,30 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void FeedstockAnalysisShowsAutoBlendsWithEqualProportions()
+        {
+            SimulationCase sc = NewCase();
+            ComponentDistributions shown = null;
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            using (WhenShown(form =>
+            {
+                shown = (ComponentDistributions)Get(form.Controls.OfType<ComponentDistributionControl>().Single(), "_data");
+                form.Close();
+            }))
+            {
+                blends.SetSimulationCase(sc);
+                Click(blends, "bAutoBlend_Click");
+                Click(blends, "bFeedstockAnalysis_Click");
+            }
+            FeedstockBlends fb = sc.FeedstockBlends;
+            // Rows 0 and 3 both blend the four feeds in equal proportions: one blend, one entry.
+            Assert.Equal(fb.Blends[0].Select(v => v / fb.Blends[0].Sum()), fb.Blends[3].Select(v => v / fb.Blends[3].Sum()));
+            Assert.NotNull(shown);
+            string key = "PercentOfChargeToFurnace: Blend(" + string.Join(", ", fb.FeedstockNames.Select(n => n + " 25%")) + ")";
+            Assert.Equal((90 + 70 + 30 + 10) / 4.0, shown["C2H6"][key], 6);
+        }
+
+        [Fact]
         public void AddedFeedstocksBecomeBlendColumnsUnderTheirOwnNames()
         {
             SimulationCase sc = NewCase();
