@@ -166,6 +166,42 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void CA3_CA9_AComponentAbsentFromARunIsReadAsZero()
+        {
+            // C2H4 = 10 + 0.1 C3H8; run 2's feed has no C3H8: correlated 10 against simulated 10.5.
+            const string xml = "<regression furnaceType='AnalysisF1' regressionSet='Base'><correlations><input name='C3H8' min='0' max='40'/>"
+                + "<correlation output='C2H4' runs='2' excluded='0' correlationCoefficient='0.9' standardError='0' min='10' max='14'>"
+                + "<term expression='1' coefficient='10'/><term expression='C3H8' coefficient='0.1'/></correlation></correlations><simulations>"
+                + "<run feedstockType='Naphtha' feedstock='N1' index='1' result='OK' weight='1' used='true'><in name='C3H8' value='40'/><out name='C2H4' value='14'/></run>"
+                + "<run feedstockType='Naphtha' feedstock='N1' index='2' result='OK' weight='1' used='true'><out name='C2H4' value='10.5'/></run>"
+                + "</simulations></regression>";
+            Assert.True(DBSupport.OrionDB.Connect(), "the PostgreSQL database of the program's .config");
+            MakeFurnaceType();
+            OrionUIDatabase ui = new OrionUIDatabase();
+            ui.Connect(DBSupport.OrionDB);
+            ui.UploadFurnaceType(_furnaceType);
+            string file = Path.Combine(Path.GetTempPath(), "AnalysisF1-Base.absent.regression.xml");
+            File.WriteAllText(file, xml);
+            Assert.True(DBSupport.OrionDB.ImportRegression(new List<string> { file }));
+            File.Delete(file);
+
+            double[,] data = DBSupport.OrionDB.ReadSimulationData(_regression.DBSeq, new List<string> { "C3H8" }, new List<string> { "C2H4" }, new List<FurnaceSimulationInfo>());
+            Assert.Equal(0.0, data[0, 1]);
+
+            CorrelationAnalysisCtrl control = new CorrelationAnalysisCtrl { Dock = DockStyle.Fill };
+            Form host = new Form();
+            host.Controls.Add(control);
+            Show(host);
+            control.InitDatabase(DBSupport.OrionDB);
+            TreeView tree = Find<TreeView>(control, "treeView");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "AnalysisF1").Nodes.Cast<TreeNode>().Single();
+            Find<Button>(control, "bUpdate").PerformClick();
+            XmlElement statistics = (XmlElement)DBSupport.OrionDB.GetCorrelationXmlDocument(_regression.DBSeq)
+                .SelectSingleNode("//normalisation/output[@name='C2H4']");
+            Assert.Equal(Math.Sqrt(0.25 / 2), double.Parse(statistics.GetAttribute("standardError"), CultureInfo.InvariantCulture), 9);
+        }
+
+        [Fact]
         public void CA3_PlotsCorrelatedAgainstSimulatedWithDiagonal()
         {
             MakeFurnaceType();

@@ -171,7 +171,7 @@ namespace BelneLia.Ethylene.Config.Tests
             for (int i = 0; i < 4; i++)
             {
                 Assert.Equal("OK", runs[i].Attributes["result"].Value);
-                Assert.Equal(points[i, 0], Value(runs[i], "inputs/*/@FLOWR"));
+                Assert.Equal(points[i, 0] / 4, Value(runs[i], "inputs/*/@FLOWR"));
                 Assert.Equal(points[i, 1], Value(runs[i], "inputs/*/@COTemp"));
                 Assert.Equal(60.0, Value(runs[i], "inputs/composition/@C2H6"), 9);
                 conversion[i] = Value(runs[i], "outputs/*/@Conversion");
@@ -198,6 +198,20 @@ namespace BelneLia.Ethylene.Config.Tests
             feedstock.FullAnalysis.SetFraction("C3H8", 90);
             XmlNode first = Simulate(simulationCase, null, out done).SelectSingleNode("//spyroRun");
             Assert.True(Value(first, "outputs/*/@C2H4") < ethylene[0]);
+        }
+
+        [Fact]
+        public void SimulationRecordsFlowPerCoilWithTotalFlowAndResidenceTimeFromIt()
+        {
+            SRFeedstock feedstock;
+            bool done;
+            XmlNode run = Simulate(TwoParameterCase(out feedstock), null, out done).SelectSingleNode("//spyroRun");
+
+            // FLOWR 3000 on the type's 4 coils, STEAM 0.4: 750 per coil, total 750 x 1.4 = 1050.
+            Assert.Equal("OK", run.Attributes["result"].Value);
+            Assert.Equal(750.0, Value(run, "inputs/*/@FLOWR"), 9);
+            Assert.Equal(1050.0, Value(run, "inputs/*/@TotalFlow"), 9);
+            Assert.Equal(1.0 / 1050.0, Value(run, "inputs/*/@ResTime"), 12);
         }
 
         [Fact]

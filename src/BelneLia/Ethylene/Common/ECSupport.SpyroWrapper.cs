@@ -188,15 +188,15 @@ namespace BelneLia.Ethylene.Common
                             {
                                 outputs[key] = Double.NaN;
                             }
-                            outputs["ResTime"] = Double.NaN;
                             Stopwatch watch = Stopwatch.StartNew();
                             code = entry(SimulateTask, SpyroLicenceName, SpyroVersion, SpyroIsDouble, inputs, runComposition, outputs, message);
-                            // The residence time the simulator works out is an input of the correlations.
-                            if (code == 0 && !Double.IsNaN(outputs["ResTime"]))
+                            // The correlations take FLOWR per coil, TotalFlow from it and ResTime as TotalFlow's reciprocal.
+                            inputs["FLOWR"] /= furnaceType.NumberOfCoils;
+                            if (inputs.ContainsKey("TotalFlow"))
                             {
-                                inputs["ResTime"] = outputs["ResTime"];
+                                inputs["TotalFlow"] /= furnaceType.NumberOfCoils;
+                                inputs["ResTime"] = 1.0 / inputs["TotalFlow"];
                             }
-                            outputs.Remove("ResTime");
                             if (code == 0 && simulationCase.Timeout > TimeSpan.Zero && watch.Elapsed > simulationCase.Timeout)
                             {
                                 code = TimedOutCode;

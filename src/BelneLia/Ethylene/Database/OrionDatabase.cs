@@ -336,7 +336,8 @@ namespace BelneLia.Ethylene.Database
         /// <summary>
         /// The simulated runs the set's regression used: rows are the inputs then the outputs, one
         /// column per run. <paramref name="simulations"/> receives each run's furnace type, feedstock
-        /// type, feedstock and run index. A value the run lacks is NaN.
+        /// type, feedstock and run index. A feed component the run lacks is 0 wt%, any other value
+        /// it lacks NaN.
         /// </summary>
         public double[,] ReadSimulationData(int regressionSetId, List<string> inputs, List<string> outputs, List<FurnaceSimulationInfo> simulations)
         {
@@ -396,7 +397,7 @@ namespace BelneLia.Ethylene.Database
                     return double.Parse(value.GetAttribute("value", String.Empty), CultureInfo.InvariantCulture);
                 }
             }
-            return double.NaN;
+            return element == "in" && ComponentList.SpyroList.GetComponentByName(name) != null ? 0.0 : double.NaN;
         }
 
         private string GetRegressionXml(int regressionSetId)

@@ -140,7 +140,7 @@ namespace BelneLia.Ethylene.Furnace
         /// <param name="run">The run.</param>
         /// <param name="kind">in or out.</param>
         /// <param name="name">The value name.</param>
-        /// <returns>The value, or NaN when absent.</returns>
+        /// <returns>The value; when absent, 0 for a feed component (wt%) and NaN otherwise.</returns>
         private static double Value(XPathNavigator run, string kind, string name)
         {
             foreach (XPathNavigator value in run.SelectChildren(kind, string.Empty))
@@ -152,7 +152,7 @@ namespace BelneLia.Ethylene.Furnace
                 }
             }
 
-            return double.NaN;
+            return kind == "in" && ComponentList.SpyroList.GetComponentByName(name) != null ? 0.0 : double.NaN;
         }
 
         /// <summary>
