@@ -259,9 +259,8 @@ namespace BelneLia.Ethylene.Config
             this.bAddLineUp.Visible = false;
             this.bCopy.Visible = false;
             this.bDeleteLineUp.Visible = false;
-            // NewRowIndex counts the existing streams, so new rows are allowed only while fewer
-            // than 20 are present.
-            this.dgvFeedstreams.AllowUserToAddRows = this.dgvFeedstreams.NewRowIndex < 20;
+            // New rows are allowed only while the bank has fewer than 20 streams.
+            this.dgvFeedstreams.AllowUserToAddRows = this.bsFBFeedstreams.Count < 20;
         }
 
         private void bAddFurnaceToBank_Click(object sender, EventArgs e)

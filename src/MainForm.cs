@@ -133,6 +133,13 @@ namespace BelneLia.Ethylene.Config
                 form.Controls.Add(banks);
                 banks.InitDatabase(DBSupport.OrionDB);
                 form.ShowDialog(this);
+                // What changed in the banks is kept for the next start.
+                if (banks.SignificantChange && DBSupport.OrionDB.IsConnected)
+                {
+                    OrionUIDatabase uiDatabase = new OrionUIDatabase();
+                    uiDatabase.Connect(DBSupport.OrionDB);
+                    uiDatabase.UploadFurnaceBanks();
+                }
             }
         }
     }

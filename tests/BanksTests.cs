@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 using BelneLia.Common.Library;
 using BelneLia.Ethylene.Common;
+using BelneLia.Ethylene.Database;
 using Xunit;
 
 namespace BelneLia.Ethylene.Config.Tests
@@ -170,6 +171,80 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void FB2_FurnaceDlgTakesTheChosenTypesCoilsAndAddStartsTheNext()
+        {
+            FurnaceType other = new FurnaceType() { Name = "BT2", NumberOfCoils = 6 };
+            other.NewRegressionSet("RS1").Status = RegressionSetStatus.Regressed;
+            ECSupport.FurnaceTypeList.Add(other);
+            FurnaceBank bank = Bank("Bank A", true);
+            FurnaceBanksCtrl ctrl = Host(bank);
+            decimal coils = 0;
+            WhenModal<FurnaceDlg>(dlg =>
+            {
+                try
+                {
+                    Field<ComboBox>(dlg, "cbFurnaceType").SelectedIndex = 1;
+                    coils = Field<NumericUpDown>(dlg, "nudNumberCoils").Value;
+                    Field<TextBox>(dlg, "tbFurnaceName").Text = "F-103";
+                    Field<Button>(dlg, "bAdd").PerformClick();
+                    Field<TextBox>(dlg, "tbFurnaceName").Text = "F-104";
+                    Field<Button>(dlg, "bOK").PerformClick();
+                }
+                finally
+                {
+                    dlg.Close();
+                }
+            });
+
+            Call(ctrl, "bAddFurnaceToBank_Click", null, EventArgs.Empty);
+
+            Assert.Equal(6, coils);
+            Assert.Equal(new[] { "F-103/BT2/6", "F-104/BT2/6" }, bank.Furnaces.Skip(2).Select(f => f.Name + "/" + f.TypeName + "/" + f.NumberOfCoils));
+        }
+
+        [Fact]
+        public void BankEditedInTheStartsWindowIsStoredAndReadBack()
+        {
+            MainForm main = new MainForm();
+            try
+            {
+                main.Show();
+                FurnaceBank bank = Bank("Bank " + Guid.NewGuid().ToString("N").Substring(0, 8), true);
+                string oldName = bank.Name;
+                OrionUIDatabase restart = new OrionUIDatabase();
+                restart.Connect(DBSupport.OrionDB);
+                restart.UploadFurnaceBanks();
+                WhenModal<Form>(window =>
+                {
+                    FurnaceBanksCtrl ctrl = window.Controls.OfType<FurnaceBanksCtrl>().Single();
+                    Field<BindingSource>(ctrl, "bsFurnaceBanks").Position = ECSupport.FurnaceBankList.IndexOf(bank);
+                    Field<TextBox>(ctrl, "tbFurnaceBlockName").Text = oldName + " renamed";
+                    Field<TextBox>(ctrl, "tbFBDescription").Text = "edited";
+                    Field<BindingSource>(ctrl, "bsFurnaces").Position = 0;
+                    Call(ctrl, "bDeleteFurnace_Click", null, EventArgs.Empty);
+                    window.Close();
+                });
+
+                main.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First().PerformClick();
+
+                OrionDatabase db = new OrionDatabase();
+                Assert.True(db.Connect());
+                restart.Connect(db);
+                restart.DownloadFurnaceBanks();
+                Assert.DoesNotContain(ECSupport.FurnaceBankList, b => b.Name == oldName);
+                FurnaceBank stored = ECSupport.FurnaceBankList.Single(b => b.Name == oldName + " renamed");
+                Assert.Equal("edited", stored.Description);
+                Assert.Equal("F-102", stored.Furnaces.Single().Name);
+                Assert.Equal(ToXml(bank), ToXml(stored));
+            }
+            finally
+            {
+                SharedStateTest.Close(main);
+                DBSupport.Log = null;
+            }
+        }
+
+        [Fact]
         public void FB2_DeletedFurnaceLeavesBankLineUpsAndConnections()
         {
             FurnaceBank bank = Bank("Bank A", true);
@@ -219,6 +294,8 @@ namespace BelneLia.Ethylene.Config.Tests
             {
                 bank.FeedStreams.Add(new FeedStream() { Name = "X" + bank.FeedStreams.Count });
             }
+            ctrl.UpdateFurnaceBankDetails();
+            Assert.False(Field<DataGridView>(ctrl, "dgvFeedstreams").AllowUserToAddRows);
             ctrl.UpdateFurnaceBankDetails();
             Assert.False(Field<DataGridView>(ctrl, "dgvFeedstreams").AllowUserToAddRows);
         }

@@ -399,6 +399,14 @@ namespace BelneLia.Ethylene.Common
 
         #region Names and XML
         /// <summary>
+        /// The furnace type's name, as lists show it and look it up by.
+        /// </summary>
+        public override string ToString()
+        {
+            return Name;
+        }
+
+        /// <summary>
         /// Tells whether a name could be given to this furnace type: not empty and not used by
         /// another furnace type (ignoring case).
         /// </summary>

@@ -530,6 +530,24 @@ namespace BelneLia.Ethylene.Database
         }
 
         /// <summary>
+        /// Stores a furnace bank's XML with its lookup columns, replacing a stored bank of that name.
+        /// </summary>
+        internal void SaveFurnaceBank(string name, string description, string xml)
+        {
+            Execute("INSERT INTO furnace_bank (name, description, xml, updated) VALUES (@name, @description, @xml, now()) " +
+                    "ON CONFLICT (name) DO UPDATE SET description = EXCLUDED.description, xml = EXCLUDED.xml, updated = EXCLUDED.updated",
+                "name", name, "description", description, "xml", xml);
+        }
+
+        /// <summary>
+        /// Removes the stored furnace banks whose names are not in the list.
+        /// </summary>
+        internal void DeleteOtherFurnaceBanks(List<string> keep)
+        {
+            Execute("DELETE FROM furnace_bank WHERE NOT (name = ANY(@names))", "names", keep.ToArray());
+        }
+
+        /// <summary>
         /// Stores a furnace type (its XML without cases and sets) and returns its id.
         /// </summary>
         internal int SaveFurnaceType(string name, string description, int spyroId, string xml)

@@ -251,6 +251,25 @@ namespace BelneLia.Ethylene.Database
         }
 
         /// <summary>
+        /// Stores the furnace banks of ECSupport as DownloadFurnaceBanks reads them, and removes the
+        /// stored banks the list no longer has (a renamed bank leaves its old name).
+        /// </summary>
+        public void UploadFurnaceBanks()
+        {
+            Db.InTransaction(delegate
+            {
+                List<string> keep = new List<string>();
+                foreach (FurnaceBank bank in ECSupport.FurnaceBankList)
+                {
+                    keep.Add(bank.Name);
+                    Db.SaveFurnaceBank(bank.Name, bank.Description, ToXml(bank.WriteToXml).ToString());
+                }
+                Db.DeleteOtherFurnaceBanks(keep);
+            });
+            DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Stored {0} furnace banks.", ECSupport.FurnaceBankList.Count));
+        }
+
+        /// <summary>
         /// Commits the furnace type's regression sets (weights, screening, status): sets marked for
         /// delete are removed from the database and from the type. The furnace type is stored
         /// first when the database does not hold it yet.
