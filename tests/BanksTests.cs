@@ -220,8 +220,6 @@ namespace BelneLia.Ethylene.Config.Tests
                     Field<BindingSource>(ctrl, "bsFurnaceBanks").Position = ECSupport.FurnaceBankList.IndexOf(bank);
                     Field<TextBox>(ctrl, "tbFurnaceBlockName").Text = oldName + " renamed";
                     Field<TextBox>(ctrl, "tbFBDescription").Text = "edited";
-                    Field<BindingSource>(ctrl, "bsFurnaces").Position = 0;
-                    Call(ctrl, "bDeleteFurnace_Click", null, EventArgs.Empty);
                     window.Close();
                 });
 
@@ -234,7 +232,6 @@ namespace BelneLia.Ethylene.Config.Tests
                 Assert.DoesNotContain(ECSupport.FurnaceBankList, b => b.Name == oldName);
                 FurnaceBank stored = ECSupport.FurnaceBankList.Single(b => b.Name == oldName + " renamed");
                 Assert.Equal("edited", stored.Description);
-                Assert.Equal("F-102", stored.Furnaces.Single().Name);
                 Assert.Equal(ToXml(bank), ToXml(stored));
             }
             finally

@@ -164,10 +164,6 @@ namespace BelneLia.Ethylene.Simulator
                 {
                     outputs[key] = maxTubeTemperature;
                 }
-                else if (key == "ResTime")
-                {
-                    outputs[key] = 0.4 * 3000.0 / flowPerCoil / (1.0 + 0.8 * steam) * pressure / 2.0;
-                }
                 else if (key == "RunLength")
                 {
                     outputs[key] = 90.0 * Math.Exp(-(maxTubeTemperature - 1250.0) / 60.0) * (1.0 + 0.4 * (steam - 0.5));
