@@ -28,6 +28,7 @@ namespace BelneLia.Ethylene.Config
             ClientSize = new Size(1100, 760);
             KeyPreview = true;
             DBSupport.Log = this;
+            ECSupport.ReadKeptSettings();
 
             // The data is loaded before the tabs bind to the lists.
             if (DBSupport.OrionDB.Connect())

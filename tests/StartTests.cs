@@ -1,6 +1,9 @@
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using BelneLia.Ethylene.Common;
 using BelneLia.Ethylene.Database;
 using Xunit;
 
@@ -32,6 +35,36 @@ namespace BelneLia.Ethylene.Config.Tests
             {
                 SharedStateTest.Close(form);
                 DBSupport.Log = null;
+            }
+        }
+
+        [Fact]
+        public void SimulatorSettingsChosenBeforeAreReadBackAtStart()
+        {
+            string version = ECSupport.SpyroVersion;
+            string entryName = ECSupport.SpyroEntryName;
+            MainForm form = null;
+            try
+            {
+                ECSupport.SpyroVersion = "6.5";
+                ECSupport.SpyroEntryName = "KeptEntry";
+                // A restart: the user settings come from their file, ECSupport starts from its defaults.
+                Properties.Settings.Default.Reload();
+                typeof(ECSupport).GetField("_spyroVersion", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "7.1");
+                ((IDictionary)typeof(ECSupport).GetField("_spyroEntryNames", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+
+                form = new MainForm();
+
+                Assert.Equal("6.5", ECSupport.SpyroVersion);
+                Assert.Equal("KeptEntry", ECSupport.SpyroEntryName);
+            }
+            finally
+            {
+                if (form != null)
+                    SharedStateTest.Close(form);
+                DBSupport.Log = null;
+                ECSupport.SpyroVersion = version;
+                ECSupport.SpyroEntryName = entryName;
             }
         }
 

@@ -245,6 +245,47 @@ namespace BelneLia.Ethylene.Common
         }
 
         /// <summary>
+        /// Reads back the simulator settings kept in the program's user settings over those of the
+        /// configuration file; the start calls this. A setting never kept stays as it is.
+        /// </summary>
+        public static void ReadKeptSettings()
+        {
+            _spyroType = Kept("SpyroType", _spyroType);
+            _spyroVersion = Kept("SpyroVersion", _spyroVersion);
+            _spyroSourceDllName = Kept("SpyroSourceDllName", _spyroSourceDllName);
+            _spyroLicenceName = Kept("SpyroLicenceName", _spyroLicenceName);
+            _spyroSPSLGeomPath = Kept("SpyroSPSLGeomPath", _spyroSPSLGeomPath);
+            _spyroKtiGeomName = Kept("SpyroKtiGeomName", _spyroKtiGeomName);
+            foreach (string type in new[] { SPSL, SPYSCH })
+            {
+                string entryName = Kept("SpyroEntryName" + type, null);
+                if (entryName != null)
+                    _spyroEntryNames[type] = entryName;
+                string isDouble = Kept("SpyroIsDouble" + type, null);
+                if (isDouble != null)
+                    _spyroIsDouble[type] = bool.Parse(isDouble);
+            }
+        }
+
+        /// <summary>
+        /// The simulator setting kept in the user settings, or the value given when none is kept.
+        /// </summary>
+        private static string Kept(string name, string value)
+        {
+            string kept = (string)Config.Properties.Settings.Default[name];
+            return string.IsNullOrEmpty(kept) ? value : kept;
+        }
+
+        /// <summary>
+        /// Keeps a simulator setting in the user settings, for the next start.
+        /// </summary>
+        private static void Keep(string name, string value)
+        {
+            Config.Properties.Settings.Default[name] = value ?? string.Empty;
+            Config.Properties.Settings.Default.Save();
+        }
+
+        /// <summary>
         /// The simulator type: "SPSL" (geometries from the SPSL geometry folder) or "SPYSCH" (one
         /// detail geometry file, geometry ids 1 to 10). Each type keeps its own entry name and
         /// precision.
@@ -252,28 +293,28 @@ namespace BelneLia.Ethylene.Common
         public static string SpyroType
         {
             get { return _spyroType; }
-            set { _spyroType = value; }
+            set { _spyroType = value; Keep("SpyroType", value); }
         }
 
         /// <summary>The simulator version, e.g. "7.1"; it decides which components are valid.</summary>
         public static string SpyroVersion
         {
             get { return _spyroVersion; }
-            set { _spyroVersion = value; }
+            set { _spyroVersion = value; Keep("SpyroVersion", value); }
         }
 
         /// <summary>The simulator DLL (full path).</summary>
         public static string SpyroSourceDllName
         {
             get { return _spyroSourceDllName; }
-            set { _spyroSourceDllName = value; }
+            set { _spyroSourceDllName = value; Keep("SpyroSourceDllName", value); }
         }
 
         /// <summary>The licence file handed to the simulator.</summary>
         public static string SpyroLicenceName
         {
             get { return _spyroLicenceName; }
-            set { _spyroLicenceName = value; }
+            set { _spyroLicenceName = value; Keep("SpyroLicenceName", value); }
         }
 
         /// <summary>The entry point of the simulator DLL for the current simulator type.</summary>
@@ -286,7 +327,7 @@ namespace BelneLia.Ethylene.Common
                     name = Setting("SpyroEntryName", "RunFurnace");
                 return name;
             }
-            set { _spyroEntryNames[_spyroType ?? string.Empty] = value; }
+            set { _spyroEntryNames[_spyroType ?? string.Empty] = value; Keep("SpyroEntryName" + _spyroType, value); }
         }
 
         /// <summary>
@@ -305,21 +346,21 @@ namespace BelneLia.Ethylene.Common
                 }
                 return isDouble;
             }
-            set { _spyroIsDouble[_spyroType ?? string.Empty] = value; }
+            set { _spyroIsDouble[_spyroType ?? string.Empty] = value; Keep("SpyroIsDouble" + _spyroType, value.ToString()); }
         }
 
         /// <summary>The folder of the SPSL geometry files.</summary>
         public static string SpyroSPSLGeomPath
         {
             get { return _spyroSPSLGeomPath; }
-            set { _spyroSPSLGeomPath = value; }
+            set { _spyroSPSLGeomPath = value; Keep("SpyroSPSLGeomPath", value); }
         }
 
         /// <summary>The detail geometry file of the non-SPSL simulator.</summary>
         public static string SpyroKtiGeomName
         {
             get { return _spyroKtiGeomName; }
-            set { _spyroKtiGeomName = value; }
+            set { _spyroKtiGeomName = value; Keep("SpyroKtiGeomName", value); }
         }
 
         /// <summary>
