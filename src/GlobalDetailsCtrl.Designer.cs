@@ -53,6 +53,7 @@ namespace BelneLia.Ethylene.Config
             this.tpSpyro = new System.Windows.Forms.TabPage();
             this.gbSPSLGeometries = new System.Windows.Forms.GroupBox();
             this.dgvSPSLFiles = new System.Windows.Forms.DataGridView();
+            this.bSPSLUpdateDB = new System.Windows.Forms.Button();
             this.bsSPSLFiles = new System.Windows.Forms.BindingSource(this.components);
             this.cbSpyroType = new System.Windows.Forms.ComboBox();
             this.lSpyroType = new System.Windows.Forms.Label();
@@ -237,6 +238,7 @@ namespace BelneLia.Ethylene.Config
             // 
             resources.ApplyResources(this.gbSPSLGeometries, "gbSPSLGeometries");
             this.gbSPSLGeometries.Controls.Add(this.dgvSPSLFiles);
+            this.gbSPSLGeometries.Controls.Add(this.bSPSLUpdateDB);
             this.gbSPSLGeometries.Name = "gbSPSLGeometries";
             this.gbSPSLGeometries.TabStop = false;
             // 
@@ -265,6 +267,15 @@ namespace BelneLia.Ethylene.Config
             this.dgvSPSLFiles.Name = "dgvSPSLFiles";
             this.dgvSPSLFiles.ReadOnly = true;
             this.dgvSPSLFiles.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
+            // 
+            // bSPSLUpdateDB
+            // 
+            this.bSPSLUpdateDB.BackColor = System.Drawing.SystemColors.ButtonFace;
+            resources.ApplyResources(this.bSPSLUpdateDB, "bSPSLUpdateDB");
+            this.bSPSLUpdateDB.Name = "bSPSLUpdateDB";
+            this.toolTip1.SetToolTip(this.bSPSLUpdateDB, resources.GetString("bSPSLUpdateDB.ToolTip"));
+            this.bSPSLUpdateDB.UseVisualStyleBackColor = false;
+            this.bSPSLUpdateDB.Click += new System.EventHandler(this.bSPSLUpdateDB_Click);
             // 
             // cbSpyroType
             // 
@@ -419,6 +430,7 @@ namespace BelneLia.Ethylene.Config
         private System.Windows.Forms.Label lSpyroType;
         private System.Windows.Forms.FolderBrowserDialog fbdGeomPath;
         private System.Windows.Forms.DataGridView dgvSPSLFiles;
+        private System.Windows.Forms.Button bSPSLUpdateDB;
         private System.Windows.Forms.BindingSource bsSPSLFiles;
         private System.Windows.Forms.GroupBox gbSPSLGeometries;
         private System.Windows.Forms.DataGridViewTextBoxColumn cFilename;
