@@ -435,6 +435,26 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void LU5_FileWithoutLumpingLeavesTheLumpingAndSaysWhy()
+        {
+            ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
+            ctrl.BuildLumpingListView();
+            Select(Field<ListView>(ctrl, "lvLumping"), Lumpable(2));
+            Call(ctrl, "tsmiListLump_Click", null, EventArgs.Empty);
+            ComponentList lumping = ComponentList.LumpingList;
+            string file = Path.Combine(_dir, "feeds.xml");
+            File.WriteAllText(file, "<FeedstockType name='Naphtha'/>");
+
+            Field<OpenFileDialog>(ctrl, "ofdImportLumping").FileName = file;
+            AcceptFileDialog();
+            TargetInvocationException error = Assert.Throws<TargetInvocationException>(() => Call(ctrl, "bImportXml_Click", null, EventArgs.Empty));
+
+            Assert.Equal("No ComponentLumping element found.", error.InnerException.Message);
+            Assert.Same(lumping, ComponentList.LumpingList);
+            Assert.True(lumping.Components[0].IsALump);
+        }
+
+        [Fact]
         public void LU6_InvalidComponentsGoIntoTheINVCLump()
         {
             ComponentEntry unknown = new ComponentEntry("NOT-A-COMPONENT", 0.0);

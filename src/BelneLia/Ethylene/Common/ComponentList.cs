@@ -179,15 +179,16 @@ namespace BelneLia.Ethylene.Common
         /// Replaces the lumping list by the one in the XML (a ComponentLumping element at or after
         /// the reader's position): every simulator component starts unlumped, then each Lump
         /// element takes its components out of the top level. Unknown component names are kept as
-        /// (invalid) components.
+        /// (invalid) components. Without a ComponentLumping element the list stays and an
+        /// XmlException says why.
         /// </summary>
         public static void ReadLumpingFromXml(XmlReader reader)
         {
             ComponentList list = NewUnlumpedList();
             List<ComponentEntry> lumps = new List<ComponentEntry>();
             reader.MoveToContent();
-            if (reader.LocalName != "ComponentLumping")
-                reader.ReadToFollowing("ComponentLumping");
+            if (reader.LocalName != "ComponentLumping" && !reader.ReadToFollowing("ComponentLumping"))
+                throw new XmlException("No ComponentLumping element found.");
             if (reader.NodeType == XmlNodeType.Element && !reader.IsEmptyElement)
             {
                 int depth = reader.Depth;
