@@ -25,7 +25,6 @@ namespace BelneLia.Ethylene.Config
         public static void ShowDlg(IWin32Window owner, FurnaceType furnaceType, RegressionDataSet regSet)
         {
             bool isNew = regSet == null;
-            SimulationCase originalCase = isNew ? null : regSet.SimulationCase;
             if (isNew)
             {
                 int number = furnaceType.RegressionSets.Count + 1;
@@ -38,6 +37,11 @@ namespace BelneLia.Ethylene.Config
                 regSet.SimulationCase = furnaceType.DefaultSimulationCase;
             }
 
+            // Cancel puts back the case, weights, screening, status and changed flag of an edited set.
+            RegressionDataSet original = new RegressionDataSet(furnaceType, regSet.Name);
+            original.CopyFrom(regSet);
+            original.Status = regSet.Status;
+            original.Changed = regSet.Changed;
             using (EditForm form = new EditForm(furnaceType, regSet))
             {
                 if (form.ShowDialog(owner) == DialogResult.OK)
@@ -50,7 +54,9 @@ namespace BelneLia.Ethylene.Config
                 }
                 else
                 {
-                    regSet.SimulationCase = originalCase;
+                    regSet.CopyFrom(original);
+                    regSet.Status = original.Status;
+                    regSet.Changed = original.Changed;
                 }
             }
         }

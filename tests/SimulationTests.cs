@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using BelneLia.Ethylene.Common;
 using BelneLia.Ethylene.Common.UI;
+using BelneLia.Ethylene.Database;
 using BelneLia.Ethylene.Furnace;
 using BelneLia.ProcessTools.Rules;
 using Xunit;
@@ -191,6 +192,41 @@ namespace BelneLia.Ethylene.Config.Tests
             Assert.True(okEnabled);
             Assert.NotEqual("edited", sc.Description);
             Assert.Equal(3, sc.SimulationParameters[0].NumberSteps);
+        }
+
+        [Fact]
+        public void RegressionSetCancelAfterScreeningLeavesTheSetAsItWas()
+        {
+            SimulationCase sc = NewCase();
+            using (MemoryStream results = new MemoryStream())
+            {
+                using (XmlWriter writer = XmlWriter.Create(results))
+                {
+                    Assert.True(ECSupport.SpyroWrapper.DoSimulation(DBSupport.Log, sc, writer, null));
+                }
+                results.Position = 0;
+                sc.ReadSimulationSetFromStream(results);
+            }
+            RegressionDataSet set = sc.FurnaceType.NewRegressionSet("Base");
+            set.SimulationCase = sc;
+            set.Status = RegressionSetStatus.Regressed;
+            // OK in the screening dialog with one output screened, then Cancel in the set dialog.
+            using (WhenShown(form =>
+            {
+                if (form is ScreenSpyroResultsDlg)
+                {
+                    Find<CheckedListBox>(form, "clbSpyroParams").SetItemChecked(0, true);
+                    Find<Button>(form, "bOK").PerformClick();
+                    return;
+                }
+                form.Controls.OfType<Button>().Single(b => b.Text == "S&creen Results...").PerformClick();
+                ((Button)form.CancelButton).PerformClick();
+            }))
+            {
+                RegressionSetDlg.ShowDlg(null, sc.FurnaceType, set);
+            }
+            Assert.Empty(set.ScreeningParameters);
+            Assert.Equal(RegressionSetStatus.Regressed, set.Status);
         }
 
         [Fact]
