@@ -104,8 +104,10 @@ namespace BelneLia.Ethylene.Config.Tests
                 insert.ExecuteNonQuery();
             }
 
-            // A fresh connection and load, as the program's start does.
-            UI(Connected()).DownloadConfiguration();
+            // A fresh connection and load, as the program's start and its tabs do.
+            OrionUIDatabase loader = UI(Connected());
+            loader.DownloadConfiguration();
+            loader.DownloadFurnaceBanks();
 
             FeedstockType loadedFeedstockType = ECSupport.GetFeedstockTypeByName(feedstockType.Name);
             FurnaceType loadedFurnaceType = ECSupport.GetFurnaceTypeByDBSeq(furnaceType.DBSeq);

@@ -50,8 +50,9 @@ namespace BelneLia.Ethylene.Database
 
         /// <summary>
         /// Loads the configuration kept in the database into the ECSupport lists, replacing what they
-        /// held: the feedstock types, the furnace types (with their simulation cases and regression
-        /// sets) and the furnace banks. The start calls this after connecting.
+        /// held: the feedstock types and the furnace types (with their simulation cases and regression
+        /// sets). The start calls this after connecting; the furnace banks are loaded by
+        /// EthyleneConfigTabsCtrl.InitDatabase.
         /// </summary>
         public void DownloadConfiguration()
         {
@@ -60,7 +61,6 @@ namespace BelneLia.Ethylene.Database
             ECSupport.FeedstockTypeList.Clear();
             DownloadFeedstockTypes();
             DownloadFurnaceTypes();
-            DownloadFurnaceBanks();
         }
 
         /// <summary>
