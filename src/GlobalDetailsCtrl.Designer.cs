@@ -273,7 +273,6 @@ namespace BelneLia.Ethylene.Config
             this.bSPSLUpdateDB.BackColor = System.Drawing.SystemColors.ButtonFace;
             resources.ApplyResources(this.bSPSLUpdateDB, "bSPSLUpdateDB");
             this.bSPSLUpdateDB.Name = "bSPSLUpdateDB";
-            this.toolTip1.SetToolTip(this.bSPSLUpdateDB, resources.GetString("bSPSLUpdateDB.ToolTip"));
             this.bSPSLUpdateDB.UseVisualStyleBackColor = false;
             this.bSPSLUpdateDB.Click += new System.EventHandler(this.bSPSLUpdateDB_Click);
             // 
