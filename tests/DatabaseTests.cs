@@ -14,7 +14,7 @@ namespace BelneLia.Ethylene.Config.Tests
     /// <summary>
     /// The database layer against the PostgreSQL server named in the program's App.config ("OrionDB").
     /// </summary>
-    public class DatabaseTests
+    public class DatabaseTests : SharedStateTest
     {
         private static string NewId()
         {
@@ -33,6 +33,22 @@ namespace BelneLia.Ethylene.Config.Tests
             return System.Configuration.ConfigurationManager
                 .OpenExeConfiguration(typeof(OrionDatabase).Assembly.Location)
                 .ConnectionStrings.ConnectionStrings[OrionDatabase.ConnectionStringName].ConnectionString;
+        }
+
+        /// <summary>
+        /// Connected to a schema of its own, so that an upload of all types removes no other test's rows.
+        /// </summary>
+        private static OrionDatabase ConnectedToOwnSchema(string schema)
+        {
+            using (NpgsqlConnection connection = new NpgsqlConnection(ConfiguredConnectionString()))
+            using (NpgsqlCommand create = new NpgsqlCommand("CREATE SCHEMA " + schema, connection))
+            {
+                connection.Open();
+                create.ExecuteNonQuery();
+            }
+            OrionDatabase db = new OrionDatabase();
+            Assert.True(db.Connect(new NpgsqlConnectionStringBuilder(ConfiguredConnectionString()) { SearchPath = schema }.ConnectionString));
+            return db;
         }
 
         private static OrionUIDatabase UI(OrionDatabase db)
@@ -114,6 +130,52 @@ namespace BelneLia.Ethylene.Config.Tests
             Assert.Equal(furnaceXml, Xml(loadedFurnaceType.WriteToXml));
             Assert.Same(loadedFeedstockType, loadedFurnaceType.FeedstockTypes.Single());
             Assert.Equal("H1", ECSupport.FurnaceBankList.Single(b => b.Name == bankName).FeedHeaders.Single().Name);
+        }
+
+        [Fact]
+        public void UploadAllAfterADeleteAndARenameLeavesTheProgramsTypes()
+        {
+            string schema = "upload_all_" + NewId();
+            OrionDatabase db = ConnectedToOwnSchema(schema);
+            try
+            {
+                ECSupport.FeedstockTypeList.Clear();
+                ECSupport.FurnaceTypeList.Clear();
+                FeedstockType feedstockType;
+                FurnaceType furnaceType = MakeTypes(out feedstockType);
+                FeedstockType deleted = new FeedstockType("Deleted");
+                ECSupport.FeedstockTypeList.Add(deleted);
+                ECSupport.FurnaceTypeList.Add(new FurnaceType() { Name = "Spare-300" });
+                OrionUIDatabase ui = UI(db);
+                ui.UploadFeedstockTypes();
+                ui.UploadFurnaceTypes();
+                int[] ids = { feedstockType.DBSeq, furnaceType.DBSeq };
+
+                ECSupport.FeedstockTypeList.Remove(deleted);
+                ECSupport.FurnaceTypeList.RemoveAt(1);
+                feedstockType.Name = "LN Three";
+                furnaceType.Name = "Renamed F1";
+                ui.UploadFeedstockTypes();
+                ui.UploadFurnaceTypes();
+
+                ui.DownloadConfiguration();
+                // The renamed types keep their rows, and so the furnace type its cases, results and sets.
+                Assert.Equal(new[] { "LN Three" }, ECSupport.FeedstockTypeList.Select(t => t.Name).ToArray());
+                FurnaceType loaded = ECSupport.FurnaceTypeList.Single();
+                Assert.Equal("Renamed F1", loaded.Name);
+                Assert.Equal(ids, new[] { ECSupport.FeedstockTypeList[0].DBSeq, loaded.DBSeq });
+                Assert.Equal("Base", loaded.RegressionSets.Single().Name);
+            }
+            finally
+            {
+                db.Close();
+                using (NpgsqlConnection connection = new NpgsqlConnection(ConfiguredConnectionString()))
+                using (NpgsqlCommand drop = new NpgsqlCommand("DROP SCHEMA " + schema + " CASCADE", connection))
+                {
+                    connection.Open();
+                    drop.ExecuteNonQuery();
+                }
+            }
         }
 
         [Fact]

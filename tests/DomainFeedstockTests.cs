@@ -68,7 +68,7 @@ namespace BelneLia.Ethylene.Config.Tests
                 using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
                     ECSupport.ReadFeedstocks(reader, false, null);
 
-                // The name is taken, so the import is appended under a unique name.
+                // The names are taken, so the import is appended under a unique name, and so are its feedstocks.
                 FeedstockType read = ECSupport.FeedstockTypeList.Last();
                 Assert.Equal(type.Name + " (2)", read.Name);
                 Assert.Equal("light naphtha", read.Description);
@@ -77,7 +77,8 @@ namespace BelneLia.Ethylene.Config.Tests
                 Assert.Equal(2, read.Feedstocks.Count);
 
                 SRFeedstock readPina = read.Feedstocks[0];
-                Assert.Equal(pina.Name, readPina.Name);
+                Assert.Equal(pina.Name + " (2)", readPina.Name);
+                Assert.Equal(full.Name + " (2)", read.Feedstocks[1].Name);
                 Assert.Same(read, readPina.Type);
                 Assert.Equal(CharacterisationType.Pina, readPina.CharacterisationType);
                 Assert.Equal(pina.PinaAnalysis.BoilingPoints, readPina.PinaAnalysis.BoilingPoints);

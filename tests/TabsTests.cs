@@ -233,6 +233,23 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void FU1_ADeletedFurnaceTypeLeavesTheFeedstockTypesAllocatedToIt()
+        {
+            FeedstockType type = NewType("Naphtha", "N1");
+            type.AddFurnaceType(NewFurnaceType("Spare-300"));
+            FurnaceTypesCtrl ctrl = Host(new FurnaceTypesCtrl());
+            DataGridView dgv = Field<DataGridView>(ctrl, "dgvFurnaceTypes");
+            dgv.CurrentCell = dgv.Rows[0].Cells[0];
+            dgv.Rows[0].Selected = true;
+
+            // The Delete key as the grid takes it under Mono: the row goes without UserDeletingRow.
+            typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { Keys.Delete });
+
+            Assert.Empty(ECSupport.FurnaceTypeList);
+            Assert.Empty(type.FurnaceTypes);
+        }
+
+        [Fact]
         public void FU4_FU5_ExportedFurnaceTypeImportsBack()
         {
             FurnaceType furnaceType = NewFurnaceType("Liquid cracker");

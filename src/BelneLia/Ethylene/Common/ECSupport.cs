@@ -24,6 +24,38 @@ namespace BelneLia.Ethylene.Common
         private static readonly BindingList<FurnaceBank> _furnaceBankList = new ECBindingList<FurnaceBank>();
         private static readonly BindingSource _furnaceTypes = new BindingSource(_furnaceTypeList, null);
 
+        static ECSupport()
+        {
+            _feedstockTypeList.ListChanged += TypeListChanged;
+            _furnaceTypeList.ListChanged += TypeListChanged;
+        }
+
+        /// <summary>
+        /// A type that leaves its list, however it goes, leaves the other side's allocations: the
+        /// listed types drop their links to types no longer listed.
+        /// </summary>
+        private static void TypeListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType != ListChangedType.ItemDeleted && e.ListChangedType != ListChangedType.Reset)
+                return;
+            foreach (FeedstockType feedstockType in _feedstockTypeList)
+            {
+                foreach (FurnaceType furnaceType in new List<FurnaceType>(feedstockType.FurnaceTypes))
+                {
+                    if (!_furnaceTypeList.Contains(furnaceType))
+                        feedstockType.RemoveFurnaceType(furnaceType);
+                }
+            }
+            foreach (FurnaceType furnaceType in _furnaceTypeList)
+            {
+                foreach (FeedstockType feedstockType in new List<FeedstockType>(furnaceType.FeedstockTypes))
+                {
+                    if (!_feedstockTypeList.Contains(feedstockType))
+                        feedstockType.RemoveFurnaceType(furnaceType);
+                }
+            }
+        }
+
         /// <summary>The feedstock types.</summary>
         public static BindingList<FeedstockType> FeedstockTypeList
         {
@@ -176,7 +208,8 @@ namespace BelneLia.Ethylene.Common
         /// <param name="reader">The reader.</param>
         /// <param name="merge">True: a listed type of the same name takes the description and
         /// feedstocks read. False (file import): the type read is appended at the end of the list,
-        /// renamed "Name (2)", "Name (3)", ... when its name is taken.</param>
+        /// renamed "Name (2)", "Name (3)", ... when its name is taken, and so is each of its
+        /// feedstocks whose name another feedstock has.</param>
         /// <param name="furnaceType">When not null, the type read is linked to it.</param>
         public static void ReadFeedstocks(XmlReader reader, bool merge, FurnaceType furnaceType)
         {
@@ -200,7 +233,18 @@ namespace BelneLia.Ethylene.Common
             }
             feedstockType.ReadContentFromXml(reader);
             if (isNew)
+            {
+                foreach (SRFeedstock feedstock in feedstockType.Feedstocks)
+                {
+                    string feedstockName = feedstock.Name;
+                    int feedstockCopy = 2;
+                    while (!feedstock.IsValidName(feedstock.Name) && !string.IsNullOrEmpty(feedstockName))
+                    {
+                        feedstock.Name = string.Format(CultureInfo.InvariantCulture, "{0} ({1})", feedstockName, feedstockCopy++);
+                    }
+                }
                 _feedstockTypeList.Add(feedstockType);
+            }
             if (furnaceType != null)
                 feedstockType.AddFurnaceType(furnaceType);
         }

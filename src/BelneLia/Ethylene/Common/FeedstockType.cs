@@ -53,6 +53,9 @@ namespace BelneLia.Ethylene.Common
             set { _fileName = value; }
         }
 
+        /// <summary>Id of the type in the database; 0 when not stored.</summary>
+        public int DBSeq { get; internal set; }
+
         /// <summary>The type's feedstocks.</summary>
         public BindingList<SRFeedstock> Feedstocks
         {

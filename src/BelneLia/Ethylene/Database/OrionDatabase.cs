@@ -504,21 +504,32 @@ namespace BelneLia.Ethylene.Database
         #region Rows for OrionUIDatabase
 
         /// <summary>
-        /// Stores a feedstock type's XML under its name.
+        /// Stores a feedstock type's XML in the row of the id (renaming it), or under its name when
+        /// no row has the id, and returns its id.
         /// </summary>
-        internal void SaveFeedstockType(string name, string description, string xml)
+        internal int SaveFeedstockType(int id, string name, string description, string xml)
         {
-            Execute("INSERT INTO feedstock_type (name, description, xml, updated) VALUES (@name, @description, @xml, now()) " +
-                    "ON CONFLICT (name) DO UPDATE SET description = EXCLUDED.description, xml = EXCLUDED.xml, updated = EXCLUDED.updated",
-                "name", name, "description", description, "xml", xml);
+            return Scalar<int?>("UPDATE feedstock_type SET name = @name, description = @description, xml = @xml, updated = now() " +
+                    "WHERE id = @id RETURNING id", "id", id, "name", name, "description", description, "xml", xml) ??
+                Scalar<int?>("INSERT INTO feedstock_type (name, description, xml, updated) VALUES (@name, @description, @xml, now()) " +
+                    "ON CONFLICT (name) DO UPDATE SET description = EXCLUDED.description, xml = EXCLUDED.xml, updated = EXCLUDED.updated RETURNING id",
+                "name", name, "description", description, "xml", xml).Value;
         }
 
         /// <summary>
-        /// The XML of every stored feedstock type, in name order.
+        /// Removes the stored feedstock types whose ids are not in the list.
         /// </summary>
-        internal List<string> GetFeedstockTypeXml()
+        internal void DeleteOtherFeedstockTypes(List<int> keep)
         {
-            return Column<string>("SELECT xml FROM feedstock_type ORDER BY name");
+            Execute("DELETE FROM feedstock_type WHERE NOT (id = ANY(@ids))", "ids", keep.ToArray());
+        }
+
+        /// <summary>
+        /// Every stored feedstock type: id, XML, in name order.
+        /// </summary>
+        internal List<KeyValuePair<int, string>> GetFeedstockTypes()
+        {
+            return Pairs("SELECT id, xml FROM feedstock_type ORDER BY name");
         }
 
         /// <summary>
@@ -530,11 +541,14 @@ namespace BelneLia.Ethylene.Database
         }
 
         /// <summary>
-        /// Stores a furnace type (its XML without cases and sets) and returns its id.
+        /// Stores a furnace type (its XML without cases and sets) in the row of the id (renaming
+        /// it), or under its name when no row has the id, and returns its id.
         /// </summary>
-        internal int SaveFurnaceType(string name, string description, int spyroId, string xml)
+        internal int SaveFurnaceType(int id, string name, string description, int spyroId, string xml)
         {
-            return Scalar<int?>(
+            return Scalar<int?>("UPDATE furnace_type SET name = @name, description = @description, spyro_id = @spyro, xml = @xml, " +
+                    "updated = now() WHERE id = @id RETURNING id",
+                    "id", id, "name", name, "description", description, "spyro", spyroId, "xml", xml) ?? Scalar<int?>(
                 "INSERT INTO furnace_type (name, description, spyro_id, xml, updated) VALUES (@name, @description, @spyro, @xml, now()) " +
                 "ON CONFLICT (name) DO UPDATE SET description = EXCLUDED.description, spyro_id = EXCLUDED.spyro_id, " +
                 "xml = EXCLUDED.xml, updated = EXCLUDED.updated RETURNING id",
@@ -585,6 +599,15 @@ namespace BelneLia.Ethylene.Database
         {
             Execute("DELETE FROM regression_set WHERE furnace_type_id = @ft AND NOT (name = ANY(@names))",
                 "ft", furnaceTypeId, "names", keep.ToArray());
+        }
+
+        /// <summary>
+        /// Removes the stored furnace types whose ids are not in the list, with their cases, results
+        /// and regression sets.
+        /// </summary>
+        internal void DeleteOtherFurnaceTypes(List<int> keep)
+        {
+            Execute("DELETE FROM furnace_type WHERE NOT (id = ANY(@ids))", "ids", keep.ToArray());
         }
 
         /// <summary>

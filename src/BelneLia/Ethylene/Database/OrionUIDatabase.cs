@@ -65,17 +65,19 @@ namespace BelneLia.Ethylene.Database
 
         /// <summary>
         /// Reads the stored feedstock types into ECSupport, each replacing the feedstocks of a listed
-        /// type of its name.
+        /// type of its name, and gives them their database ids.
         /// </summary>
         private void DownloadFeedstockTypes()
         {
-            List<string> types = Db.GetFeedstockTypeXml();
-            foreach (string xml in types)
+            List<KeyValuePair<int, string>> types = Db.GetFeedstockTypes();
+            foreach (KeyValuePair<int, string> type in types)
             {
-                using (XmlReader reader = XmlReader.Create(new StringReader(xml)))
+                XElement feedstockType = XElement.Parse(type.Value);
+                using (XmlReader reader = feedstockType.CreateReader())
                 {
                     ECSupport.ReadFeedstocks(reader, true, (FurnaceType)null);
                 }
+                ECSupport.GetFeedstockTypeByName((string)feedstockType.Attribute("name")).DBSeq = type.Key;
             }
             DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Loaded {0} feedstock types from the database.", types.Count));
         }
@@ -180,30 +182,34 @@ namespace BelneLia.Ethylene.Database
         #region Upload
 
         /// <summary>
-        /// Stores the feedstock type with its feedstocks.
+        /// Stores the feedstock type with its feedstocks, in place of the row it was loaded from or
+        /// stored in, and gives it its database id.
         /// </summary>
         public void UploadFeedstockType(FeedstockType feedstockType)
         {
             DBProgressDialog.IncrementProgressDialog(feedstockType.Name);
-            Db.SaveFeedstockType(feedstockType.Name, feedstockType.Description, ToXml(feedstockType.WriteToXml).ToString());
+            feedstockType.DBSeq = Db.SaveFeedstockType(feedstockType.DBSeq, feedstockType.Name, feedstockType.Description, ToXml(feedstockType.WriteToXml).ToString());
             DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Uploaded feedstock type {0}.", feedstockType.Name));
         }
 
         /// <summary>
-        /// Stores every feedstock type of ECSupport.
+        /// Stores every feedstock type of ECSupport and removes the stored types it does not hold.
         /// </summary>
         public void UploadFeedstockTypes()
         {
+            List<int> ids = new List<int>();
             foreach (FeedstockType feedstockType in ECSupport.FeedstockTypeList)
             {
                 UploadFeedstockType(feedstockType);
+                ids.Add(feedstockType.DBSeq);
             }
+            Db.DeleteOtherFeedstockTypes(ids);
         }
 
         /// <summary>
-        /// Stores the furnace type, its simulation cases and its regression sets (removing those the
-        /// type no longer has, and those marked for delete), and gives the type and its sets their
-        /// database ids.
+        /// Stores the furnace type (in place of the row of its database id), its simulation cases and
+        /// its regression sets (removing those the type no longer has, and those marked for delete),
+        /// and gives the type and its sets their database ids.
         /// </summary>
         public void UploadFurnaceType(FurnaceType furnaceType)
         {
@@ -222,7 +228,7 @@ namespace BelneLia.Ethylene.Database
                     sets.Remove();
                 }
                 element.SetAttributeValue("dbSeq", null);
-                int id = Db.SaveFurnaceType(furnaceType.Name, furnaceType.Description, furnaceType.SpyroId, element.ToString());
+                int id = Db.SaveFurnaceType(furnaceType.DBSeq, furnaceType.Name, furnaceType.Description, furnaceType.SpyroId, element.ToString());
                 furnaceType.DBSeq = id;
 
                 List<KeyValuePair<string, string>> caseRows = new List<KeyValuePair<string, string>>();
@@ -240,14 +246,17 @@ namespace BelneLia.Ethylene.Database
         }
 
         /// <summary>
-        /// Stores every furnace type of ECSupport.
+        /// Stores every furnace type of ECSupport and removes the stored types it does not hold.
         /// </summary>
         public void UploadFurnaceTypes()
         {
+            List<int> ids = new List<int>();
             foreach (FurnaceType furnaceType in ECSupport.FurnaceTypeList)
             {
                 UploadFurnaceType(furnaceType);
+                ids.Add(furnaceType.DBSeq);
             }
+            Db.DeleteOtherFurnaceTypes(ids);
         }
 
         /// <summary>
