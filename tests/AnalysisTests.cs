@@ -92,6 +92,30 @@ namespace BelneLia.Ethylene.Config.Tests
             return form;
         }
 
+        /// <summary>
+        /// Stores the furnace type, imports the regression file into the database and hosts the
+        /// analysis tab on it.
+        /// </summary>
+        private CorrelationAnalysisCtrl ImportAndAnalyse(string regressionXml)
+        {
+            Assert.True(DBSupport.OrionDB.Connect(), "the PostgreSQL database of the program's .config");
+            MakeFurnaceType();
+            OrionUIDatabase ui = new OrionUIDatabase();
+            ui.Connect(DBSupport.OrionDB);
+            ui.UploadFurnaceType(_furnaceType);
+            string file = Path.Combine(Path.GetTempPath(), "AnalysisF1-Base.regression.xml");
+            File.WriteAllText(file, regressionXml);
+            Assert.True(DBSupport.OrionDB.ImportRegression(new List<string> { file }));
+            File.Delete(file);
+
+            CorrelationAnalysisCtrl control = new CorrelationAnalysisCtrl { Dock = DockStyle.Fill };
+            Form host = new Form();
+            host.Controls.Add(control);
+            Show(host);
+            control.InitDatabase(DBSupport.OrionDB);
+            return control;
+        }
+
         private static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
@@ -130,21 +154,7 @@ namespace BelneLia.Ethylene.Config.Tests
         [Fact]
         public void CA1_CA2_CA9_TreeReportAndNormalisationUpdateThroughTheDatabase()
         {
-            Assert.True(DBSupport.OrionDB.Connect(), "the PostgreSQL database of the program's .config");
-            MakeFurnaceType();
-            OrionUIDatabase ui = new OrionUIDatabase();
-            ui.Connect(DBSupport.OrionDB);
-            ui.UploadFurnaceType(_furnaceType);
-            string file = Path.Combine(Path.GetTempPath(), "AnalysisF1-Base.regression.xml");
-            File.WriteAllText(file, RegressionXml);
-            Assert.True(DBSupport.OrionDB.ImportRegression(new List<string> { file }));
-            File.Delete(file);
-
-            CorrelationAnalysisCtrl control = new CorrelationAnalysisCtrl { Dock = DockStyle.Fill };
-            Form host = new Form();
-            host.Controls.Add(control);
-            Show(host);
-            control.InitDatabase(DBSupport.OrionDB);
+            CorrelationAnalysisCtrl control = ImportAndAnalyse(RegressionXml);
             TreeView tree = Find<TreeView>(control, "treeView");
             TreeNode setNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "AnalysisF1").Nodes.Cast<TreeNode>().Single();
             Assert.Equal("Base", setNode.Text);
@@ -175,24 +185,11 @@ namespace BelneLia.Ethylene.Config.Tests
                 + "<run feedstockType='Naphtha' feedstock='N1' index='1' result='OK' weight='1' used='true'><in name='C3H8' value='40'/><out name='C2H4' value='14'/></run>"
                 + "<run feedstockType='Naphtha' feedstock='N1' index='2' result='OK' weight='1' used='true'><out name='C2H4' value='10.5'/></run>"
                 + "</simulations></regression>";
-            Assert.True(DBSupport.OrionDB.Connect(), "the PostgreSQL database of the program's .config");
-            MakeFurnaceType();
-            OrionUIDatabase ui = new OrionUIDatabase();
-            ui.Connect(DBSupport.OrionDB);
-            ui.UploadFurnaceType(_furnaceType);
-            string file = Path.Combine(Path.GetTempPath(), "AnalysisF1-Base.absent.regression.xml");
-            File.WriteAllText(file, xml);
-            Assert.True(DBSupport.OrionDB.ImportRegression(new List<string> { file }));
-            File.Delete(file);
+            CorrelationAnalysisCtrl control = ImportAndAnalyse(xml);
 
             double[,] data = DBSupport.OrionDB.ReadSimulationData(_regression.DBSeq, new List<string> { "C3H8" }, new List<string> { "C2H4" }, new List<FurnaceSimulationInfo>());
             Assert.Equal(0.0, data[0, 1]);
 
-            CorrelationAnalysisCtrl control = new CorrelationAnalysisCtrl { Dock = DockStyle.Fill };
-            Form host = new Form();
-            host.Controls.Add(control);
-            Show(host);
-            control.InitDatabase(DBSupport.OrionDB);
             TreeView tree = Find<TreeView>(control, "treeView");
             tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "AnalysisF1").Nodes.Cast<TreeNode>().Single();
             Find<Button>(control, "bUpdate").PerformClick();
