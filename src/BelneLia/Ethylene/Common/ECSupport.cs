@@ -120,28 +120,14 @@ namespace BelneLia.Ethylene.Common
 
         /// <summary>
         /// Removes the feedstock types left without feedstocks (e.g. after feedstocks were moved
-        /// into new types), unlinking them from their furnace types, and drops furnace-type links
-        /// to feedstock types no longer listed.
+        /// into new types); leaving the list unlinks them from their furnace types.
         /// </summary>
         public static void CleanUpFeedstockTypeLists()
         {
             for (int i = _feedstockTypeList.Count - 1; i >= 0; i--)
             {
-                FeedstockType feedstockType = _feedstockTypeList[i];
-                if (feedstockType.Feedstocks.Count == 0)
-                {
-                    foreach (FurnaceType furnaceType in new List<FurnaceType>(feedstockType.FurnaceTypes))
-                        feedstockType.RemoveFurnaceType(furnaceType);
+                if (_feedstockTypeList[i].Feedstocks.Count == 0)
                     _feedstockTypeList.RemoveAt(i);
-                }
-            }
-            foreach (FurnaceType furnaceType in _furnaceTypeList)
-            {
-                foreach (FeedstockType feedstockType in new List<FeedstockType>(furnaceType.FeedstockTypes))
-                {
-                    if (!_feedstockTypeList.Contains(feedstockType))
-                        feedstockType.RemoveFurnaceType(furnaceType);
-                }
             }
         }
 
