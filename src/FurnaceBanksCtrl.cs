@@ -403,7 +403,6 @@ namespace BelneLia.Ethylene.Config
         {
             if (this.CurrentFurnaceBank != null)
             {
-                this._significantChange |= this.CurrentFurnaceBank.Description != this.tbFBDescription.Text;
                 this.CurrentFurnaceBank.Description = this.tbFBDescription.Text;
             }
         }
@@ -526,7 +525,6 @@ namespace BelneLia.Ethylene.Config
             // keeps that from renaming the bank in the modes where the name cannot be edited.
             if (!this.tbFurnaceBlockName.ReadOnly && this.CurrentFurnaceBank != null)
             {
-                this._significantChange |= this.CurrentFurnaceBank.Name != this.tbFurnaceBlockName.Text;
                 this.CurrentFurnaceBank.Name = this.tbFurnaceBlockName.Text;
             }
         }

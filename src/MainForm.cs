@@ -134,8 +134,8 @@ namespace BelneLia.Ethylene.Config
                 form.Controls.Add(banks);
                 banks.InitDatabase(DBSupport.OrionDB);
                 form.ShowDialog(this);
-                // What changed in the banks is kept for the next start.
-                if (banks.SignificantChange && DBSupport.OrionDB.IsConnected)
+                // The banks are kept for the next start, whatever was edited.
+                if (DBSupport.OrionDB.IsConnected)
                 {
                     OrionUIDatabase uiDatabase = new OrionUIDatabase();
                     uiDatabase.Connect(DBSupport.OrionDB);

@@ -218,8 +218,9 @@ namespace BelneLia.Ethylene.Config.Tests
                 {
                     FurnaceBanksCtrl ctrl = window.Controls.OfType<FurnaceBanksCtrl>().Single();
                     Field<BindingSource>(ctrl, "bsFurnaceBanks").Position = ECSupport.FurnaceBankList.IndexOf(bank);
+                    // Neither edit sets the control's significant-change flag.
                     Field<TextBox>(ctrl, "tbFurnaceBlockName").Text = oldName + " renamed";
-                    Field<TextBox>(ctrl, "tbFBDescription").Text = "edited";
+                    Field<DataGridView>(ctrl, "dgvFeedHeaders")[1, 0].Value = "edited";
                     window.Close();
                 });
 
@@ -231,7 +232,7 @@ namespace BelneLia.Ethylene.Config.Tests
                 restart.DownloadFurnaceBanks();
                 Assert.DoesNotContain(ECSupport.FurnaceBankList, b => b.Name == oldName);
                 FurnaceBank stored = ECSupport.FurnaceBankList.Single(b => b.Name == oldName + " renamed");
-                Assert.Equal("edited", stored.Description);
+                Assert.Equal("edited", stored.FeedHeaders[0].Description);
                 Assert.Equal(ToXml(bank), ToXml(stored));
             }
             finally

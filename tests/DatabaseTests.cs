@@ -134,15 +134,52 @@ namespace BelneLia.Ethylene.Config.Tests
             Assert.Equal("H1", ECSupport.FurnaceBankList.Single(b => b.Name == bankName).FeedHeaders.Single().Name);
         }
 
-        [Fact]
-        public void UploadAllAfterADeleteAndARenameLeavesTheProgramsTypes()
+        /// <summary>
+        /// Runs the test on an empty schema of its own, as on a database of its own, with empty type lists.
+        /// </summary>
+        private static void InOwnSchema(Action<OrionDatabase> test)
         {
-            string schema = "upload_all_" + NewId();
+            string schema = "own_" + NewId();
             OrionDatabase db = ConnectedToOwnSchema(schema);
             try
             {
                 ECSupport.FeedstockTypeList.Clear();
                 ECSupport.FurnaceTypeList.Clear();
+                test(db);
+            }
+            finally
+            {
+                db.Close();
+                using (NpgsqlConnection connection = new NpgsqlConnection(ConfiguredConnectionString()))
+                using (NpgsqlCommand drop = new NpgsqlCommand("DROP SCHEMA " + schema + " CASCADE", connection))
+                {
+                    connection.Open();
+                    drop.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The furnace type as the Furnace Types tab exports it to a file and imports it again.
+        /// </summary>
+        private static FurnaceType ExportAndImport(FurnaceType furnaceType)
+        {
+            string file = Path.Combine(Path.GetTempPath(), NewId() + ".FurnaceType.Xml");
+            using (XmlWriter writer = XmlWriter.Create(file))
+            {
+                furnaceType.WriteToXml(writer);
+            }
+            using (XmlReader reader = XmlReader.Create(file))
+            {
+                return FurnaceType.ReadFromXml(reader);
+            }
+        }
+
+        [Fact]
+        public void UploadAllAfterADeleteAndARenameOntoTheDeletedNameLeavesTheProgramsTypes()
+        {
+            InOwnSchema(db =>
+            {
                 FeedstockType feedstockType;
                 FurnaceType furnaceType = MakeTypes(out feedstockType);
                 FeedstockType deleted = new FeedstockType("Deleted");
@@ -155,29 +192,92 @@ namespace BelneLia.Ethylene.Config.Tests
 
                 ECSupport.FeedstockTypeList.Remove(deleted);
                 ECSupport.FurnaceTypeList.RemoveAt(1);
-                feedstockType.Name = "LN Three";
-                furnaceType.Name = "Renamed F1";
+                feedstockType.Name = "Deleted";
+                furnaceType.Name = "Spare-300";
                 ui.UploadFeedstockTypes();
                 ui.UploadFurnaceTypes();
 
                 ui.DownloadConfiguration();
                 // The renamed types keep their rows, and so the furnace type its cases, results and sets.
-                Assert.Equal(new[] { "LN Three" }, ECSupport.FeedstockTypeList.Select(t => t.Name).ToArray());
+                Assert.Equal(new[] { "Deleted" }, ECSupport.FeedstockTypeList.Select(t => t.Name).ToArray());
                 FurnaceType loaded = ECSupport.FurnaceTypeList.Single();
-                Assert.Equal("Renamed F1", loaded.Name);
+                Assert.Equal("Spare-300", loaded.Name);
                 Assert.Equal(ids, new[] { ECSupport.FeedstockTypeList[0].DBSeq, loaded.DBSeq });
                 Assert.Equal("Base", loaded.RegressionSets.Single().Name);
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void ImportedFurnaceTypeTakesNoIdFromItsFileAndKeepsItsRegression()
+        {
+            FurnaceType exported = null;
+            InOwnSchema(first =>
             {
-                db.Close();
-                using (NpgsqlConnection connection = new NpgsqlConnection(ConfiguredConnectionString()))
-                using (NpgsqlCommand drop = new NpgsqlCommand("DROP SCHEMA " + schema + " CASCADE", connection))
-                {
-                    connection.Open();
-                    drop.ExecuteNonQuery();
-                }
-            }
+                FeedstockType feedstockType;
+                FurnaceType furnaceType = MakeTypes(out feedstockType);
+                UI(first).UploadFurnaceTypes();
+                string file = Path.Combine(Path.GetTempPath(), NewId() + ".regression.xml");
+                File.WriteAllText(file, "<regression furnaceType=\"" + furnaceType.Name + "\" regressionSet=\"Base\"><correlations/>" +
+                    "<simulations><run feedstockType=\"T\" feedstock=\"N1\" index=\"1\"><out name=\"C2H4\" value=\"28.1\"/></run></simulations></regression>");
+                Assert.True(first.ImportRegression(new List<string> { file }));
+                exported = furnaceType;
+            });
+            InOwnSchema(second =>
+            {
+                FurnaceType stored = new FurnaceType() { Name = "F-X1" };
+                ECSupport.FurnaceTypeList.Add(stored);
+                ECSupport.FurnaceTypeList.Add(new FurnaceType() { Name = "F-X2" });
+                OrionUIDatabase ui = UI(second);
+                ui.UploadFurnaceTypes();
+                // The file carries the first database's id, which is the second's F-X1.
+                Assert.Equal(stored.DBSeq, exported.DBSeq);
+                FurnaceType imported = ExportAndImport(exported);
+                Assert.Equal(RegressionSetStatus.Regressed, imported.RegressionSets[0].Status);
+
+                ui.UploadFurnaceTypes();
+                ui.DownloadConfiguration();
+                Assert.Equal(new[] { exported.Name, "F-X1", "F-X2" }, ECSupport.FurnaceTypeList.Select(t => t.Name).OrderBy(n => n).ToArray());
+                Assert.Equal(stored.DBSeq, ECSupport.GetFurnaceTypeByName("F-X1").DBSeq);
+                RegressionDataSet set = ECSupport.GetFurnaceTypeByName(exported.Name).RegressionSets.Single();
+                Assert.Equal(RegressionSetStatus.Regressed, set.Status);
+                Assert.Contains("28.1", set.CorrelationsXml);
+                Assert.True(second.RegressionSetHasRegressions(set.DBSeq));
+            });
+        }
+
+        [Fact]
+        public void AllocationsStoredByEitherTabComeBack()
+        {
+            InOwnSchema(db =>
+            {
+                FeedstockType naphtha;
+                FurnaceType alpha = MakeTypes(out naphtha);
+                FurnaceType beta = new FurnaceType() { Name = "F-Beta" };
+                ECSupport.FurnaceTypeList.Add(beta);
+                FeedstockType gas = new FeedstockType("Gas");
+                ECSupport.FeedstockTypeList.Add(gas);
+                OrionUIDatabase ui = UI(db);
+                ui.UploadFeedstockTypes();
+                ui.UploadFurnaceTypes();
+
+                // The Feedstock Types tab renames a type, moves its allocation and allocates another; only it uploads.
+                naphtha.Name = "Naphtha Heavy";
+                naphtha.RemoveFurnaceType(alpha);
+                naphtha.AddFurnaceType(beta);
+                gas.AddFurnaceType(alpha);
+                ui.UploadFeedstockTypes();
+                ui.DownloadConfiguration();
+                Assert.Equal(new[] { "F-Beta" }, ECSupport.GetFeedstockTypeByName("Naphtha Heavy").FurnaceTypes.Select(t => t.Name));
+                Assert.Equal(new[] { "Gas" }, ECSupport.GetFurnaceTypeByName(alpha.Name).FeedstockTypes.Select(t => t.Name));
+
+                // Then the Furnace Types tab clears one and uploads that type alone.
+                FurnaceType loadedBeta = ECSupport.GetFurnaceTypeByName("F-Beta");
+                loadedBeta.RemoveFeedstockType(loadedBeta.FeedstockTypes.Single());
+                ui.UploadFurnaceType(loadedBeta);
+                ui.DownloadConfiguration();
+                Assert.Empty(ECSupport.GetFeedstockTypeByName("Naphtha Heavy").FurnaceTypes);
+                Assert.Equal(new[] { "Gas" }, ECSupport.GetFurnaceTypeByName(alpha.Name).FeedstockTypes.Select(t => t.Name));
+            });
         }
 
         [Fact]

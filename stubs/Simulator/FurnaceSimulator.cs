@@ -134,7 +134,8 @@ namespace BelneLia.Ethylene.Simulator
                 }
             }
 
-            double massFlow = flow / 3600.0;
+            // The duty (TAD) is that of one coil, as the program reads it.
+            double massFlow = flowPerCoil / 3600.0;
             double duty = massFlow * (2.8 * (outletTemperature - inletTemperature) * (1.0 + 0.7 * steam) + 1500.0 * converted) / 1000.0;
             double maxTubeTemperature = outletTemperature + 40.0 + 0.01 * flowPerCoil + 60.0 * converted;
             foreach (string key in new List<string>(outputs.Keys))

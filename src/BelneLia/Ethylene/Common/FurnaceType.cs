@@ -489,7 +489,6 @@ namespace BelneLia.Ethylene.Common
             FurnaceType furnaceType = new FurnaceType();
             furnaceType._name = element.GetAttribute("name");
             furnaceType._description = element.GetAttribute("description");
-            furnaceType.DBSeq = XmlConvert.ToInt32(element.GetAttribute("dbSeq"));
             furnaceType.SpyroId = XmlConvert.ToInt32(element.GetAttribute("spyroId"));
             furnaceType.NumberOfCoils = XmlConvert.ToInt32(element.GetAttribute("numberOfCoils"));
             furnaceType.DefaultCITemp = XmlConvert.ToDouble(element.GetAttribute("defaultCITemp"));
@@ -520,6 +519,8 @@ namespace BelneLia.Ethylene.Common
                 {
                     old.RemoveFeedstockType(old._feedstockTypes[0]);
                 }
+                // The id is the replaced type's: a file's id is another database's.
+                furnaceType.DBSeq = old.DBSeq;
                 list[index] = furnaceType;
             }
             else

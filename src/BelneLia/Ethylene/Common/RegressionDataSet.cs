@@ -472,7 +472,6 @@ namespace BelneLia.Ethylene.Common
         {
             _name = element.GetAttribute("name");
             _description = element.GetAttribute("description");
-            DBSeq = XmlConvert.ToInt32(element.GetAttribute("dbSeq"));
             Status = DisplayStatus((RegressionSetStatus)Enum.Parse(typeof(RegressionSetStatus), element.GetAttribute("status")));
             MarkedForDelete = XmlConvert.ToBoolean(element.GetAttribute("markedForDelete"));
             _simulationCase = null;

@@ -526,6 +526,43 @@ namespace BelneLia.Ethylene.Database
         }
 
         /// <summary>
+        /// Makes the stored furnace types of the ids those that process the feedstock type.
+        /// </summary>
+        internal void SaveFeedstockTypeAllocations(int feedstockTypeId, int[] furnaceTypeIds)
+        {
+            Execute("DELETE FROM allocation WHERE feedstock_type_id = @fs", "fs", feedstockTypeId);
+            Execute("INSERT INTO allocation (feedstock_type_id, furnace_type_id) SELECT @fs, id FROM furnace_type WHERE id = ANY(@ids)",
+                "fs", feedstockTypeId, "ids", furnaceTypeIds);
+        }
+
+        /// <summary>
+        /// Makes the stored feedstock types of the ids those that the furnace type processes.
+        /// </summary>
+        internal void SaveFurnaceTypeAllocations(int furnaceTypeId, int[] feedstockTypeIds)
+        {
+            Execute("DELETE FROM allocation WHERE furnace_type_id = @ft", "ft", furnaceTypeId);
+            Execute("INSERT INTO allocation (feedstock_type_id, furnace_type_id) SELECT id, @ft FROM feedstock_type WHERE id = ANY(@ids)",
+                "ft", furnaceTypeId, "ids", feedstockTypeIds);
+        }
+
+        /// <summary>
+        /// Every stored allocation: feedstock type id, furnace type id.
+        /// </summary>
+        internal List<KeyValuePair<int, int>> GetAllocations()
+        {
+            List<KeyValuePair<int, int>> values = new List<KeyValuePair<int, int>>();
+            using (NpgsqlCommand cmd = Command("SELECT feedstock_type_id, furnace_type_id FROM allocation ORDER BY feedstock_type_id, furnace_type_id"))
+            using (NpgsqlDataReader reader = cmd.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    values.Add(new KeyValuePair<int, int>(reader.GetInt32(0), reader.GetInt32(1)));
+                }
+            }
+            return values;
+        }
+
+        /// <summary>
         /// Every stored feedstock type: id, XML, in name order.
         /// </summary>
         internal List<KeyValuePair<int, string>> GetFeedstockTypes()

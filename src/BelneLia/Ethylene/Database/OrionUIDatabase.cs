@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
+using System.Xml.XPath;
 using BelneLia.Ethylene.Common;
 
 namespace BelneLia.Ethylene.Database
@@ -51,8 +52,8 @@ namespace BelneLia.Ethylene.Database
         /// <summary>
         /// Loads the configuration kept in the database into the ECSupport lists, replacing what they
         /// held: the feedstock types and the furnace types (with their simulation cases and regression
-        /// sets). The start calls this after connecting; the furnace banks are loaded by
-        /// EthyleneConfigTabsCtrl.InitDatabase.
+        /// sets) and the allocations that link them. The start calls this after connecting; the
+        /// furnace banks are loaded by EthyleneConfigTabsCtrl.InitDatabase.
         /// </summary>
         public void DownloadConfiguration()
         {
@@ -61,6 +62,11 @@ namespace BelneLia.Ethylene.Database
             ECSupport.FeedstockTypeList.Clear();
             DownloadFeedstockTypes();
             DownloadFurnaceTypes();
+            // The links are kept apart from both types, and made once both lists are loaded.
+            foreach (KeyValuePair<int, int> allocation in Db.GetAllocations())
+            {
+                ECSupport.FeedstockTypeList.First(t => t.DBSeq == allocation.Key).AddFurnaceType(ECSupport.GetFurnaceTypeByDBSeq(allocation.Value));
+            }
         }
 
         /// <summary>
@@ -93,7 +99,6 @@ namespace BelneLia.Ethylene.Database
             foreach (KeyValuePair<int, string> type in types)
             {
                 XElement furnaceType = XElement.Parse(type.Value);
-                furnaceType.SetAttributeValue("dbSeq", type.Key);
                 XElement cases = new XElement("simulationCases");
                 foreach (KeyValuePair<int, string> simulationCase in Db.GetSimulationCases(type.Key))
                 {
@@ -182,34 +187,38 @@ namespace BelneLia.Ethylene.Database
         #region Upload
 
         /// <summary>
-        /// Stores the feedstock type with its feedstocks, in place of the row it was loaded from or
-        /// stored in, and gives it its database id.
+        /// Stores the feedstock type with its feedstocks and its allocations to the stored furnace
+        /// types, in place of the row it was loaded from or stored in, and gives it its database id.
         /// </summary>
         public void UploadFeedstockType(FeedstockType feedstockType)
         {
             DBProgressDialog.IncrementProgressDialog(feedstockType.Name);
-            feedstockType.DBSeq = Db.SaveFeedstockType(feedstockType.DBSeq, feedstockType.Name, feedstockType.Description, ToXml(feedstockType.WriteToXml).ToString());
+            Db.InTransaction(delegate
+            {
+                feedstockType.DBSeq = Db.SaveFeedstockType(feedstockType.DBSeq, feedstockType.Name, feedstockType.Description, ToXml(feedstockType.WriteToXml).ToString());
+                Db.SaveFeedstockTypeAllocations(feedstockType.DBSeq, feedstockType.FurnaceTypes.Select(t => t.DBSeq).ToArray());
+            });
             DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Uploaded feedstock type {0}.", feedstockType.Name));
         }
 
         /// <summary>
-        /// Stores every feedstock type of ECSupport and removes the stored types it does not hold.
+        /// Removes the stored feedstock types that ECSupport does not hold, then stores every one it
+        /// holds (so a type may take a removed type's name).
         /// </summary>
         public void UploadFeedstockTypes()
         {
-            List<int> ids = new List<int>();
+            Db.DeleteOtherFeedstockTypes(ECSupport.FeedstockTypeList.Select(t => t.DBSeq).ToList());
             foreach (FeedstockType feedstockType in ECSupport.FeedstockTypeList)
             {
                 UploadFeedstockType(feedstockType);
-                ids.Add(feedstockType.DBSeq);
             }
-            Db.DeleteOtherFeedstockTypes(ids);
         }
 
         /// <summary>
-        /// Stores the furnace type (in place of the row of its database id), its simulation cases and
-        /// its regression sets (removing those the type no longer has, and those marked for delete),
-        /// and gives the type and its sets their database ids.
+        /// Stores the furnace type (in place of the row of its database id), its allocations to the
+        /// stored feedstock types, its simulation cases and its regression sets (removing those the
+        /// type no longer has, and those marked for delete), and gives the type and its sets their
+        /// database ids. A set's regression that the database does not hold yet is stored with it.
         /// </summary>
         public void UploadFurnaceType(FurnaceType furnaceType)
         {
@@ -227,9 +236,11 @@ namespace BelneLia.Ethylene.Database
                 {
                     sets.Remove();
                 }
+                element.Elements("feedstockTypes").Remove();
                 element.SetAttributeValue("dbSeq", null);
                 int id = Db.SaveFurnaceType(furnaceType.DBSeq, furnaceType.Name, furnaceType.Description, furnaceType.SpyroId, element.ToString());
                 furnaceType.DBSeq = id;
+                Db.SaveFurnaceTypeAllocations(id, furnaceType.FeedstockTypes.Select(t => t.DBSeq).ToArray());
 
                 List<KeyValuePair<string, string>> caseRows = new List<KeyValuePair<string, string>>();
                 if (cases != null)
@@ -242,21 +253,21 @@ namespace BelneLia.Ethylene.Database
                 Db.SaveSimulationCases(id, caseRows);
                 SaveRegressionSets(furnaceType, sets);
             });
+            StoreCarriedRegressions(furnaceType);
             DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Uploaded furnace type {0}.", furnaceType.Name));
         }
 
         /// <summary>
-        /// Stores every furnace type of ECSupport and removes the stored types it does not hold.
+        /// Removes the stored furnace types that ECSupport does not hold, then stores every one it
+        /// holds (so a type may take a removed type's name).
         /// </summary>
         public void UploadFurnaceTypes()
         {
-            List<int> ids = new List<int>();
+            Db.DeleteOtherFurnaceTypes(ECSupport.FurnaceTypeList.Select(t => t.DBSeq).ToList());
             foreach (FurnaceType furnaceType in ECSupport.FurnaceTypeList)
             {
                 UploadFurnaceType(furnaceType);
-                ids.Add(furnaceType.DBSeq);
             }
-            Db.DeleteOtherFurnaceTypes(ids);
         }
 
         /// <summary>
@@ -279,9 +290,10 @@ namespace BelneLia.Ethylene.Database
         }
 
         /// <summary>
-        /// Commits the furnace type's regression sets (weights, screening, status): sets marked for
-        /// delete are removed from the database and from the type. The furnace type is stored
-        /// first when the database does not hold it yet.
+        /// Commits the furnace type's regression sets (weights, screening, status, and a regression
+        /// a set carries that the database does not hold): sets marked for delete are removed from
+        /// the database and from the type. The furnace type is stored first when the database does
+        /// not hold it yet.
         /// </summary>
         public void UploadRegressionSets(FurnaceType furnaceType)
         {
@@ -296,6 +308,7 @@ namespace BelneLia.Ethylene.Database
                 furnaceType.DBSeq = Db.GetFurnaceTypeIdFromName(furnaceType.Name).Value;
                 SaveRegressionSets(furnaceType, ToXml(furnaceType.WriteToXml).Element("regressionSets"));
             });
+            StoreCarriedRegressions(furnaceType);
             DBSupport.AddInfoMsg(string.Format(CultureInfo.CurrentCulture, "Committed the regression sets of {0}.", furnaceType.Name));
         }
 
@@ -330,6 +343,24 @@ namespace BelneLia.Ethylene.Database
                 }
             }
             Db.DeleteOtherRegressionSets(furnaceType.DBSeq, keep);
+        }
+
+        /// <summary>
+        /// Stores, as an imported regression, each regression a set of the furnace type carries (one
+        /// read from a file) that the database does not hold for the set.
+        /// </summary>
+        private void StoreCarriedRegressions(FurnaceType furnaceType)
+        {
+            foreach (RegressionDataSet set in furnaceType.RegressionSets)
+            {
+                if (!string.IsNullOrEmpty(set.CorrelationsXml) && !Db.RegressionSetHasRegressions(set.DBSeq))
+                {
+                    XDocument regression = XDocument.Parse(set.CorrelationsXml);
+                    regression.Root.SetAttributeValue("furnaceType", furnaceType.Name);
+                    regression.Root.SetAttributeValue("regressionSet", set.Name);
+                    Db.ImportRegression(regression.CreateNavigator());
+                }
+            }
         }
 
         /// <summary>

@@ -27,6 +27,14 @@ CREATE TABLE IF NOT EXISTS furnace_type
     updated     timestamptz NOT NULL DEFAULT now()
 );
 
+-- Which furnace types process which feedstock types: written by the upload of either type.
+CREATE TABLE IF NOT EXISTS allocation
+(
+    feedstock_type_id integer NOT NULL REFERENCES feedstock_type (id) ON DELETE CASCADE,
+    furnace_type_id   integer NOT NULL REFERENCES furnace_type (id) ON DELETE CASCADE,
+    PRIMARY KEY (feedstock_type_id, furnace_type_id)
+);
+
 CREATE TABLE IF NOT EXISTS simulation_case
 (
     id              serial PRIMARY KEY,
