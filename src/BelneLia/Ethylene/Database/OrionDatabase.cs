@@ -550,16 +550,7 @@ namespace BelneLia.Ethylene.Database
         /// </summary>
         internal List<KeyValuePair<int, int>> GetAllocations()
         {
-            List<KeyValuePair<int, int>> values = new List<KeyValuePair<int, int>>();
-            using (NpgsqlCommand cmd = Command("SELECT feedstock_type_id, furnace_type_id FROM allocation ORDER BY feedstock_type_id, furnace_type_id"))
-            using (NpgsqlDataReader reader = cmd.ExecuteReader())
-            {
-                while (reader.Read())
-                {
-                    values.Add(new KeyValuePair<int, int>(reader.GetInt32(0), reader.GetInt32(1)));
-                }
-            }
-            return values;
+            return Pairs<int>("SELECT feedstock_type_id, furnace_type_id FROM allocation ORDER BY feedstock_type_id, furnace_type_id");
         }
 
         /// <summary>
@@ -567,7 +558,7 @@ namespace BelneLia.Ethylene.Database
         /// </summary>
         internal List<KeyValuePair<int, string>> GetFeedstockTypes()
         {
-            return Pairs("SELECT id, xml FROM feedstock_type ORDER BY name");
+            return Pairs<string>("SELECT id, xml FROM feedstock_type ORDER BY name");
         }
 
         /// <summary>
@@ -671,7 +662,7 @@ namespace BelneLia.Ethylene.Database
         /// </summary>
         internal List<KeyValuePair<int, string>> GetFurnaceTypes()
         {
-            return Pairs("SELECT id, xml FROM furnace_type ORDER BY name");
+            return Pairs<string>("SELECT id, xml FROM furnace_type ORDER BY name");
         }
 
         /// <summary>
@@ -679,7 +670,7 @@ namespace BelneLia.Ethylene.Database
         /// </summary>
         internal List<KeyValuePair<int, string>> GetSimulationCases(int furnaceTypeId)
         {
-            return Pairs("SELECT id, xml FROM simulation_case WHERE furnace_type_id = @ft ORDER BY id", "ft", furnaceTypeId);
+            return Pairs<string>("SELECT id, xml FROM simulation_case WHERE furnace_type_id = @ft ORDER BY id", "ft", furnaceTypeId);
         }
 
         /// <summary>
@@ -687,7 +678,7 @@ namespace BelneLia.Ethylene.Database
         /// </summary>
         internal List<KeyValuePair<int, string>> GetRegressionSets(int furnaceTypeId)
         {
-            return Pairs("SELECT id, weights_xml FROM regression_set WHERE furnace_type_id = @ft ORDER BY id", "ft", furnaceTypeId);
+            return Pairs<string>("SELECT id, weights_xml FROM regression_set WHERE furnace_type_id = @ft ORDER BY id", "ft", furnaceTypeId);
         }
 
         /// <summary>
@@ -754,15 +745,15 @@ namespace BelneLia.Ethylene.Database
             return values;
         }
 
-        private List<KeyValuePair<int, string>> Pairs(string sql, params object[] parameters)
+        private List<KeyValuePair<int, T>> Pairs<T>(string sql, params object[] parameters)
         {
-            List<KeyValuePair<int, string>> values = new List<KeyValuePair<int, string>>();
+            List<KeyValuePair<int, T>> values = new List<KeyValuePair<int, T>>();
             using (NpgsqlCommand cmd = Command(sql, parameters))
             using (NpgsqlDataReader reader = cmd.ExecuteReader())
             {
                 while (reader.Read())
                 {
-                    values.Add(new KeyValuePair<int, string>(reader.GetInt32(0), reader.GetString(1)));
+                    values.Add(new KeyValuePair<int, T>(reader.GetInt32(0), reader.GetFieldValue<T>(1)));
                 }
             }
             return values;
