@@ -325,7 +325,7 @@ namespace BelneLia.Ethylene.Config
             {
                 if (!String.IsNullOrEmpty(comp))
                 {
-                    ListViewItem item = lvLumping.FindItemWithText(comp, true, 0);
+                    ListViewItem item = lvLumping.FindItemWithText(comp, true, 0, false);
                     if (item != null)
                     {
                         item.Selected = true;
@@ -556,9 +556,10 @@ namespace BelneLia.Ethylene.Config
             ListViewHitTestInfo item = lvLumping.HitTest(pt);
 
             // A valid target is a real row in a group other than the source group and other than
-            // the non-lumpable group.
+            // the non-lumpable group; non-lumpable components have no valid target.
             if (item.Item != null && 
                 item.Item.Group != null &&
+                lvLumping.SelectedItems[0].Group != _unlumpables &&
                 item.Item.Group != lvLumping.SelectedItems[0].Group && 
                 item.Item.Group != _unlumpables)
             {
@@ -619,14 +620,19 @@ namespace BelneLia.Ethylene.Config
         {
             ListViewItem nodeLump = lvLumping.Items[e.Item];
             ListViewGroup group = GetGroupByItem(nodeLump);
-            // Only the header row of a group can be renamed. The new label becomes the lump's
-            // Component name.
+            // Only the header row of a group can be renamed. The row shows "Component : Description",
+            // so the label's text before " : " becomes the lump's Component name, if it is a valid
+            // and unused lump name.
             if (group!=null && 
                 group.Items.IndexOf(nodeLump)==0 && 
                 (!string.IsNullOrEmpty(e.Label)))
             {
                 group.Header = e.Label;
-                ((ComponentEntry)group.Tag).Component = e.Label;
+                string name = e.Label.Split(new string[] { " : " }, StringSplitOptions.None)[0].Trim();
+                if (ComponentList.IsValidLumpName(name, (ComponentEntry)group.Tag))
+                {
+                    ((ComponentEntry)group.Tag).Component = name;
+                }
             }
 
             BuildLumpingListView();
@@ -636,8 +642,9 @@ namespace BelneLia.Ethylene.Config
         {
             ListViewItem nodeLump = lvLumping.Items[e.Item];
             ListViewGroup group = GetGroupByItem(nodeLump);
-            // Cancels editing on spacer rows and on every row except the first of a group.
-            if (group==null || 
+            // Cancels editing on spacer rows, on the two fixed groups (null Tag) and on every row
+            // except the first of a lump.
+            if (group==null || group.Tag==null ||
                 group.Items.IndexOf(nodeLump)>0)
             {
                 e.CancelEdit = true;
@@ -755,7 +762,7 @@ namespace BelneLia.Ethylene.Config
             {
                 System.Windows.Forms.ListViewItem.ListViewSubItem subItem = (System.Windows.Forms.ListViewItem.ListViewSubItem)tbDelumpRatioEdit.Tag;
 
-                double newVal = double.Parse(tbDelumpRatioEdit.Text, System.Globalization.CultureInfo.CurrentCulture);
+                double newVal = double.Parse(tbDelumpRatioEdit.Text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture);
                 ((ComponentEntry)subItem.Tag).ComponentFraction = newVal;
                 subItem.Text = newVal.ToString(System.Globalization.CultureInfo.CurrentCulture);
             }
@@ -836,7 +843,7 @@ namespace BelneLia.Ethylene.Config
                         ComponentList.LumpingList.RemoveComponent(comp);
                     }
                 }
-                else if (!comp.IsValid() && (!invalidComps.Contains(comp)))
+                else if (!comp.IsValid() && comp.AllowLumping && (!invalidComps.Contains(comp)))
                 {
                     invalidComps.Add(comp);
                 }

@@ -121,9 +121,9 @@ namespace BelneLia.Ethylene.Config
 				// The merged composition is written in place at maxI, so the next pass correlates
 				// the combined group against the rest.
 				ReducedComposition keepFeed = list[maxI];
-				int count1 = keepFeed.Count;
+				int count1 = retVal[maxI].Count;
 				ReducedComposition addFeed = list[maxJ];
-				int count2 = addFeed.Count;
+				int count2 = retVal[maxJ].Count;
 				int addedCount = count1 + count2;
 
 				for (int i = 0; i < keepFeed.Count; i++)
@@ -152,7 +152,7 @@ namespace BelneLia.Ethylene.Config
 		/// <param name="feedstocks">The set of feedstocks to sort</param>
 		public static void CorrelateDialog(IWin32Window parent, ReducedFeedstocks feedstocks, ReducedCompositionNamesCollection names)
 		{
-			FeedstockGroupingDlg.Display(null, feedstocks, names);
+			FeedstockGroupingDlg.Display(parent, feedstocks, names);
 		}
 		#endregion
 

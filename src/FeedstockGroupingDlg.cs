@@ -172,6 +172,10 @@ namespace BelneLia.Ethylene.Config
                     canvas.DrawString(name, nameFont, Brushes.Black, namepos);
                 }
             }
+            if (nameFont != null)
+            {
+                nameFont.Dispose();
+            }
 
             if (node == null)
             {

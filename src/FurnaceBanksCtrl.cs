@@ -35,10 +35,11 @@ namespace BelneLia.Ethylene.Config
             {
                 this._displayMode = value;
                 this.bShowLastConstraints.Visible = this._displayMode == DisplayMode.Full;
-                // The chained assignment sets the name box's ReadOnly and TabStop and the local
-                // flag to one value, so the name is editable and tabbable only in Full mode, and
-                // the bank list panel collapses in the other two modes.
-                bool noBasicDetails = this.tbFurnaceBlockName.ReadOnly = this.tbFurnaceBlockName.TabStop = (this._displayMode == DisplayMode.FurnaceBankOnly) || (this._displayMode == DisplayMode.LineupsOnly);
+                // The chained assignment sets the name box's ReadOnly and the local flag to one
+                // value and TabStop to the opposite, so the name is editable and tabbable only in
+                // Full mode, and the bank list panel collapses in the other two modes.
+                bool noBasicDetails = this.tbFurnaceBlockName.ReadOnly = (this._displayMode == DisplayMode.FurnaceBankOnly) || (this._displayMode == DisplayMode.LineupsOnly);
+                this.tbFurnaceBlockName.TabStop = !noBasicDetails;
                 this.scFurnaceBanks.Panel1Collapsed = noBasicDetails;
                 if (this._displayMode == DisplayMode.LineupsOnly)
                 {
@@ -299,6 +300,8 @@ namespace BelneLia.Ethylene.Config
 
         private void dgvFurnaceBanks_CurrentCellChanged(object sender, System.EventArgs e)
         {
+            // The default header choices are the selected bank's, rebuilt before the details rebind.
+            this.InitializeFurnaceBankDataSources();
             this.UpdateFurnaceBankDetails();
         }
 
@@ -693,9 +696,10 @@ namespace BelneLia.Ethylene.Config
                 }
                 else if (e.ColumnIndex == 3)
                 {
-                    // Text that does not parse as a number is not cancelled for the equivalence,
-                    // and the stored value is kept.
-                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Any, CultureInfo.CurrentCulture, out aDouble))
+                    // As for the allocations, an empty cell stores zero and text that does not
+                    // parse as a number is cancelled.
+                    if (string.IsNullOrEmpty(e.FormattedValue.ToString())
+                        || double.TryParse(e.FormattedValue.ToString(), NumberStyles.Any, CultureInfo.CurrentCulture, out aDouble))
                     {
                         if (aDouble < 0.0)
                         {
@@ -705,6 +709,10 @@ namespace BelneLia.Ethylene.Config
                         {
                             this._furnaceHeaderConnection.FurnaceHeaderInfos[e.RowIndex].Equivalence = aDouble;
                         }
+                    }
+                    else
+                    {
+                        e.Cancel = true;
                     }
                 }
                 else if (e.ColumnIndex > 2
@@ -743,9 +751,9 @@ namespace BelneLia.Ethylene.Config
 
         private void SetUIFromData()
         {
-            // The alternating row style is copied before SetGridPattern clears it, so it can be
-            // reused as the column shading.
-            this._alternateStyle = this.dgvConnections.AlternatingRowsDefaultCellStyle.Clone();
+            // The alternating row style is copied once, before SetGridPattern clears it, so it can
+            // be reused as the column shading each time the page is entered.
+            this._alternateStyle = this._alternateStyle ?? this.dgvConnections.AlternatingRowsDefaultCellStyle.Clone();
         }
 
         private FurnaceHeaderConnection _furnaceHeaderConnection;
@@ -753,7 +761,7 @@ namespace BelneLia.Ethylene.Config
 
         private void tpFurnaceHeaderConnections_Enter(object sender, EventArgs e)
         {
-            this._furnaceHeaderConnection = this.CurrentFurnaceBank.FurnaceHeaderConnections;
+            this._furnaceHeaderConnection = this.CurrentFurnaceBank == null ? null : this.CurrentFurnaceBank.FurnaceHeaderConnections;
             this.SetUIFromData();
             this.BuildFurnaceHeaderConnectionsTable();
         }
@@ -889,7 +897,7 @@ namespace BelneLia.Ethylene.Config
         {
             // The page cannot be left while the connections are not valid; the error icon explains
             // why.
-            e.Cancel = !this._furnaceHeaderConnection.IsValid;
+            e.Cancel = this._furnaceHeaderConnection != null && !this._furnaceHeaderConnection.IsValid;
             if (e.Cancel)
             {
                 this.errorProvider1.SetError(this.dgvConnections, Properties.Resources.HeaderConnectionsNonZero);
@@ -905,7 +913,8 @@ namespace BelneLia.Ethylene.Config
         {
             // A default line-up is generated only once the connections are valid and the bank has
             // no line-ups, so existing line-ups are never replaced.
-            if (this.CurrentFurnaceBank.FurnaceHeaderConnections.IsValid
+            if (this.CurrentFurnaceBank != null
+                && this.CurrentFurnaceBank.FurnaceHeaderConnections.IsValid
                 && this.CurrentFurnaceBank.LineUps.Count == 0)
             {
                 this.CurrentFurnaceBank.GenerateDefaultLineUp();

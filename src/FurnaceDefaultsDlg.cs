@@ -75,6 +75,7 @@ namespace BelneLia.Ethylene.Config
             dlg.GetSpyroParams();
             dlg.SetUIData();
             dlg.ShowDialog(parent);
+            dlg.Dispose();
         }
 
         /// <summary>

@@ -472,7 +472,7 @@ namespace BelneLia.Ethylene.Config {
             // 
             // ofdImportFurnaceType
             // 
-            this.ofdImportFurnaceType.DefaultExt = "*.furnacetype.xml";
+            this.ofdImportFurnaceType.DefaultExt = "furnacetype.xml";
             resources.ApplyResources(this.ofdImportFurnaceType, "ofdImportFurnaceType");
             this.ofdImportFurnaceType.Multiselect = true;
             // 

@@ -83,10 +83,10 @@ namespace BelneLia.Ethylene.Config
 		public static DialogResult ShowDlg(IWin32Window parent, FurnaceBank furnaceBank, LineUp lineUp, bool readOnly)
 		{
 			DialogResult dialogResult;
-			LineUpDlg dlg = new LineUpDlg();
 
 			if(null == furnaceBank)
 				throw new ArgumentNullException("furnaceBank", Resources.NoFurnaceBankName);
+			LineUpDlg dlg = new LineUpDlg();
 			dlg._readOnly  = readOnly;
 			dlg._furnaceBank = furnaceBank;
 
@@ -140,6 +140,7 @@ namespace BelneLia.Ethylene.Config
 				}
 			}
 
+			dlg.Dispose();
 			return dialogResult;
 		}
 

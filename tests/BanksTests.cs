@@ -140,6 +140,19 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void FB1_SelectedBankOffersItsOwnHeadersAsStreamDefaults()
+        {
+            FurnaceBank first = Bank("Bank A", true);
+            Bank("Bank B", true).FeedHeaders[1].Name = "H3";
+            FurnaceBanksCtrl ctrl = Host(first);
+
+            Field<BindingSource>(ctrl, "bsFurnaceBanks").Position = 1;
+            Call(ctrl, "dgvFurnaceBanks_CurrentCellChanged", null, EventArgs.Empty);
+
+            Assert.Equal(new object[] { "H1", "H3" }, Field<DataGridViewComboBoxColumn>(ctrl, "cDefaultHeader").Items.Cast<object>());
+        }
+
+        [Fact]
         public void FB2_FurnaceDlgRefusesDutyOutsideLimitsAndDuplicateName()
         {
             FurnaceBank bank = Bank("Bank A", true);
@@ -340,6 +353,34 @@ namespace BelneLia.Ethylene.Config.Tests
             Assert.Equal(new[] { 0.75, 0.0 }, Splits(lineUp, 0));
             Assert.Equal(new[] { 0.25, 1.0 }, Splits(lineUp, 1));
             Assert.Equal("H2", lineUp.GetFeedStreamHeader("S2").FeedHeader.Name);
+        }
+
+        [Fact]
+        public void FB5_EquivalenceRefusesTextThatIsNoNumber()
+        {
+            FurnaceBank bank = Bank("Bank A", false);
+            FurnaceBanksCtrl ctrl = Host(bank);
+            Call(ctrl, "tpFurnaceHeaderConnections_Enter", null, EventArgs.Empty);
+            DataGridViewCellValidatingEventArgs edit = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new object[] { 3, 0, "abc" }, null);
+
+            Call(ctrl, "dgvConnections_CellValidating", Field<DataGridView>(ctrl, "dgvConnections"), edit);
+
+            Assert.True(edit.Cancel);
+            Assert.Equal(1.0, bank.FurnaceHeaderConnections.FurnaceHeaderInfos[0].Equivalence);
+        }
+
+        [Fact]
+        public void FB5_ConnectionsPageWithoutBanksIsEnteredAndLeft()
+        {
+            FurnaceBanksCtrl ctrl = Host(null);
+            CancelEventArgs leaving = new CancelEventArgs();
+
+            Call(ctrl, "tpFurnaceHeaderConnections_Enter", null, EventArgs.Empty);
+            Call(ctrl, "tpFurnaceHeaderConnections_Validating", null, leaving);
+            Call(ctrl, "tpFurnaceHeaderConnections_Leave", null, EventArgs.Empty);
+
+            Assert.False(leaving.Cancel);
         }
 
         [Fact]

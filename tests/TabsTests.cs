@@ -392,6 +392,55 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void LU3_NonLumpableComponentsCannotBeDroppedOnALump()
+        {
+            ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
+            ctrl.BuildLumpingListView();
+            ListView list = Field<ListView>(ctrl, "lvLumping");
+            Select(list, Lumpable(2));
+            Call(ctrl, "tsmiListLump_Click", null, EventArgs.Empty);
+            ListViewItem target = list.Items.Cast<ListViewItem>().First(i => i.Group != null && i.Group.Tag == ComponentList.LumpingList.Components[0]);
+            list.EnsureVisible(target.Index);
+            Select(list, ComponentList.LumpingList.Components.First(c => !c.AllowLumping));
+            Point pt = list.PointToScreen(new Point(target.Bounds.Left + 5, target.Bounds.Top + target.Bounds.Height / 2));
+            DragEventArgs drag = new DragEventArgs(null, 0, pt.X, pt.Y, DragDropEffects.Move, DragDropEffects.None);
+
+            Call(ctrl, "lvLumping_DragOver", list, drag);
+
+            Assert.Equal(DragDropEffects.None, drag.Effect);
+        }
+
+        [Fact]
+        public void LU4_OnlyALumpsHeaderRowCanBeRenamed()
+        {
+            ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
+            ctrl.BuildLumpingListView();
+            ListView list = Field<ListView>(ctrl, "lvLumping");
+            LabelEditEventArgs edit = new LabelEditEventArgs(list.Items.Cast<ListViewItem>().First(i => i.Group == Field<ListViewGroup>(ctrl, "_nonlumped")).Index);
+
+            Call(ctrl, "lvLumping_BeforeLabelEdit", list, edit);
+
+            Assert.True(edit.CancelEdit);
+        }
+
+        [Fact]
+        public void LU4_RenamedHeaderRowNamesTheLumpWithAValidName()
+        {
+            ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
+            ctrl.BuildLumpingListView();
+            ListView list = Field<ListView>(ctrl, "lvLumping");
+            Select(list, Lumpable(2));
+            Call(ctrl, "tsmiListLump_Click", null, EventArgs.Empty);
+            ComponentEntry lump = ComponentList.LumpingList.Components[0];
+            Func<int> header = () => list.Items.Cast<ListViewItem>().First(i => i.Group != null && i.Group.Tag == lump).Index;
+
+            Call(ctrl, "lvLumping_AfterLabelEdit", list, new LabelEditEventArgs(header(), "LX9 : " + lump.Description));
+            Assert.Equal("LX9", lump.Component);
+            Call(ctrl, "lvLumping_AfterLabelEdit", list, new LabelEditEventArgs(header(), "C2H4"));
+            Assert.Equal("LX9", lump.Component);
+        }
+
+        [Fact]
         public void LU4_LumpEditDialogRenamesTheLumpAndSetsFractions()
         {
             ComponentEntry child = Lumpable(1).Single();
