@@ -71,8 +71,8 @@ namespace BelneLia.Ethylene.Config
             {
                 _colour = value;
 
-                // A new Pen is made on every colour change, and the previous one is not disposed
-                // here.
+                // A new Pen is made on every colour change, and the previous one is disposed.
+                _pen?.Dispose();
                 _pen = new Pen(_colour);
             }
         }

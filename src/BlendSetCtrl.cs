@@ -56,10 +56,11 @@ namespace BelneLia.Ethylene.Config
                     nudNumberOfFurnaces.Value = 1;
                 }
                 String externalUnit = Units.MassFlowrate.Display.ExternalUnit;
-                lMinFurnaceFlow.Text += " " + externalUnit;
-                lMaxFurnaceFlow.Text += " " + externalUnit;
-                lMinTotalFlow.Text += " " + externalUnit;
-                lMaxTotalFlow.Text += " " + externalUnit;
+                ComponentResourceManager resources = new ComponentResourceManager(typeof(BlendSetCtrl));
+                lMinFurnaceFlow.Text = resources.GetString("lMinFurnaceFlow.Text") + " " + externalUnit;
+                lMaxFurnaceFlow.Text = resources.GetString("lMaxFurnaceFlow.Text") + " " + externalUnit;
+                lMinTotalFlow.Text = resources.GetString("lMinTotalFlow.Text") + " " + externalUnit;
+                lMaxTotalFlow.Text = resources.GetString("lMaxTotalFlow.Text") + " " + externalUnit;
                 SetButtons();
             }
         }
@@ -472,8 +473,8 @@ namespace BelneLia.Ethylene.Config
                 }
                 else
                 {
-                    // In this branch each primary feedstock is blended with every blend, so one
-                    // entry is added per feedstock-and-blend pair.
+                    // In this branch each primary feedstock is blended with every blend. The pairs
+                    // of one blend share its key, so key n still names blend n-1 after the primaries.
                     foreach (FeedstockType feedstockType in furnaceType.FeedstockTypes)
                     {
                         foreach (SRFeedstock feedstock in feedstockType.Feedstocks)
@@ -483,7 +484,6 @@ namespace BelneLia.Ethylene.Config
                                 List<double> fractions = feedstockBlends.Blends[i];
                                 SRFeedstock blendedFeedstock = SRSpyroWrapper.CreateBlendedFeedstock(feedstock,
                                     feedstockBlends.FeedstockNames, fractions, furnaceType);
-                                namesCount++;
                                 if (blendedFeedstock != null)
                                 {
                                     foreach (ComponentEntry compEntry in blendedFeedstock.FullAnalysis.Composition)
@@ -502,7 +502,7 @@ namespace BelneLia.Ethylene.Config
                                         }
                                         else
                                         {
-                                            feedstockName = namesCount.ToString(CultureInfo.CurrentCulture);
+                                            feedstockName = (namesCount + i + 1).ToString(CultureInfo.CurrentCulture);
                                         }
                                         distribution.Add(feedstockName, compEntry.ComponentFraction);
                                         result[compEntry.Component] = distribution;

@@ -407,7 +407,7 @@ namespace BelneLia.Ethylene.Config
             if (feedBlends.Blends.Count > 0 && dgvBlends.ColumnCount > 1)
             {
                 // Rows.Add(count) inserts rows ahead of the new-row placeholder. Grid row i
-                // therefore matches model blend i, and column j matches feedstock j - 1.
+                // therefore matches model blend i, and column j shows the feedstock of its header.
                 dgvBlends.Rows.Add(feedBlends.Blends.Count);
             }
             for (int i = 0; i < dgvBlends.Rows.Count; i++)
@@ -429,7 +429,7 @@ namespace BelneLia.Ethylene.Config
                     }
                     else
                     {
-                        dgvBlends[j, i].Value = feedBlends.Blends[i][j - 1];
+                        dgvBlends[j, i].Value = feedBlends.Blends[i][feedBlends.FeedstockNames.IndexOf(dgvBlends.Columns[j].HeaderText)];
                     }
                 }
             }
@@ -607,7 +607,7 @@ namespace BelneLia.Ethylene.Config
                     {
                         row.ErrorText = rbGlobalBlends.Checked ? Resources.SumBlendsGTZero : Resources.InvalidBlends;
                     }
-                    else if (rbGlobalBlends.Checked && sum >= 100.0)
+                    else if (rbGlobalBlends.Checked && sum > 100.0)
                     {
                         row.ErrorText = Resources.SumBlendsMustBeLE100;
                     }
@@ -708,7 +708,7 @@ namespace BelneLia.Ethylene.Config
                         blends.SetBlendValue(feedstock.Name, 0, 1.0, BlendSource.PercentOfChargeToFurnace);
                         //if there is more than one feedstock of this type we need to make sure that the
                         //individual blends are linked to the weights of the feedstock type
-                        if (feedTypesWithValidFeeds > 1 && feedstockType.Feedstocks.Count > 1)
+                        if (feedTypesWithValidFeeds > 1 && validFeedstockCount > 1)
                         {
                             blends.SetBlendValue(feedstock.Name, blendNumber, 1.0, BlendSource.PercentOfChargeToFurnace);
                         }

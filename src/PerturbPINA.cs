@@ -259,9 +259,15 @@ namespace BelneLia.Ethylene.Config
                            // half-written file is left open.
                            if (cbSeparateFiles.Checked)
                            {
-                              writer.WriteEndDocument();
-                              writer.Close();
-                              ofs.Dispose();
+                              try
+                              {
+                                 writer.WriteEndDocument();
+                              }
+                              finally
+                              {
+                                 writer.Close();
+                                 ofs.Dispose();
+                              }
                            }
                         }
                      }

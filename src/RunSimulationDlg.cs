@@ -115,7 +115,7 @@ namespace BelneLia.Ethylene.Config
 
             var wSettings = new XmlWriterSettings { Indent = true, Encoding = Encoding.UTF8 };
 
-            bool valid = true;
+            bool valid = false;
             _goodResults = false;
             lbSimulationResults.Items.Clear();
 

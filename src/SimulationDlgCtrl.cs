@@ -445,7 +445,7 @@ namespace BelneLia.Ethylene.Config
 
 		private void tbTolerance_Validated(object sender, EventArgs e)
 		{
-			_simulationCase.Tolerance = Convert.ToDouble(tbTolerance.Text, CultureInfo.CurrentCulture);
+			_simulationCase.Tolerance = double.Parse(tbTolerance.Text, NumberStyles.Any, CultureInfo.CurrentCulture);
 		}
 
 		private void nudSteps_ValueChanged(object sender, EventArgs e)

@@ -122,6 +122,13 @@ namespace BelneLia.Ethylene.Config.Tests
             return (T)parent.Controls.Find(name, true)[0];
         }
 
+        private static DataGridViewCellValidatingEventArgs Validating(int column, int row, object value)
+        {
+            ConstructorInfo ctor = typeof(DataGridViewCellValidatingEventArgs).GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic)
+                .First(c => c.GetParameters().Length == 3);
+            return (DataGridViewCellValidatingEventArgs)ctor.Invoke(new object[] { column, row, value });
+        }
+
         #endregion
 
         [Theory]
@@ -192,6 +199,22 @@ namespace BelneLia.Ethylene.Config.Tests
             Assert.True(okEnabled);
             Assert.NotEqual("edited", sc.Description);
             Assert.Equal(3, sc.SimulationParameters[0].NumberSteps);
+        }
+
+        [Fact]
+        public void ToleranceWithATrailingSignIsStored()
+        {
+            SimulationCase sc = NewCase();
+            using (SimulationDlgCtrl ctrl = new SimulationDlgCtrl())
+            {
+                ctrl.SimulationCase = sc;
+                Find<TextBox>(ctrl, "tbTolerance").Text = "2+";
+                System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+                Call(ctrl, "tbTolerance_Validating", null, e);
+                Assert.False(e.Cancel);
+                Click(ctrl, "tbTolerance_Validated");
+            }
+            Assert.Equal(2, sc.Tolerance);
         }
 
         [Fact]
@@ -285,6 +308,30 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void RunThatThrowsLeavesTheCaseInvalid()
+        {
+            SimulationCase sc = NewCase();
+            // The error's message box is dismissed.
+            using (WhenShown(form => form.Close()))
+            using (RunSimulationDlg dlg = new RunSimulationDlg())
+            {
+                typeof(RunSimulationDlg).GetField("_simulationCase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dlg, sc);
+                // The progress callback throws as the third feed starts, after good runs.
+                int feedsStarted = 0;
+                Find<GroupBox>(dlg, "gbProcessingFeedstock").TextChanged += (s, e) =>
+                {
+                    if (++feedsStarted == 3)
+                    {
+                        throw new InvalidOperationException();
+                    }
+                };
+                Assert.Throws<TargetInvocationException>(() => Call(dlg, "RunSimulation"));
+                Assert.False(sc.IsValidSimulation);
+                Assert.False(Find<Button>(dlg, "bExport").Enabled);
+            }
+        }
+
+        [Fact]
         public void AutoBlendCreatesTypeAndCrossTypeBlendsWithFillIns()
         {
             SimulationCase sc = NewCase();
@@ -300,6 +347,58 @@ namespace BelneLia.Ethylene.Config.Tests
             Assert.True(fb.Blends.Count > 4);
             Assert.Equal(BlendSource.PercentOfChargeToFurnace, fb.BlendSources[3]);
             Assert.Contains(BlendSource.BasicFillIn, fb.BlendSources);
+        }
+
+        [Fact]
+        public void AutoBlendKeepsATypeWithOneSkippedFeedstockOutOfAnotherTypesBlend()
+        {
+            SimulationCase sc = NewCase();
+            FeedstockType second = sc.FurnaceType.FeedstockTypes[1];
+            second.Feedstocks[1].FullAnalysis.SetFraction("NOT-A-COMPONENT", 50);
+            sc.RemoveIgnoredComponents = true;
+            sc.SkipFeedstocks = true;
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+                Click(blends, "bAutoBlend_Click");
+            }
+            // Row 1 blends the first type's two feedstocks only.
+            FeedstockBlends fb = sc.FeedstockBlends;
+            Assert.Equal(0, fb.Blends[1][fb.FeedstockNames.IndexOf(second.Feedstocks[0].Name)]);
+        }
+
+        [Fact]
+        public void BlendColumnsAfterADeletedFeedstockKeepTheirRatios()
+        {
+            SimulationCase sc = NewCase();
+            FeedstockBlends fb = sc.FeedstockBlends;
+            string[] feeds = sc.FurnaceType.FeedstockTypes.SelectMany(t => t.Feedstocks).Select(f => f.Name).ToArray();
+            fb.SetBlendValue(feeds[0], 0, 10, BlendSource.InputBlendValue);
+            fb.SetBlendValue("Deleted", 0, 20, BlendSource.InputBlendValue);
+            fb.SetBlendValue(feeds[1], 0, 30, BlendSource.InputBlendValue);
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+            }
+            Assert.Equal(new[] { feeds[0], feeds[1] }, fb.FeedstockNames);
+            Assert.Equal(new[] { 10.0, 30.0 }, fb.Blends[0]);
+        }
+
+        [Fact]
+        public void GlobalBlendRowMaySumToExactly100()
+        {
+            SimulationCase sc = NewCase();
+            sc.FeedstockBlends.BlendModel = BlendModel.GlobalBlends;
+            string[] feeds = sc.FurnaceType.FeedstockTypes.SelectMany(t => t.Feedstocks).Select(f => f.Name).ToArray();
+            sc.FeedstockBlends.SetBlendValue(feeds[0], 0, 40, BlendSource.InputBlendValue);
+            sc.FeedstockBlends.SetBlendValue(feeds[1], 0, 50, BlendSource.InputBlendValue);
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+                DataGridViewCellValidatingEventArgs e = Validating(2, 0, "60");
+                Call(blends, "dgvBlends_CellValidating", null, e);
+                Assert.False(e.Cancel);
+            }
         }
 
         [Fact]
@@ -432,6 +531,23 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void FillInsOfGlobalBlendsPairTheBlends()
+        {
+            SimulationCase sc = NewCase();
+            sc.FillInLimit = 0.1;
+            FeedstockBlends fb = new FeedstockBlends();
+            fb.BlendModel = BlendModel.GlobalBlends;
+            string first = sc.FurnaceType.FeedstockTypes[0].Feedstocks[0].Name;
+            fb.SetBlendValue(first, 0, 0.1, BlendSource.Generated);
+            fb.SetBlendValue(first, 1, 0.5, BlendSource.Generated);
+            // As Generate does: distributions without primaries, fill-ins with no primaries counted.
+            ComponentDistributions data = BlendSetCtrl.GetComponentCompositions(false, sc.FurnaceType, sc, fb, true);
+            BlendSetCtrl.GenerateFillInBlends(fb, 0, data, sc.FurnaceType, sc);
+            Assert.Equal(3, fb.Blends.Count);
+            Assert.Equal(BlendSource.BasicFillIn, fb.BlendSources[2]);
+        }
+
+        [Fact]
         public void ControlFunctionEvaluatesThroughItsDelegates()
         {
             Dictionary<string, double> values = new Dictionary<string, double> { { "COTemp", 1100 }, { "HCRatio", 2 } };
@@ -499,6 +615,27 @@ namespace BelneLia.Ethylene.Config.Tests
             XmlElement eq = (XmlElement)doc.SelectSingleNode("/pinaCorrelations/pinaCorrelation");
             Assert.Equal("C2H4", eq.GetAttribute("component"));
             Assert.Equal("0.5*exp(x)+1", eq.InnerText);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void SeparateFileWithoutComponentInItsNameIsClosed()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "simtests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "C2H4yield.txt");
+            File.WriteAllLines(file, new[] { "Input", "Form", "0.5*@exp(x)+1" });
+            using (PerturbPINA dlg = new PerturbPINA())
+            {
+                ((OpenFileDialog)Get(dlg, "openFileDialog1")).FileName = file;
+                Find<TextBox>(dlg, "tbFilename").Text = file;
+                Find<CheckBox>(dlg, "cbSeparateFiles").Checked = true;
+                Click(dlg, "bTranslate_Click");
+            }
+            // Opening for sole use fails while the program still holds the file.
+            using (new FileStream(Path.ChangeExtension(file, ".xml"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+            }
             Directory.Delete(dir, true);
         }
     }
