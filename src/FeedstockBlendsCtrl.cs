@@ -814,7 +814,7 @@ namespace BelneLia.Ethylene.Config
             // model.
             ComponentDistributions compositions = BlendSetCtrl.GetComponentCompositions(false, _furnaceType, _simulationCase,
                 blends, _simulationCase.IgnorePrimaryFeedstocks);
-            BlendSetCtrl.GenerateFillInBlends(blends, totalFeedstocks, compositions, _furnaceType, _simulationCase);
+            BlendSetCtrl.GenerateFillInBlends(blends, _simulationCase.IgnorePrimaryFeedstocks ? 0 : totalFeedstocks, compositions, _furnaceType, _simulationCase);
             BuildBlendTable();
             DoDataChanged();
         }

@@ -350,6 +350,24 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void AutoBlendWithoutPrimariesFillsInBetweenBlends()
+        {
+            SimulationCase sc = NewCase();
+            sc.FillInLimit = 0.1;
+            sc.IgnorePrimaryFeedstocks = true;
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+                Click(blends, "bAutoBlend_Click");
+            }
+            // Every blend mixes two or more feedstocks, so no fill-in is a pair of single feedstocks.
+            FeedstockBlends fb = sc.FeedstockBlends;
+            Assert.Contains(BlendSource.BasicFillIn, fb.BlendSources);
+            Assert.All(Enumerable.Range(0, fb.Blends.Count).Where(i => fb.BlendSources[i] == BlendSource.BasicFillIn),
+                i => Assert.True(fb.Blends[i].Count(v => v > 0) > 2));
+        }
+
+        [Fact]
         public void AutoBlendKeepsATypeWithOneSkippedFeedstockOutOfAnotherTypesBlend()
         {
             SimulationCase sc = NewCase();
