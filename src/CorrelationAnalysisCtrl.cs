@@ -27,6 +27,8 @@ namespace BelneLia.Ethylene.Config
 		public CorrelationAnalysisCtrl()
 		{
 			InitializeComponent();
+			// Import stores into the shared database, so it is offered only while that is connected.
+			bImportXml.Enabled = DBSupport.DBIsConnected;
 		}
 		#endregion
 
@@ -54,6 +56,9 @@ namespace BelneLia.Ethylene.Config
 		public override void InitDatabase(OrionDatabase db)
 		{
 			base.InitDatabase(db);
+			// Import stores into this database even before the tree is first loaded.
+			_database = db;
+			bImportXml.Enabled = db != null && db.IsConnected;
 
 			// A hidden control only reloads when it is shown, through VisibleChanged.
 			if (Visible)

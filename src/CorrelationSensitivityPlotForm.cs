@@ -1108,6 +1108,7 @@ namespace BelneLia.Ethylene.Config
                   point.Inflections++;
                 point.LastDirection = -1;
               }
+              point.Last = outVal;
             }
             if (outVal < point.Min)
               point.Min = outVal;
@@ -1473,7 +1474,7 @@ namespace BelneLia.Ethylene.Config
       {
         components.Dispose();
       }
-      if (toolTip1 != null)
+      if (disposing && toolTip1 != null)
       {
         toolTip1.RemoveAll();
         toolTip1 = null;

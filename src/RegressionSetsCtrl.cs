@@ -92,7 +92,7 @@ namespace BelneLia.Ethylene.Config
         {
             // Results are downloaded only when missing. Sets that are already loaded skip the
             // database round trip and go straight to Refresh.
-            if (regSet.SimulationCase.SimulationResults == null)
+            if (regSet.SimulationCase != null && regSet.SimulationCase.SimulationResults == null)
             {
                 // The download only happens while the control is shown, because it needs a parent
                 // form for the progress dialog. When hidden, the set is refreshed with whatever it
@@ -311,8 +311,9 @@ namespace BelneLia.Ethylene.Config
                         // message and the loop moves on to the next file.
                         foreach (string fileName in this.ofdImportXml.FileNames)
                         {
-                            loaded = SimulatedFurnaceType.ReadSimulationSetFromFile(fileName);
-                            if (loaded == null)
+                            SimulationCase read = SimulatedFurnaceType.ReadSimulationSetFromFile(fileName);
+                            loaded = read ?? loaded;
+                            if (read == null)
                             {
                                 Support.MessageBoxShow(
                                     this,
@@ -622,21 +623,29 @@ namespace BelneLia.Ethylene.Config
                                 DBSupport.OrionDB.ImportRegression(regressionFileNames);
                                 if (selectedOnly)
                                 {
-                                    // Status is set through RegressionSets by grid row index,
-                                    // which relies on the grid rows lining up with that list.
+                                    // Status is set through the grid's binding source by grid
+                                    // row index, as the export read it; sets skipped during
+                                    // export keep their status.
                                     foreach (DataGridViewRow row in this.dgvRegressionSets.SelectedRows)
                                     {
-                                        this._furnaceType.RegressionSets[row.Index].Status = RegressionSetStatus.Regressed;
+                                        RegressionDataSet regSet = this.bsRegressionSets[row.Index] as RegressionDataSet;
+                                        if (row.Visible && regSet.SimulationCase != null && regSet.SimulationCase.IsSimulated)
+                                        {
+                                            regSet.Status = RegressionSetStatus.Regressed;
+                                        }
                                     }
                                 }
                                 else
                                 {
-                                    // When all sets were regressed, every set in the furnace type
-                                    // is marked Regressed, including sets that were skipped during
-                                    // export.
+                                    // When all sets were regressed, every set that was exported is
+                                    // marked Regressed; sets skipped during export (marked for
+                                    // delete, or not simulated) keep their status.
                                     foreach (RegressionDataSet regSet in this._furnaceType.RegressionSets)
                                     {
-                                        regSet.Status = RegressionSetStatus.Regressed;
+                                        if (!regSet.MarkedForDelete && regSet.SimulationCase != null && regSet.SimulationCase.IsSimulated)
+                                        {
+                                            regSet.Status = RegressionSetStatus.Regressed;
+                                        }
                                     }
                                 }
                             }

@@ -356,9 +356,9 @@ namespace BelneLia.Ethylene.Config
         private void tbMinimumValue_Validated(object sender, EventArgs e)
         {
             errorProvider1.SetError(tbMinimumValue, "");
-            // Parse here uses the default number styles, narrower than the NumberStyles.Any used
-            // in validation, so text accepted above can still throw here.
-            double dVal = double.Parse(tbMinimumValue.Text, CultureInfo.CurrentCulture);
+            // Parse here uses the NumberStyles.Any of the validation, so text accepted above
+            // parses here.
+            double dVal = double.Parse(tbMinimumValue.Text, NumberStyles.Any, CultureInfo.CurrentCulture);
             OutputParam param = GetSelectedParam();
             if (param.UnitSet != null)
                 dVal = param.UnitSet.Display.Internal(dVal);
@@ -378,7 +378,7 @@ namespace BelneLia.Ethylene.Config
         private void tbMaximumValue_Validated(object sender, EventArgs e)
         {
             errorProvider1.SetError(tbMaximumValue, "");
-            double dVal = double.Parse(tbMaximumValue.Text, CultureInfo.CurrentCulture);
+            double dVal = double.Parse(tbMaximumValue.Text, NumberStyles.Any, CultureInfo.CurrentCulture);
             OutputParam param = GetSelectedParam();
             if (param.UnitSet != null)
                 dVal = param.UnitSet.Display.Internal(dVal);

@@ -20,7 +20,7 @@ namespace BelneLia.Ethylene.Config.Tests
     /// <summary>
     /// The Regression Analysis tab (issue 9): the tree, reports and normalisation update through the
     /// database (CA1, CA2, CA9), correlated-against-simulated plot (CA3), sensitivity sweep and pick (CA4),
-    /// the regression check (CA7), and the Pearson coefficient.
+    /// import (CA6), the regression check (CA7), and the Pearson coefficient.
     /// </summary>
     [Collection("UI")]
     public class AnalysisTests : IDisposable
@@ -116,6 +116,33 @@ namespace BelneLia.Ethylene.Config.Tests
             return control;
         }
 
+        /// <summary>
+        /// The correlated-against-simulated plot of <see cref="RegressionXml"/> over two runs of the
+        /// given feed type: FLOWR 1 and 3, simulated C2H4 12.5 and 15.
+        /// </summary>
+        private CorrelationPlotForm ShowPlotForm(string feedType)
+        {
+            MakeFurnaceType();
+            CorrelationFormulaSet set = new CorrelationFormulaSet(FurnaceSupport.StandardFurnaceInputs, FurnaceSupport.StandardFurnaceOutputs);
+            set.ReadRegressionSet(RegressionXml, false);
+            int inputs = set.Inputs.Count;
+            double[,] data = new double[inputs + set.Outputs.Count, 2];
+            data[set.Inputs.IndexOf("FLOWR"), 0] = 1.0;
+            data[set.Inputs.IndexOf("FLOWR"), 1] = 3.0;
+            data[inputs + set.Outputs.IndexOf("C2H4"), 0] = 12.5;
+            data[inputs + set.Outputs.IndexOf("C2H4"), 1] = 15.0;
+            List<FurnaceSimulationInfo> runs = new List<FurnaceSimulationInfo>
+            {
+                new FurnaceSimulationInfo("AnalysisF1", feedType, "N1", "1"),
+                new FurnaceSimulationInfo("AnalysisF1", feedType, "N1", "2")
+            };
+            CorrelationPlotForm form = Show(new CorrelationPlotForm());
+            form.SetCorrelations(set);
+            form.SetRawData(runs, data, "Base");
+            Find<CheckBox>(form, "checkBoxNormalised").Checked = false;
+            return form;
+        }
+
         private static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
@@ -201,28 +228,11 @@ namespace BelneLia.Ethylene.Config.Tests
         [Fact]
         public void CA3_PlotsCorrelatedAgainstSimulatedWithDiagonal()
         {
-            MakeFurnaceType();
-            CorrelationFormulaSet set = new CorrelationFormulaSet(FurnaceSupport.StandardFurnaceInputs, FurnaceSupport.StandardFurnaceOutputs);
-            set.ReadRegressionSet(RegressionXml, false);
-            int inputs = set.Inputs.Count;
-            double[,] data = new double[inputs + set.Outputs.Count, 2];
-            data[set.Inputs.IndexOf("FLOWR"), 0] = 1.0;
-            data[set.Inputs.IndexOf("FLOWR"), 1] = 3.0;
-            data[inputs + set.Outputs.IndexOf("C2H4"), 0] = 12.5;
-            data[inputs + set.Outputs.IndexOf("C2H4"), 1] = 15.0;
-            List<FurnaceSimulationInfo> runs = new List<FurnaceSimulationInfo>
-            {
-                new FurnaceSimulationInfo("AnalysisF1", "Naphtha", "N1", "1"),
-                new FurnaceSimulationInfo("AnalysisF1", "Naphtha", "N1", "2")
-            };
-            CorrelationPlotForm form = Show(new CorrelationPlotForm());
-            form.SetCorrelations(set);
-            form.SetRawData(runs, data, "Base");
+            CorrelationPlotForm form = ShowPlotForm("Naphtha");
 
             CheckedListBox outputs = Find<CheckedListBox>(form, "outputs");
             Assert.Equal(new[] { "COTemp", "C2H4", "Total composition", "H:C Ratio" }, outputs.Items.Cast<string>());
             outputs.SetItemChecked(1, true);
-            Find<CheckBox>(form, "checkBoxNormalised").Checked = false;
             Find<TreeView>(form, "simulations").Nodes[0].Checked = true;
             Find<Button>(form, "plot").PerformClick();
 
@@ -234,6 +244,35 @@ namespace BelneLia.Ethylene.Config.Tests
             Assert.Equal(16.0, values.Points[1].Y, 9);
             Assert.Equal(LineStyle.LS_PARTIAL, graph.Lines[1].LineStyle);
             Assert.Equal(new[] { 12.0, 16.0 }, graph.Lines[1].Points.Select(p => p.X));
+        }
+
+        [Fact]
+        public void CA3_HCRatioCheckedWithAnOutputLeavesThatOutputsOwnValues()
+        {
+            CorrelationPlotForm form = ShowPlotForm("Naphtha");
+            CheckedListBox outputs = Find<CheckedListBox>(form, "outputs");
+            outputs.SetItemChecked(1, true);
+            outputs.SetItemChecked(3, true);
+            Find<TreeView>(form, "simulations").Nodes[0].Checked = true;
+            Find<Button>(form, "plot").PerformClick();
+
+            IList<PlotterLine> lines = Find<AxPlotContainer>(form, "plotContainer").Graphs.Single().Lines;
+            Assert.Equal(12.0, lines[0].Points[0].Y, 9);
+            Assert.Equal(16.0, lines[0].Points[1].Y, 9);
+            Assert.StartsWith("H:C Ratio", lines[2].Name);
+        }
+
+        [Fact]
+        public void CA3_RunsWhoseFeedTypeHasNoWeightLeaveAnEmptyTreeThatPlots()
+        {
+            CorrelationPlotForm form = ShowPlotForm("Gas");
+            TreeNode root = Find<TreeView>(form, "simulations").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("AnalysisF1", root.Text);
+            Assert.Empty(root.Nodes);
+            root.Checked = true;
+            Find<CheckedListBox>(form, "outputs").SetItemChecked(1, true);
+            Find<Button>(form, "plot").PerformClick();
+            Assert.Empty(Find<AxPlotContainer>(form, "plotContainer").Graphs.Single().Lines[0].Points);
         }
 
         [Fact]
@@ -269,6 +308,36 @@ namespace BelneLia.Ethylene.Config.Tests
             Find<Button>(form, "bClear").PerformClick();
             Assert.Empty(outputs.SelectedItems);
             Assert.False(feeds.Nodes[0].Nodes[0].Nodes[0].Checked);
+        }
+
+        [Fact]
+        public void CA4_PicksACurveThatTurnsWhileStayingAboveItsStart()
+        {
+            // COTemp = 1000 + 30 FLOWR - 6 FLOWR²: over FLOWR 0.6..3.4 it rises to its top at 2.5 and
+            // falls back to 1032.6, above its start 1015.8.
+            MakeFurnaceType();
+            typeof(RegressionDataSet).GetProperty("CorrelationsXml").SetValue(_regression, RegressionXml.Replace("coefficient='-10'", "coefficient='-6'"));
+            CorrelationSensitivityPlotForm form = Show(new CorrelationSensitivityPlotForm());
+            form.SetRegression(_regression);
+            form.SetFurnaceType(_furnaceType);
+            Find<CheckBox>(form, "cbNormalise").Checked = false;
+            Find<Button>(form, "bPick").PerformClick();
+            Assert.Equal(new[] { "COTemp" }, Find<ListBox>(form, "Outputs").SelectedItems.Cast<string>());
+        }
+
+        [Fact]
+        public void CA6_ImportIsOfferedOnlyWithAConnectedDatabaseAndUsesItBeforeTheTabIsShown()
+        {
+            Assert.True(DBSupport.OrionDB.Connect(), "the PostgreSQL database of the program's .config");
+            using (CorrelationAnalysisCtrl control = new CorrelationAnalysisCtrl())
+            {
+                Button import = (Button)control.ExternalFunctions.Single();
+                control.InitDatabase(new OrionDatabase());
+                Assert.False(import.Enabled);
+                control.InitDatabase(DBSupport.OrionDB);
+                Assert.True(import.Enabled);
+                Assert.Same(DBSupport.OrionDB, typeof(CorrelationAnalysisCtrl).GetField("_database", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control));
+            }
         }
 
         [Fact]

@@ -253,6 +253,47 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void ScreeningLimitsTakeTheNumberFormsTheirValidationAccepts()
+        {
+            SimulationCase sc = NewCase();
+            using (MemoryStream results = new MemoryStream())
+            {
+                using (XmlWriter writer = XmlWriter.Create(results))
+                {
+                    Assert.True(ECSupport.SpyroWrapper.DoSimulation(DBSupport.Log, sc, writer, null));
+                }
+                results.Position = 0;
+                sc.ReadSimulationSetFromStream(results);
+            }
+            RegressionDataSet set = sc.FurnaceType.NewRegressionSet("Base");
+            set.SimulationCase = sc;
+            using (ScreenSpyroResultsDlg dlg = new ScreenSpyroResultsDlg())
+            {
+                typeof(ScreenSpyroResultsDlg).GetField("_regressionSet", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dlg, set);
+                Call(dlg, "InitialiseUI");
+                // A trailing sign, as NumberStyles.Any allows: 5- is -5.
+                Find<TextBox>(dlg, "tbMinimumValue").Text = "5-";
+                Find<TextBox>(dlg, "tbMaximumValue").Text = "7-";
+                Click(dlg, "tbMinimumValue_Validated");
+                Click(dlg, "tbMaximumValue_Validated");
+                Call(dlg, "SetMinMaxDisplay");
+                Assert.Equal("-5", Find<TextBox>(dlg, "tbMinimumValue").Text);
+                Assert.Equal("-7", Find<TextBox>(dlg, "tbMaximumValue").Text);
+            }
+        }
+
+        [Fact]
+        public void RegressionSetWithoutSimulationCaseLoadsForEditing()
+        {
+            RegressionDataSet set = NewCase().FurnaceType.NewRegressionSet("Base");
+            set.SimulationCase = null;
+            using (RegressionSetsCtrl control = new RegressionSetsCtrl())
+            {
+                Call(control, "EnsureSimulationSetLoaded", set);
+            }
+        }
+
+        [Fact]
         public void RunExportsResultsThatReadBackAndCancelStopsHalfway()
         {
             SimulationCase sc = NewCase();

@@ -267,7 +267,7 @@ namespace BelneLia.Ethylene.Furnace
                 foreach( TreeNode node in nodes )
                 {
                     if (node.Nodes != null && node.Nodes.Count > 0) NumberLeaves(node.Nodes);
-                    else
+                    else if (node.Tag != null)
                         node.Text = ((int)node.Tag+1).ToString( CultureInfo.CurrentCulture ) + " " + node.Text;
                 }
             }
@@ -365,7 +365,7 @@ namespace BelneLia.Ethylene.Furnace
             foreach( TreeNode node in nodes )
             {
                 if (node.Nodes != null && node.Nodes.Count > 0) AddSelectedNodes(list, node.Nodes);
-                else if (node.Checked) list.Add((int)node.Tag);
+                else if (node.Checked && node.Tag != null) list.Add((int)node.Tag);
             }
         }
         private void plot_Click(object sender, EventArgs e)
@@ -394,7 +394,8 @@ namespace BelneLia.Ethylene.Furnace
                 for (int i = 0; i < outputs.CheckedIndices.Count; i++)
                 {
                      // If "H:C Ratio" is checked anywhere in the list, findRatio is set once for
-                     // the whole plot, before any line is drawn.
+                     // the whole plot, before any line is drawn; only the H:C Ratio line is
+                     // computed from it.
                      findRatio = outputs.CheckedItems[i].ToString() == "H:C Ratio";
                     if (findRatio)
                     {
@@ -464,7 +465,7 @@ namespace BelneLia.Ethylene.Furnace
                                 // difference of -1.5 or a ratio of 0.985.
                                 secondValue = 100.0;
                             }
-                            if (findRatio)
+                            if (findRatio && outputs.Items[index].ToString() == "H:C Ratio")
                             {
                                 FullCharacterisation fc = new FullCharacterisation();
                                 FullCharacterisation fc2 = new FullCharacterisation();
@@ -475,6 +476,7 @@ namespace BelneLia.Ethylene.Furnace
                                     try
                                     {
                                         String outputName = outputs.Items[j].ToString();
+                                        int k = _correlations.Outputs.IndexOf(outputName);
                                         ComponentEntry ce;
                                         ce = fc.GetComponentByName(outputName);
                                         if ( ce != null)
@@ -483,15 +485,15 @@ namespace BelneLia.Ethylene.Furnace
                                           // separately and each is normalised, so both
                                           // hydrogen-to-carbon ratios come from compositions that
                                           // sum consistently.
-                                          ce.ComponentFraction = values[j, run];
+                                          ce.ComponentFraction = values[k, run];
                                         }
                                         ce = fc2.GetComponentByName(outputName);
                                         if ( ce != null )
                                         {
-                                            ce.ComponentFraction = _data[j + _correlations.Inputs.Count, run];
+                                            ce.ComponentFraction = _data[k + _correlations.Inputs.Count, run];
                                         }
                                     }
-                                    catch (ArithmeticException) { }
+                                    catch (ArithmeticException) { hasErrors = true; }
                                 }
                                 fc.Normalise(false);
                                 fc2.Normalise(false);
@@ -645,9 +647,9 @@ namespace BelneLia.Ethylene.Furnace
         {
             if (disposing && components != null)
                 components.Dispose();
-            // The tooltip's entries are removed and the field is cleared even when disposing is
-            // false, so that path also touches the managed tooltip.
-            if (toolTip1 != null)
+            // The tooltip's entries are removed and the field is cleared only when disposing, so
+            // the finalizer path does not touch the managed tooltip.
+            if (disposing && toolTip1 != null)
             {
                 toolTip1.RemoveAll();
                 toolTip1 = null;
