@@ -129,6 +129,25 @@ namespace BelneLia.Ethylene.Config.Tests
             return (DataGridViewCellValidatingEventArgs)ctor.Invoke(new object[] { column, row, value });
         }
 
+        /// <summary>
+        /// A regression set "Base" over the case, simulated through the simulator stand-in.
+        /// </summary>
+        private static RegressionDataSet SimulatedSet(SimulationCase sc)
+        {
+            using (MemoryStream results = new MemoryStream())
+            {
+                using (XmlWriter writer = XmlWriter.Create(results))
+                {
+                    Assert.True(ECSupport.SpyroWrapper.DoSimulation(DBSupport.Log, sc, writer, null));
+                }
+                results.Position = 0;
+                sc.ReadSimulationSetFromStream(results);
+            }
+            RegressionDataSet set = sc.FurnaceType.NewRegressionSet("Base");
+            set.SimulationCase = sc;
+            return set;
+        }
+
         #endregion
 
         [Theory]
@@ -221,17 +240,7 @@ namespace BelneLia.Ethylene.Config.Tests
         public void RegressionSetCancelAfterScreeningLeavesTheSetAsItWas()
         {
             SimulationCase sc = NewCase();
-            using (MemoryStream results = new MemoryStream())
-            {
-                using (XmlWriter writer = XmlWriter.Create(results))
-                {
-                    Assert.True(ECSupport.SpyroWrapper.DoSimulation(DBSupport.Log, sc, writer, null));
-                }
-                results.Position = 0;
-                sc.ReadSimulationSetFromStream(results);
-            }
-            RegressionDataSet set = sc.FurnaceType.NewRegressionSet("Base");
-            set.SimulationCase = sc;
+            RegressionDataSet set = SimulatedSet(sc);
             set.Status = RegressionSetStatus.Regressed;
             // OK in the screening dialog with one output screened, then Cancel in the set dialog.
             using (WhenShown(form =>
@@ -255,18 +264,7 @@ namespace BelneLia.Ethylene.Config.Tests
         [Fact]
         public void ScreeningLimitsTakeTheNumberFormsTheirValidationAccepts()
         {
-            SimulationCase sc = NewCase();
-            using (MemoryStream results = new MemoryStream())
-            {
-                using (XmlWriter writer = XmlWriter.Create(results))
-                {
-                    Assert.True(ECSupport.SpyroWrapper.DoSimulation(DBSupport.Log, sc, writer, null));
-                }
-                results.Position = 0;
-                sc.ReadSimulationSetFromStream(results);
-            }
-            RegressionDataSet set = sc.FurnaceType.NewRegressionSet("Base");
-            set.SimulationCase = sc;
+            RegressionDataSet set = SimulatedSet(NewCase());
             using (ScreenSpyroResultsDlg dlg = new ScreenSpyroResultsDlg())
             {
                 typeof(ScreenSpyroResultsDlg).GetField("_regressionSet", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dlg, set);
