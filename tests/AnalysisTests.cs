@@ -18,9 +18,9 @@ using Xunit;
 namespace BelneLia.Ethylene.Config.Tests
 {
     /// <summary>
-    /// The Regression Analysis tab (issue 9): the tree, reports and normalisation update through the
-    /// database (CA1, CA2, CA9), correlated-against-simulated plot (CA3), sensitivity sweep and pick (CA4),
-    /// import (CA6), the regression check (CA7), and the Pearson coefficient.
+    /// The Regression Analysis tab: the tree, reports and normalisation update through the database,
+    /// correlated-against-simulated plot, sensitivity sweep and pick, import, the regression check, and the
+    /// Pearson coefficient.
     /// </summary>
     [Collection("UI")]
     public class AnalysisTests : IDisposable
@@ -179,7 +179,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA1_CA2_CA9_TreeReportAndNormalisationUpdateThroughTheDatabase()
+        public void TreeReportAndNormalisationUpdateThroughTheDatabase()
         {
             CorrelationAnalysisCtrl control = ImportAndAnalyse(RegressionXml);
             TreeView tree = Find<TreeView>(control, "treeView");
@@ -203,7 +203,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA3_CA9_AComponentAbsentFromARunIsReadAsZero()
+        public void AComponentAbsentFromARunIsReadAsZero()
         {
             // C2H4 = 10 + 0.1 C3H8; run 2's feed has no C3H8: correlated 10 against simulated 10.5.
             const string xml = "<regression furnaceType='AnalysisF1' regressionSet='Base'><correlations><input name='C3H8' min='0' max='40'/>"
@@ -226,7 +226,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA3_PlotsCorrelatedAgainstSimulatedWithDiagonal()
+        public void PlotsCorrelatedAgainstSimulatedWithDiagonal()
         {
             CorrelationPlotForm form = ShowPlotForm("Naphtha");
 
@@ -247,7 +247,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA3_HCRatioCheckedWithAnOutputLeavesThatOutputsOwnValues()
+        public void HCRatioCheckedWithAnOutputLeavesThatOutputsOwnValues()
         {
             CorrelationPlotForm form = ShowPlotForm("Naphtha");
             CheckedListBox outputs = Find<CheckedListBox>(form, "outputs");
@@ -263,7 +263,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA3_RunsWhoseFeedTypeHasNoWeightLeaveAnEmptyTreeThatPlots()
+        public void RunsWhoseFeedTypeHasNoWeightLeaveAnEmptyTreeThatPlots()
         {
             CorrelationPlotForm form = ShowPlotForm("Gas");
             TreeNode root = Find<TreeView>(form, "simulations").Nodes.Cast<TreeNode>().Single();
@@ -276,7 +276,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA4_SweepsInputBeyondItsRangeAndPicksTheTurningCurve()
+        public void SensitivitySweepsInputBeyondItsRangeAndPicksTheTurningCurve()
         {
             MakeFurnaceType();
             CorrelationSensitivityPlotForm form = Show(new CorrelationSensitivityPlotForm());
@@ -311,7 +311,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA4_PicksACurveThatTurnsWhileStayingAboveItsStart()
+        public void SensitivityPicksACurveThatTurnsWhileStayingAboveItsStart()
         {
             // COTemp = 1000 + 30 FLOWR - 6 FLOWR²: over FLOWR 0.6..3.4 it rises to its top at 2.5 and
             // falls back to 1032.6, above its start 1015.8.
@@ -326,7 +326,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA6_ImportIsOfferedOnlyWithAConnectedDatabaseAndUsesItBeforeTheTabIsShown()
+        public void ImportIsOfferedOnlyWithAConnectedDatabaseAndUsesItBeforeTheTabIsShown()
         {
             Assert.True(DBSupport.OrionDB.Connect(), "the PostgreSQL database of the program's .config");
             using (CorrelationAnalysisCtrl control = new CorrelationAnalysisCtrl())
@@ -341,7 +341,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void CA7_CheckFlagsPoorFitAndTurningCurve()
+        public void RegressionCheckFlagsPoorFitAndTurningCurve()
         {
             MakeFurnaceType();
             CorrelationAnalysisCtrl control = new CorrelationAnalysisCtrl { Dock = DockStyle.Fill };

@@ -15,7 +15,7 @@ using Xunit;
 namespace BelneLia.Ethylene.Config.Tests
 {
     /// <summary>
-    /// Furnace banks (jobs FB1-FB8) through FurnaceBanksCtrl, FurnaceDlg and LineUpDlg, and the rules
+    /// Furnace banks through FurnaceBanksCtrl, FurnaceDlg and LineUpDlg, and the rules
     /// they rest on.
     /// </summary>
     [Collection("UI")]
@@ -125,7 +125,7 @@ namespace BelneLia.Ethylene.Config.Tests
         #endregion
 
         [Fact]
-        public void FB1_SelectedBankShowsAndTakesNameAndDescription()
+        public void SelectedBankShowsAndTakesNameAndDescription()
         {
             Bank("Bank A", true);
             FurnaceBank bank = Bank("Bank B", true);
@@ -140,7 +140,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB1_SelectedBankOffersItsOwnHeadersAsStreamDefaults()
+        public void SelectedBankOffersItsOwnHeadersAsStreamDefaults()
         {
             FurnaceBank first = Bank("Bank A", true);
             Bank("Bank B", true).FeedHeaders[1].Name = "H3";
@@ -153,7 +153,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB2_FurnaceDlgRefusesDutyOutsideLimitsAndDuplicateName()
+        public void FurnaceDlgRefusesDutyOutsideLimitsAndDuplicateName()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -184,7 +184,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB2_FurnaceDlgTakesTheChosenTypesCoilsAndAddStartsTheNext()
+        public void FurnaceDlgTakesTheChosenTypesCoilsAndAddStartsTheNext()
         {
             FurnaceType other = new FurnaceType() { Name = "BT2", NumberOfCoils = 6 };
             other.NewRegressionSet("RS1").Status = RegressionSetStatus.Regressed;
@@ -256,7 +256,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB2_DeletedFurnaceLeavesBankLineUpsAndConnections()
+        public void DeletedFurnaceLeavesBankLineUpsAndConnections()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -272,7 +272,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB3_DeletedHeaderHandsStreamsToAnotherAndLeavesConnections()
+        public void DeletedHeaderHandsStreamsToAnotherAndLeavesConnections()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -288,7 +288,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB4_AddedStreamJoinsLineUpsUpToTwentyStreams()
+        public void AddedStreamJoinsLineUpsUpToTwentyStreams()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -312,7 +312,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB4_DeletedStreamLeavesLineUps()
+        public void DeletedStreamLeavesLineUps()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -325,7 +325,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB5_LeavingConnectionsMakesDefaultLineUpOnlyWhenValid()
+        public void LeavingConnectionsMakesDefaultLineUpOnlyWhenValid()
         {
             FurnaceBank bank = Bank("Bank A", false);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -356,7 +356,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB5_EquivalenceRefusesTextThatIsNoNumber()
+        public void EquivalenceRefusesTextThatIsNoNumber()
         {
             FurnaceBank bank = Bank("Bank A", false);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -371,7 +371,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB5_ConnectionsPageWithoutBanksIsEnteredAndLeft()
+        public void ConnectionsPageWithoutBanksIsEnteredAndLeft()
         {
             FurnaceBanksCtrl ctrl = Host(null);
             CancelEventArgs leaving = new CancelEventArgs();
@@ -384,7 +384,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB6_LineUpDlgShowsLineUpAndCancelRestoresIt()
+        public void LineUpDlgShowsLineUpAndCancelRestoresIt()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -411,7 +411,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB7_ReportShowsTheBank()
+        public void ReportShowsTheBank()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);
@@ -426,7 +426,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FB8_ConstraintsOfLastCalculationAreTheLimitsReached()
+        public void ConstraintsOfLastCalculationAreTheLimitsReached()
         {
             FurnaceBank bank = Bank("Bank A", true);
             FurnaceBanksCtrl ctrl = Host(bank);

@@ -11,7 +11,7 @@ using Xunit;
 namespace BelneLia.Ethylene.Config.Tests
 {
     /// <summary>
-    /// Feedstock types, feedstocks, compositions, lumping and units (jobs FT, LU, GS2).
+    /// Feedstock types, feedstocks, compositions, lumping and units.
     /// Shares the "UI" collection because it changes the ECSupport lists other tests clear.
     /// </summary>
     [Collection("UI")]
@@ -52,7 +52,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT5_FT6_FeedstockTypeXmlRoundTripKeepsEveryValue()
+        public void FeedstockTypeXmlRoundTripKeepsEveryValue()
         {
             FeedstockType type = NewType("Naphtha");
             type.Description = "light naphtha";
@@ -117,7 +117,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT2_FT3_NamesAreUniqueIgnoringCase()
+        public void TypeAndFeedstockNamesAreUniqueIgnoringCase()
         {
             FeedstockType first = NewType("Unique");
             FeedstockType second = NewType("Other");
@@ -184,7 +184,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT4_FurnaceTypeLinkIsKeptOnBothSidesAndCleanUpDropsEmptyTypes()
+        public void FurnaceTypeLinkIsKeptOnBothSidesAndCleanUpDropsEmptyTypes()
         {
             FeedstockType kept = NewType("Kept");
             FeedstockType empty = NewType("Empty");
@@ -214,7 +214,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void GS2_UnitSystemsConvertAndAnUnknownSystemIsIgnored()
+        public void UnitSystemsConvertAndAnUnknownSystemIsIgnored()
         {
             string system = Units.System;
             try
@@ -236,7 +236,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU5_LumpingXmlRoundTripKeepsLumpsAndFractions()
+        public void LumpingXmlRoundTripKeepsLumpsAndFractions()
         {
             ComponentEntry lump = new ComponentEntry() { IsALump = true, Component = "LU01", Description = "C4 olefins" };
             foreach (string name in new[] { "C4H6", "1C4H8" })
@@ -270,7 +270,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void GS1_GS3_SPSLGeometriesJoinTheDatabaseListAndTheFolder()
+        public void SPSLGeometriesJoinTheDatabaseListAndTheFolder()
         {
             string type = ECSupport.SpyroType, path = ECSupport.SpyroSPSLGeomPath;
             string dir = Path.Combine(Path.GetTempPath(), "dfa" + Guid.NewGuid().ToString("N"));
@@ -302,7 +302,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT3_FeedstockEditorNormalisesAFullAnalysisAndStoresItOnOK()
+        public void FeedstockEditorNormalisesAFullAnalysisAndStoresItOnOK()
         {
             FeedstockType type = NewType("Edit");
             SRFeedstock feed = new SRFeedstock() { Type = type };

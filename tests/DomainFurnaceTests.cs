@@ -7,7 +7,7 @@ using Xunit;
 namespace BelneLia.Ethylene.Config.Tests
 {
     /// <summary>
-    /// Furnace types, simulation cases, blend sets and regression sets (jobs FU, SI, BL, RS).
+    /// Furnace types, simulation cases, blend sets and regression sets.
     /// </summary>
     public class DomainFurnaceTests
     {

@@ -11,8 +11,7 @@ using Xunit;
 namespace BelneLia.Ethylene.Config.Tests
 {
     /// <summary>
-    /// Blend generation (BG1, BL6), case simulation through the simulator stand-in (SI5) and PINA to
-    /// full conversion (BL9, PP1)
+    /// Blend generation, case simulation through the simulator stand-in and PINA to full conversion
     /// </summary>
     public class EnginesTests
     {

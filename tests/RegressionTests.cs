@@ -15,7 +15,7 @@ using Xunit;
 namespace BelneLia.Ethylene.Config.Tests
 {
     /// <summary>
-    /// Tests of the regression engine (RS8, RS9, RS10) and of reading its results back (issue 9).
+    /// Tests of the regression engine and of reading its results back.
     /// </summary>
     public class RegressionTests : IDisposable
     {

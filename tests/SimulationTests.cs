@@ -15,14 +15,14 @@ using Xunit;
 namespace BelneLia.Ethylene.Config.Tests
 {
     /// <summary>
-    /// Simulations tab, case editor, blends, running cases and PerturbPINA (jobs SI, BL, PP).
+    /// Simulations tab, case editor, blends, running cases and PerturbPINA.
     /// </summary>
     public class SimulationTests
     {
         private static int _count;
 
         /// <summary>
-        /// The simulator counts as configured once its file exists (GS1 would point at it).
+        /// The simulator counts as configured once its file exists (the Global Settings tab would point at it).
         /// </summary>
         static SimulationTests()
         {

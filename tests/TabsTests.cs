@@ -114,7 +114,7 @@ namespace BelneLia.Ethylene.Config.Tests
 
         #region Feedstock Types tab
         [Fact]
-        public void FT2_RenamingAFeedstockTypeToATakenNameIsRefused()
+        public void RenamingAFeedstockTypeToATakenNameIsRefused()
         {
             NewType("Naphtha A");
             NewType("Naphtha B");
@@ -133,7 +133,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT3_DeletingAFeedstockTakesItOutOfItsType()
+        public void DeletingAFeedstockTakesItOutOfItsType()
         {
             FeedstockType type = NewType("Gas oil", "GO1", "GO2");
             FeedstockTypesCtrl ctrl = Host(new FeedstockTypesCtrl());
@@ -145,7 +145,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT4_AllocatingAFurnaceTypeToAFeedstockType()
+        public void AllocatingAFurnaceTypeToAFeedstockType()
         {
             FeedstockType type = NewType("Naphtha", "N1");
             FurnaceType furnaceType = NewFurnaceType("SRT-VI");
@@ -161,7 +161,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT5_FT6_ExportedFeedstockTypeImportsBack()
+        public void ExportedFeedstockTypeImportsBack()
         {
             FeedstockType type = NewType("Condensate", "C1", "C2");
             string file = Path.Combine(_dir, "Condensate.FeedstockType.Xml");
@@ -186,7 +186,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FT8_ApplyingCorrelatedGroupsCreatesAnAutoType()
+        public void ApplyingCorrelatedGroupsCreatesAnAutoType()
         {
             NewType("T1", "F1", "F2");
             NewType("T2", "F3");
@@ -217,7 +217,7 @@ namespace BelneLia.Ethylene.Config.Tests
 
         #region Furnace Types tab
         [Fact]
-        public void FU2_AllocatingAFeedstockTypeToAFurnaceType()
+        public void AllocatingAFeedstockTypeToAFurnaceType()
         {
             FeedstockType type = NewType("Ethane");
             FurnaceType furnaceType = NewFurnaceType("Gas cracker");
@@ -233,7 +233,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FU1_ADeletedFurnaceTypeLeavesTheFeedstockTypesAllocatedToIt()
+        public void ADeletedFurnaceTypeLeavesTheFeedstockTypesAllocatedToIt()
         {
             FeedstockType type = NewType("Naphtha", "N1");
             type.AddFurnaceType(NewFurnaceType("Spare-300"));
@@ -250,7 +250,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FU4_FU5_ExportedFurnaceTypeImportsBack()
+        public void ExportedFurnaceTypeImportsBack()
         {
             FurnaceType furnaceType = NewFurnaceType("Liquid cracker");
             furnaceType.NumberOfCoils = 6;
@@ -286,7 +286,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FU3_MaximumFlowBelowTheMinimumIsRefused()
+        public void DefaultMaximumFlowBelowTheMinimumIsRefused()
         {
             FurnaceType furnaceType = NewFurnaceType("F");
             furnaceType.MinFlowrate = 10.0;
@@ -304,7 +304,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void FU3_MaximumFlowAboveTheSimulatorWarningLimitAsksAndWidensIt()
+        public void DefaultMaximumFlowAboveTheSimulatorWarningLimitAsksAndWidensIt()
         {
             FurnaceType furnaceType = NewFurnaceType("F");
             SpyroIOParam flow = ECSupport.GetSpyroIOEntryByKey(ECSupport.SpyroInputs, "FLOWR");
@@ -334,7 +334,7 @@ namespace BelneLia.Ethylene.Config.Tests
 
         #region Global Settings tab
         [Fact]
-        public void GS1_ChoosingSPSLShowsTheGeometryFolderAndFiles()
+        public void ChoosingSPSLShowsTheGeometryFolderAndFiles()
         {
             string oldType = ECSupport.SpyroType;
             try
@@ -370,7 +370,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU2_LumpingAndDelumpingSelectedComponents()
+        public void LumpingAndDelumpingSelectedComponents()
         {
             ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
             ctrl.BuildLumpingListView();
@@ -392,7 +392,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU3_NonLumpableComponentsCannotBeDroppedOnALump()
+        public void NonLumpableComponentsCannotBeDroppedOnALump()
         {
             ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
             ctrl.BuildLumpingListView();
@@ -411,7 +411,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU4_OnlyALumpsHeaderRowCanBeRenamed()
+        public void OnlyALumpsHeaderRowCanBeRenamed()
         {
             ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
             ctrl.BuildLumpingListView();
@@ -424,7 +424,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU4_RenamedHeaderRowNamesTheLumpWithAValidName()
+        public void RenamedHeaderRowNamesTheLumpWithAValidName()
         {
             ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
             ctrl.BuildLumpingListView();
@@ -441,7 +441,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU4_LumpEditDialogRenamesTheLumpAndSetsFractions()
+        public void LumpEditDialogRenamesTheLumpAndSetsFractions()
         {
             ComponentEntry child = Lumpable(1).Single();
             ComponentEntry lump = new ComponentEntry() { Component = "LX1", Description = "old", IsALump = true };
@@ -475,7 +475,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU5_ExportedLumpingImportsBack()
+        public void ExportedLumpingImportsBack()
         {
             ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
             ctrl.BuildLumpingListView();
@@ -501,7 +501,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU5_FileWithoutLumpingLeavesTheLumpingAndSaysWhy()
+        public void FileWithoutLumpingLeavesTheLumpingAndSaysWhy()
         {
             ComponentLumpingCtrl ctrl = Host(new ComponentLumpingCtrl());
             ctrl.BuildLumpingListView();
@@ -521,7 +521,7 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
-        public void LU6_InvalidComponentsGoIntoTheINVCLump()
+        public void InvalidComponentsGoIntoTheINVCLump()
         {
             ComponentEntry unknown = new ComponentEntry("NOT-A-COMPONENT", 0.0);
             ComponentList.LumpingList.AddComponent(unknown);
