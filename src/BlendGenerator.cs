@@ -116,7 +116,7 @@ namespace BelneLia.Ethylene.Config
                     feedstocks.Add(feedstock);
                 }
                 DBProgressDialog.ShowDBProgressDialog(
-                    (IWin32Window)null,
+                    null,
                     Properties.Resources.GeneratingBlends);
                 try
                 {
