@@ -261,15 +261,15 @@ namespace BelneLia.Ethylene.Config
                             // further down.
                             if (blendSetFeedType.MaxEffectiveFraction >= 0.95)
                             {
-                                double sumOtherMaxFractions = 0;
+                                double sumOtherMinFractions = 0;
                                 foreach (BlendSetFeedType other in blendSet.BlendSetFeedTypes)
                                 {
                                     if (other != blendSetFeedType)
                                     {
-                                        sumOtherMaxFractions += other.MinEffectiveFraction;
+                                        sumOtherMinFractions += other.MinEffectiveFraction;
                                     }
                                 }
-                                if (sumOtherMaxFractions <= 0.05)
+                                if (sumOtherMinFractions <= 0.05)
                                 {
                                     basePrimaries.Add(blendSetFeedType);
                                 }
