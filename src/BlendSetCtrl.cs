@@ -568,14 +568,14 @@ namespace BelneLia.Ethylene.Config
                     // feedstockCount name primary feedstocks, and larger ones name blend (key -
                     // feedstockCount - 1).
                     int index = int.Parse(indices[i], CultureInfo.InvariantCulture);
-                    int other_ = int.Parse(other[i], CultureInfo.InvariantCulture);
+                    int otherIndex = int.Parse(other[i], CultureInfo.InvariantCulture);
                     Dictionary<String, double> fractions = new Dictionary<string, double>();
                     if (index <= feedstockCount)
                     {
                         SRFeedstock feedstockIndex = GetFeedstockBy1Index(index, furnaceType, simulationCase);
-                        if (other_ <= feedstockCount)
+                        if (otherIndex <= feedstockCount)
                         {
-                            SRFeedstock feedstockOther = GetFeedstockBy1Index(other_, furnaceType, simulationCase);
+                            SRFeedstock feedstockOther = GetFeedstockBy1Index(otherIndex, furnaceType, simulationCase);
                             // Two primaries are paired with weight 1 each, which is an even mix.
                             fractions.Add(feedstockIndex.Name, 1);
                             fractions.Add(feedstockOther.Name, 1);
@@ -585,7 +585,7 @@ namespace BelneLia.Ethylene.Config
                             double total = 0;
                             for (int j = 0; j < feedstockBlends.FeedstockNames.Count; j++)
                             {
-                                double value = feedstockBlends.Blends[other_ - feedstockCount - 1][j];
+                                double value = feedstockBlends.Blends[otherIndex - feedstockCount - 1][j];
                                 fractions[feedstockBlends.FeedstockNames[j]] = value;
                                 total += value;
                             }
@@ -595,9 +595,9 @@ namespace BelneLia.Ethylene.Config
                             fractions[feedstockIndex.Name] += total;
                         }
                     }
-                    else if (other_ <= feedstockCount)
+                    else if (otherIndex <= feedstockCount)
                     {
-                        SRFeedstock feedStockOther = GetFeedstockBy1Index(other_, furnaceType, simulationCase);
+                        SRFeedstock feedStockOther = GetFeedstockBy1Index(otherIndex, furnaceType, simulationCase);
                         double total = 0;
                         for (int j = 0; j < feedstockBlends.FeedstockNames.Count; j++)
                         {
@@ -614,12 +614,12 @@ namespace BelneLia.Ethylene.Config
                         for (int j = 0; j < feedstockBlends.FeedstockNames.Count; j++)
                         {
                             totalIndex += feedstockBlends.Blends[index - feedstockCount - 1][j];
-                            totalOther += feedstockBlends.Blends[other_ - feedstockCount - 1][j];
+                            totalOther += feedstockBlends.Blends[otherIndex - feedstockCount - 1][j];
                         }
                         for (int j = 0; j < feedstockBlends.FeedstockNames.Count; j++)
                         {
                             double valueIndex = feedstockBlends.Blends[index - feedstockCount - 1][j];
-                            double valueOther = feedstockBlends.Blends[other_ - feedstockCount - 1][j];
+                            double valueOther = feedstockBlends.Blends[otherIndex - feedstockCount - 1][j];
                             // Each blend is weighted by the other's total and divided by the
                             // smaller total. With equal totals this is a plain sum: A=[0.6,0.4]
                             // and B=[0,1] give [0.6,1.4]. With A=[0.6,0.4] (total 1) and B=[0,2]
