@@ -554,10 +554,10 @@ namespace BelneLia.Ethylene.Config
             // same recommended pair.
             List<String> indices = new List<string>();
             List<String> other = new List<string>();
-            using (ComponentDistributionControl component = new ComponentDistributionControl())
+            using (ComponentDistributionControl distributionControl = new ComponentDistributionControl())
             {
-                component.SetDistributions(data);
-                component.FindRecommendedBlends(indices, other, simulationCase.FillInLimit);
+                distributionControl.SetDistributions(data);
+                distributionControl.FindRecommendedBlends(indices, other, simulationCase.FillInLimit);
                 // Fill-in blends are appended after the existing blends, at position blendIndex +
                 // i for the i-th recommended pair.
                 int blendIndex = feedstockBlends.Blends.Count;
