@@ -1004,17 +1004,17 @@ namespace BelneLia.Ethylene.Config
                     if (Support.MessageBoxShow(this, Resources.UpdateFurnaceType2, Resources.DBFurnaceTypeUpdate,
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        OrionUIDatabase OrionDB = new OrionUIDatabase();
+                        OrionUIDatabase db = new OrionUIDatabase();
                         // The progress dialog is closed even when connecting or uploading throws.
                         // The exception itself is still passed up.
                         try
                         {
                             DBProgressDialog.ShowDBProgressDialog(ParentForm, Resources.DBFurnaceTypeUpdate);
 
-                            OrionDB.Connect(DBSupport.OrionDB);
+                            db.Connect(DBSupport.OrionDB);
 
-                            OrionDB.UploadFurnaceType(_furnaceType);
-                            OrionDB.UploadRegressionSets(_furnaceType);
+                            db.UploadFurnaceType(_furnaceType);
+                            db.UploadRegressionSets(_furnaceType);
                         }
                         finally
                         {
