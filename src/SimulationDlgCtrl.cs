@@ -651,10 +651,10 @@ namespace BelneLia.Ethylene.Config
 							fnDlg.Variables.Add(mi);
 						}
 					}
-					MenuItem mi2 = new MenuItem();
-					mi2.Text = Resources.FeedHCRatio;
-					mi2.Tag = "[HCRatio]";
-					fnDlg.Variables.Add(mi2);
+					MenuItem miHCRatio = new MenuItem();
+					miHCRatio.Text = Resources.FeedHCRatio;
+					miHCRatio.Tag = "[HCRatio]";
+					fnDlg.Variables.Add(miHCRatio);
 					if (fnDlg.ShowDialog(ParentForm) == DialogResult.OK)
 					{
 						_simulationCase.SimulationParameters[index].UserFunction = fnDlg.Equation;
