@@ -1249,17 +1249,17 @@ namespace BelneLia.Ethylene.Config
       while (source.Parent != null)
       {
         bool allChecked = true;
-        bool anyChecked = true;
-        foreach (TreeNode newSource in source.Parent.Nodes)
+        bool noneChecked = true;
+        foreach (TreeNode sibling in source.Parent.Nodes)
         {
-          if (newSource.Checked)
-            anyChecked = false;
+          if (sibling.Checked)
+            noneChecked = false;
           else
             allChecked = false;
         }
         if (allChecked)
           source.Parent.Checked = true;
-        else if (anyChecked)
+        else if (noneChecked)
           source.Parent.Checked = false;
         source = source.Parent;
       }
