@@ -845,13 +845,13 @@ namespace BelneLia.Ethylene.Config
         simCase.MaximumConversionError = Math.Min(simCase.MaximumConversionError, 0.005);
         simCase.PerturbFeedstocks = false;
         SimulationParam varyParam = null;
-        SimulationParam tadParam = null;
+        SimulationParam coTempParam = null;
         foreach (SimulationParam param in simCase.SimulationParameters)
         {
           if (param.Key.ToLowerInvariant() == vary.ToLowerInvariant())
             varyParam = param;
           else if (param.Key.ToLowerInvariant() == "cotemp")
-            tadParam = param;
+            coTempParam = param;
           else
           {
             // Every other correlation input is pinned to the value the correlation used in the
@@ -895,14 +895,14 @@ namespace BelneLia.Ethylene.Config
             progressBar.Value = (int)(100 * step);
             progressBar.Refresh();
             double value = info1.VaryMin + step * (info1.VaryMax - info1.VaryMin);
-            double tadValue = info1.Solve(value, cbNormalise.Checked)[_correlations.Outputs.IndexOf("COTemp")];
+            double coTempValue = info1.Solve(value, cbNormalise.Checked)[_correlations.Outputs.IndexOf("COTemp")];
             // A negative predicted temperature skips the simulation at that point.
-            if (tadValue < 0)
+            if (coTempValue < 0)
               continue;
-            tadParam.MinValue = tadValue;
-            tadParam.MaxValue = tadValue;
-            tadParam.NumberSteps = 0;
-            if (varyParam != null && varyParam != tadParam)
+            coTempParam.MinValue = coTempValue;
+            coTempParam.MaxValue = coTempValue;
+            coTempParam.NumberSteps = 0;
+            if (varyParam != null && varyParam != coTempParam)
             {
               varyParam.MinValue = value;
               varyParam.MaxValue = value;
