@@ -594,10 +594,10 @@ namespace BelneLia.Ethylene.Config
     }
 
     /// <summary>
-    /// One graph per output/input/feedstock combination. plotCount and plotLimit place it in the
+    /// One graph per output/input/feedstock combination. plotIndex and plotCount place it in the
     /// grid.
     /// </summary>
-    private void Plot(string name, int correlationIndex, SRFeedstock feedstock, string vary, int plotCount, int plotLimit, bool showSpyro)
+    private void Plot(string name, int correlationIndex, SRFeedstock feedstock, string vary, int plotIndex, int plotCount, bool showSpyro)
     {
       // Built with checking false, so VaryMin and VaryMax come from the non-checking branch.
       Info info = new Info(_correlations, feedstock, vary, false);
@@ -605,7 +605,7 @@ namespace BelneLia.Ethylene.Config
       string yText = name;
       if (!info.IsOk)
         return;
-      ProcessTools.Plotter.PlotterGraph graph = _plot.NewGraph(plotCount, plotLimit,
+      ProcessTools.Plotter.PlotterGraph graph = _plot.NewGraph(plotIndex, plotCount,
         ProcessTools.Plotter.PlotStyle.XYPlot, feedstock.Name,
         ProcessTools.Plotter.TitlePos.Bottom, ProcessTools.Plotter.AnnotatePos.BoundingBox, true);
       double coilMultiply = 1.0;
@@ -1188,25 +1188,25 @@ namespace BelneLia.Ethylene.Config
       {
         using (new WaitCursor(this))
         {
-          int i = 0;
-          int limit = 0;
+          int plotCount = 0;
+          int plotIndex = 0;
           foreach (TreeNode typeNode in simulations.Nodes)
             foreach (TreeNode feedstockNode in typeNode.Nodes)
               foreach (TreeNode simulationNode in feedstockNode.Nodes)
                 if (simulationNode.Checked)
-                  i++;
+                  plotCount++;
           // The plot count is feeds × inputs × outputs. More than 16 is refused. For example, 2 ×
           // 2 × 4 = 16 is allowed.
-          i = i * Inputs.SelectedItems.Count * Outputs.SelectedItems.Count;
+          plotCount = plotCount * Inputs.SelectedItems.Count * Outputs.SelectedItems.Count;
           _plot.Clear();
           lbProblem.Visible = false;
-          if (i == 0)
+          if (plotCount == 0)
           {
             lbProblem.Text = Resources.NoPlots;
             lbProblem.Visible = true;
             return;
           }
-          if (i > 16)
+          if (plotCount > 16)
           {
             lbProblem.Text = Resources.TooManyPlots;
             lbProblem.Visible = true;
@@ -1221,7 +1221,7 @@ namespace BelneLia.Ethylene.Config
                   foreach (string output in Outputs.SelectedItems)
                     foreach (string input in Inputs.SelectedItems)
                       Plot(output, _correlations.Outputs.IndexOf(output),
-                        feedstock, input, limit++, i, showSpyro);
+                        feedstock, input, plotIndex++, plotCount, showSpyro);
                 }
           _plot.Refresh();
         }
