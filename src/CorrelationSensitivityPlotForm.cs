@@ -154,10 +154,10 @@ namespace BelneLia.Ethylene.Config
           // A name not found among the inputs is taken as a lump entry of the form "Name = A+B",
           // as built in SetRegression. The text before "=" is matched against the lump names. A
           // name without "=" would make Substring throw here.
-          string vary2 = vary.Substring(0, vary.IndexOf("=")).Trim();
+          string lumpName = vary.Substring(0, vary.IndexOf("=")).Trim();
           for (int i = 0; i < _correlations.Lumps.Count; i++)
           {
-            if (correlations.Lumps[i].Name == vary2)
+            if (correlations.Lumps[i].Name == lumpName)
             {
               _varyIndex = i;
               RangeMin = correlations.Lumps[_varyIndex].LumpMinimum;
@@ -252,8 +252,8 @@ namespace BelneLia.Ethylene.Config
             // component alone.
             if (value == 100.0)
             {
-              foreach (ComponentEntry entry1 in _fullComp.Composition)
-                entry1.ComponentFraction = 0;
+              foreach (ComponentEntry component in _fullComp.Composition)
+                component.ComponentFraction = 0;
               entry.ComponentFraction = value;
             }
             else
@@ -531,11 +531,11 @@ namespace BelneLia.Ethylene.Config
             {
               foreach (FeedstockType type in furnaceType.FeedstockTypes)
               {
-                foreach (SRFeedstock feedstock1 in type.Feedstocks)
+                foreach (SRFeedstock baseFeedstock in type.Feedstocks)
                 {
                   foreach (List<double> blend in docCase.FeedstockBlends.Blends)
                   {
-                    SRFeedstock blendFeedstock = SRSpyroWrapper.CreateBlendedFeedstock(feedstock1, docCase.FeedstockBlends.FeedstockNames, blend, docCase.FurnaceType);
+                    SRFeedstock blendFeedstock = SRSpyroWrapper.CreateBlendedFeedstock(baseFeedstock, docCase.FeedstockBlends.FeedstockNames, blend, docCase.FurnaceType);
                     if (blendFeedstock != null)
                     {
                       TreeNode feedstockNode = new TreeNode(blendFeedstock.Name);
@@ -924,19 +924,19 @@ namespace BelneLia.Ethylene.Config
               }
               else
               {
-                double value1 = 0.0;
+                double totalValue = 0.0;
                 CorrelationFormulaLump lump = _correlations.Lumps[info.VaryIndex];
                 foreach (int index in lump.Indices)
                 {
                   ComponentEntry entry = newFeedstock.FullAnalysis.GetComponentByName(_correlations.Inputs[index]);
-                  value1 += entry.ComponentFraction;
+                  totalValue += entry.ComponentFraction;
                 }
-                if (value1 > 0)
+                if (totalValue > 0)
                   foreach (int index in lump.Indices)
                   {
                     ComponentEntry entry = newFeedstock.FullAnalysis.GetComponentByName(_correlations.Inputs[index]);
-                    entry.ComponentFraction = value * (100.0 - value1) / (100.0 - value)
-                      * (entry.ComponentFraction / value1);
+                    entry.ComponentFraction = value * (100.0 - totalValue) / (100.0 - value)
+                      * (entry.ComponentFraction / totalValue);
                   }
               }
               newFeedstock.FullAnalysis.Normalise(false);
