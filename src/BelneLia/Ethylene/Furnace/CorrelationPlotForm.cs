@@ -225,11 +225,11 @@ namespace BelneLia.Ethylene.Furnace
                         }
                     }
 
-                    String key1 = _simulations[i].Item(3);
+                    String runName = _simulations[i].Item(3);
                     // The key starts with the run index, so two runs with the same Item(3) text
                     // under one feed still get different nodes. Tag keeps the run index for
                     // NumberLeaves and AddSelectedNodes.
-                    propertyNode = feedNode.Nodes.Add( i.ToString(CultureInfo.InvariantCulture) + key1, key1 );
+                    propertyNode = feedNode.Nodes.Add( i.ToString(CultureInfo.InvariantCulture) + runName, runName );
                     propertyNode.Tag = i;
                 }
 
@@ -467,8 +467,8 @@ namespace BelneLia.Ethylene.Furnace
                             }
                             if (findRatio && outputs.Items[index].ToString() == "H:C Ratio")
                             {
-                                FullCharacterisation fc = new FullCharacterisation();
-                                FullCharacterisation fc2 = new FullCharacterisation();
+                                FullCharacterisation correlatedComposition = new FullCharacterisation();
+                                FullCharacterisation simulatedComposition = new FullCharacterisation();
                                 // The last two list items are the derived entries. They are not
                                 // component names, so they are skipped.
                                 for (int j = 0; j < outputs.Items.Count - 2; j++)
@@ -478,7 +478,7 @@ namespace BelneLia.Ethylene.Furnace
                                         String outputName = outputs.Items[j].ToString();
                                         int k = _correlations.Outputs.IndexOf(outputName);
                                         ComponentEntry ce;
-                                        ce = fc.GetComponentByName(outputName);
+                                        ce = correlatedComposition.GetComponentByName(outputName);
                                         if ( ce != null)
                                         {
                                           // The correlated and simulated compositions are built
@@ -487,7 +487,7 @@ namespace BelneLia.Ethylene.Furnace
                                           // sum consistently.
                                           ce.ComponentFraction = values[k, run];
                                         }
-                                        ce = fc2.GetComponentByName(outputName);
+                                        ce = simulatedComposition.GetComponentByName(outputName);
                                         if ( ce != null )
                                         {
                                             ce.ComponentFraction = _data[k + _correlations.Inputs.Count, run];
@@ -495,10 +495,10 @@ namespace BelneLia.Ethylene.Furnace
                                     }
                                     catch (ArithmeticException) { hasErrors = true; }
                                 }
-                                fc.Normalise(false);
-                                fc2.Normalise(false);
-                                firstValue = fc.HydrogenCarbonRatio;
-                                secondValue = fc2.HydrogenCarbonRatio;
+                                correlatedComposition.Normalise(false);
+                                simulatedComposition.Normalise(false);
+                                firstValue = correlatedComposition.HydrogenCarbonRatio;
+                                secondValue = simulatedComposition.HydrogenCarbonRatio;
                             }
                             else if (!totalComposition)
                             {
