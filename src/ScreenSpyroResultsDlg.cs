@@ -287,15 +287,15 @@ namespace BelneLia.Ethylene.Config
             foreach (DataGridViewRow row in dgvSpyroRuns.Rows)
             {
                 row.Cells[colIndex].ReadOnly = true;
-                var parameterValues = (SpyroRun)row.Tag;
-                if (parameterValues.ParamValues.Count == 0)
+                var run = (SpyroRun)row.Tag;
+                if (run.ParamValues.Count == 0)
                 {
                     row.Cells[colIndex].Value = "Run error";
                     row.Cells[colIndex].Style.BackColor = Color.LightGoldenrodYellow;
                 }
                 else
                 {
-                    double dVal = parameterValues.ParamValues[param.ParameterName];
+                    double dVal = run.ParamValues[param.ParameterName];
                     if (param.MinChecked && dVal < param.MinValue)
                     {
                         // Limits are compared in internal units; only the displayed value is
