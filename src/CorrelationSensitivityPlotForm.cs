@@ -1023,15 +1023,15 @@ namespace BelneLia.Ethylene.Config
       {
         string[] p = name.Split('_');
         string cat = p[0];
-        string name1 = p[1];
-        XPathNavigator r;
+        string attributeName = p[1];
+        XPathNavigator attribute;
         if (cat == "Input" || cat == "Inlet")
-          r = _spyroResults.SelectSingleNode("inputs/*/@" + name1);
+          attribute = _spyroResults.SelectSingleNode("inputs/*/@" + attributeName);
         else
-          r = _spyroResults.SelectSingleNode("outputs/*/@" + name1);
-        if (r != null)
+          attribute = _spyroResults.SelectSingleNode("outputs/*/@" + attributeName);
+        if (attribute != null)
         {
-          checkData = Double.Parse(r.Value, CultureInfo.InvariantCulture);
+          checkData = Double.Parse(attribute.Value, CultureInfo.InvariantCulture);
           return true;
         }
       }
