@@ -149,10 +149,10 @@ namespace BelneLia.Ethylene.Config
             bRemoveFurnaceType.Enabled = bsProcFurnaceTypes.Current != null;
             bCorrelate.Enabled = CurrentFeedstockType != null && CurrentFeedstockType.Feedstocks.Count > 1;
 
-            int Feedstocks = 0;
+            int feedstockCount = 0;
             foreach (FeedstockType ft in ECSupport.FeedstockTypeList)
-                Feedstocks += ft.Feedstocks.Count;
-            bCorrelateAll.Enabled = Feedstocks > 1;
+                feedstockCount += ft.Feedstocks.Count;
+            bCorrelateAll.Enabled = feedstockCount > 1;
 
             bFTExport.Enabled = bAddFeedstock.Enabled && bsFeedstockTypes.Count > 0;
             bUpdateDB.Enabled = DBSupport.DBIsConnected && bFTExport.Enabled;
@@ -418,7 +418,7 @@ namespace BelneLia.Ethylene.Config
         {
             if (CurrentFeedstockType == null)
                 return;
-            FeedstockCorrelation.ReducedFeedstocks names = new FeedstockCorrelation.ReducedFeedstocks();
+            FeedstockCorrelation.ReducedFeedstocks reducedFeedstocks = new FeedstockCorrelation.ReducedFeedstocks();
             FeedstockCorrelation.ReducedCompositionNamesCollection compositionNames;
 
             foreach (SRFeedstock fdStk in CurrentFeedstockType.Feedstocks)
@@ -427,17 +427,17 @@ namespace BelneLia.Ethylene.Config
                 foreach(double dVal in fdStk.ComponentGroups.Values)
                     distComps.Add(dVal);
 
-                names.Add(fdStk.Name, distComps);
+                reducedFeedstocks.Add(fdStk.Name, distComps);
             }
             compositionNames = new FeedstockCorrelation.ReducedCompositionNamesCollection();
             foreach (string sVal in Enum.GetNames(typeof(ComponentType)))
                 compositionNames.Add(sVal);
-            FeedstockCorrelation.CorrelateDialog(ParentForm, names, compositionNames);
+            FeedstockCorrelation.CorrelateDialog(ParentForm, reducedFeedstocks, compositionNames);
         }
 
         private void bCorrelateAll_Click(object sender, EventArgs e)
         {
-            FeedstockCorrelation.ReducedFeedstocks names = new FeedstockCorrelation.ReducedFeedstocks();
+            FeedstockCorrelation.ReducedFeedstocks reducedFeedstocks = new FeedstockCorrelation.ReducedFeedstocks();
             FeedstockCorrelation.ReducedCompositionNamesCollection compositionNames;
             foreach (FeedstockType ft in ECSupport.FeedstockTypeList)
             {
@@ -447,14 +447,14 @@ namespace BelneLia.Ethylene.Config
                     foreach (double dVal in fdStk.ComponentGroups.Values)
                         distComps.Add(dVal);
 
-                    names.Add(fdStk.Name, distComps);
+                    reducedFeedstocks.Add(fdStk.Name, distComps);
                 }
             }
 
             compositionNames = new FeedstockCorrelation.ReducedCompositionNamesCollection();
             foreach (string sVal in Enum.GetNames(typeof(ComponentType)))
                 compositionNames.Add(sVal);
-            FeedstockCorrelation.CorrelateDialog(ParentForm, names, compositionNames);
+            FeedstockCorrelation.CorrelateDialog(ParentForm, reducedFeedstocks, compositionNames);
         }
 
         protected override void Dispose(bool disposing)
