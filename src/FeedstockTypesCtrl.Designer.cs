@@ -241,7 +241,7 @@ namespace BelneLia.Ethylene.Config
                 {
                     using (XmlReader reader = XmlReader.Create(fileName))
                     {
-                        ECSupport.ReadFeedstocks(reader, false, (FurnaceType)null);
+                        ECSupport.ReadFeedstocks(reader, false, null);
                     }
                     if (ECSupport.FeedstockTypeList.Count > 0)
                     {
