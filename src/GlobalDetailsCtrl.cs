@@ -110,9 +110,9 @@ namespace BelneLia.Ethylene.Config
 
                 // Lumping is downloaded through its own UI database object connected to the shared
                 // OrionDB.
-                OrionUIDatabase orionUIDatabase1 = new OrionUIDatabase();
-                orionUIDatabase1.Connect(DBSupport.OrionDB);
-                orionUIDatabase1.DownloadComponentLumping();
+                OrionUIDatabase uiDB = new OrionUIDatabase();
+                uiDB.Connect(DBSupport.OrionDB);
+                uiDB.DownloadComponentLumping();
             }
         }
 
