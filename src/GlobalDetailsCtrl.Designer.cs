@@ -347,7 +347,7 @@ namespace BelneLia.Ethylene.Config
             // clcComponentLumping
             // 
             resources.ApplyResources(this.clcComponentLumping, "clcComponentLumping");
-            ((System.Windows.Forms.Control)this.clcComponentLumping).Name = "clcComponentLumping";
+            this.clcComponentLumping.Name = "clcComponentLumping";
             // 
             // cFilename
             // 
