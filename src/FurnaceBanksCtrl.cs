@@ -246,7 +246,6 @@ namespace BelneLia.Ethylene.Config
             // A bank holds at most 50 furnaces; at 50 the add button is disabled.
             this.bAddFurnaceToBank.Enabled = FurnaceBanksCtrl.FirstFurnaceType != null
                 && CurrentFurnaceBank != null
-                && CurrentFurnaceBank != null
                 && CurrentFurnaceBank.Furnaces.Count < 50;
             this.bEditFurnace.Enabled = this.bsFurnaces.Current != null;
             this.bDeleteFurnace.Enabled = this.bEditFurnace.Enabled;
