@@ -603,8 +603,7 @@ namespace BelneLia.Ethylene.Config
 
         private void dgvFeedHeaders_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
-            int col = e.ColumnIndex;
-            switch (col)
+            switch (e.ColumnIndex)
             {
                 case 0:
                     // is it valid?
