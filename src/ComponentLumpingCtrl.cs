@@ -480,11 +480,11 @@ namespace BelneLia.Ethylene.Config
         private void lvLumping_DragDrop(object sender, DragEventArgs e)
         {
             Point pt = lvLumping.PointToClient(new Point(e.X, e.Y));
-            ListViewHitTestInfo item = lvLumping.HitTest(pt);
+            ListViewHitTestInfo hitInfo = lvLumping.HitTest(pt);
 
-            if (item!=null)
+            if (hitInfo!=null)
             {
-                ListViewGroup group = item.Item.Group;
+                ListViewGroup group = hitInfo.Item.Group;
                 ComponentEntry targetLump = null;
                 // Source lump of the dragged items. It is null when they come from the unlumped
                 // group, whose Tag is null.
@@ -553,19 +553,19 @@ namespace BelneLia.Ethylene.Config
                 return;
             }
 
-            ListViewHitTestInfo item = lvLumping.HitTest(pt);
+            ListViewHitTestInfo hitInfo = lvLumping.HitTest(pt);
 
             // A valid target is a real row in a group other than the source group and other than
             // the non-lumpable group; non-lumpable components have no valid target.
-            if (item.Item != null && 
-                item.Item.Group != null &&
+            if (hitInfo.Item != null && 
+                hitInfo.Item.Group != null &&
                 lvLumping.SelectedItems[0].Group != _unlumpables &&
-                item.Item.Group != lvLumping.SelectedItems[0].Group && 
-                item.Item.Group != _unlumpables)
+                hitInfo.Item.Group != lvLumping.SelectedItems[0].Group && 
+                hitInfo.Item.Group != _unlumpables)
             {
                 e.Effect = e.AllowedEffect;
 
-                ComponentEntry targetLump = item.Item.Group.Tag as ComponentEntry;
+                ComponentEntry targetLump = hitInfo.Item.Group.Tag as ComponentEntry;
                 // The INVC lump accepts only invalid components. One valid component in the
                 // selection refuses the whole drop.
                 if (targetLump != null && string.Compare(targetLump.Component, "INVC") == 0)
