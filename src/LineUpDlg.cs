@@ -249,8 +249,8 @@ namespace BelneLia.Ethylene.Config
 		private void BuildLineUpTable()
 		{
 			int col, row;
-			DataGridViewTextBoxColumn col1;
-			DataGridViewComboBoxCell col2;
+			DataGridViewTextBoxColumn feedColumn;
+			DataGridViewComboBoxCell headerCell;
 			DataGridViewTextBoxCell cell;
 			FeedHeader feedHeader = null;
 			string feedName;
@@ -279,7 +279,7 @@ namespace BelneLia.Ethylene.Config
 			// needed. Every furnace is assumed to list its feeds in the same order.
 			foreach(FeedStreamAllocation feedStreamAllocation in _lineUp.FurnaceLineUps[0].FeedStreamAllocations)
 			{
-				col1 = (DataGridViewTextBoxColumn)cFeedstreamTemplate.Clone();
+				feedColumn = (DataGridViewTextBoxColumn)cFeedstreamTemplate.Clone();
 				feedName = feedStreamAllocation.FeedStream.Name;
 				switch(feedStreamAllocation.FeedStream.StreamType)
 				{
@@ -297,35 +297,35 @@ namespace BelneLia.Ethylene.Config
 						break;
 				}
 
-				col1.HeaderText = String.Format(SysGlobalization.CultureInfo.CurrentUICulture, Resources.Feed, feedName);
-				dgvConfiguration.Columns.Add(col1);
+				feedColumn.HeaderText = String.Format(SysGlobalization.CultureInfo.CurrentUICulture, Resources.Feed, feedName);
+				dgvConfiguration.Columns.Add(feedColumn);
 
-				col2 = new DataGridViewComboBoxCell();
-				col2.DataSource = _lineUp.FurnaceBank.FeedHeaders;
-				col2.DisplayMember = "Name";
-				col2.ValueMember = "Name";
+				headerCell = new DataGridViewComboBoxCell();
+				headerCell.DataSource = _lineUp.FurnaceBank.FeedHeaders;
+				headerCell.DisplayMember = "Name";
+				headerCell.ValueMember = "Name";
 
 				FeedStreamHeader fsh = _lineUp.GetFeedStreamHeader(feedStreamAllocation.FeedStream.Name);
 				// This entry must be added before SetFeedStreamHeader below, which looks the
 				// column up by index.
-				_columnFeedStreamHeader.Add(col1.Index, fsh);
+				_columnFeedStreamHeader.Add(feedColumn.Index, fsh);
 
 				// Header choice falls back in this order: the line-up's own header, then the
 				// stream's default, then the bank's first header. A fallback is written back to
 				// the line-up so that what is shown matches the data.
 				if(null != fsh.FeedHeader)
-					col2.Value = fsh.FeedHeader.Name;
+					headerCell.Value = fsh.FeedHeader.Name;
 				else if(null != feedStreamAllocation.FeedStream.DefaultFeedHeader)
 				{
-					col2.Value = feedStreamAllocation.FeedStream.DefaultFeedHeader.Name;
-					SetFeedStreamHeader(col1.Index, feedStreamAllocation.FeedStream.DefaultFeedHeader.Name);
+					headerCell.Value = feedStreamAllocation.FeedStream.DefaultFeedHeader.Name;
+					SetFeedStreamHeader(feedColumn.Index, feedStreamAllocation.FeedStream.DefaultFeedHeader.Name);
 				}
 				else if(null != feedHeader)
 				{
-					col2.Value = feedHeader.Name;
-					SetFeedStreamHeader(col1.Index, feedHeader.Name);
+					headerCell.Value = feedHeader.Name;
+					SetFeedStreamHeader(feedColumn.Index, feedHeader.Name);
 				}
-				dgvConfiguration[col1.Index, 0] = col2;
+				dgvConfiguration[feedColumn.Index, 0] = headerCell;
 			}
 
 			row = 1;
