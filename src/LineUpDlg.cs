@@ -415,7 +415,7 @@ namespace BelneLia.Ethylene.Config
 				// Stripe columns and add a totals row
 				for(int i = 5; i < dgvConfiguration.ColumnCount; i += 2)
 				{
-					dgvConfiguration.Columns[i].DefaultCellStyle = (DataGridViewCellStyle)this._alternateStyle.Clone();
+					dgvConfiguration.Columns[i].DefaultCellStyle = this._alternateStyle.Clone();
 					dgvConfiguration.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 				}
 				if(null != this._totalsColumn)
@@ -447,7 +447,7 @@ namespace BelneLia.Ethylene.Config
 					dgvConfiguration.Columns[i].DefaultCellStyle = dgvConfiguration.Columns[i - 1].DefaultCellStyle;
 				}
 				// Add style here
-				dgvConfiguration.AlternatingRowsDefaultCellStyle = (DataGridViewCellStyle)this._alternateStyle.Clone();
+				dgvConfiguration.AlternatingRowsDefaultCellStyle = this._alternateStyle.Clone();
 
 				if(null != this._totalsRow)
 				{
