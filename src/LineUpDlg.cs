@@ -220,7 +220,7 @@ namespace BelneLia.Ethylene.Config
                 {
                     FeedStreamAllocation feedAlloc = _lineUp.FurnaceLineUps[currentCell.RowIndex - 1].FeedStreamAllocations[currentCell.ColumnIndex - 4];
                     // A split can only be locked while it is above zero.
-                    cbLockSplit.Enabled = (feedAlloc.Allocation > 0.0 ? true : false);
+                    cbLockSplit.Enabled = feedAlloc.Allocation > 0.0;
                     // Changing Checked raises cbLockSplit_CheckedChanged, which writes the value
                     // back to the current cell's IsLocked. That handler calls this method again,
                     // and the second call stops because Checked no longer changes.
