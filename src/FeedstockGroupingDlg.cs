@@ -167,8 +167,8 @@ namespace BelneLia.Ethylene.Config
                     name = (i + 1).ToString(CultureInfo.InvariantCulture);
                     size = canvas.MeasureString(name, nameFont);
                     namepos = new PointF(
-                        centre.X + (float)(overlayRadius * Math.Sin(angle)) - (float)size.Width / 2,
-                        centre.Y - (float)(overlayRadius * Math.Cos(angle)) - (float)size.Height / 2);
+                        centre.X + (float)(overlayRadius * Math.Sin(angle)) - size.Width / 2,
+                        centre.Y - (float)(overlayRadius * Math.Cos(angle)) - size.Height / 2);
                     canvas.DrawString(name, nameFont, Brushes.Black, namepos);
                 }
             }
