@@ -81,7 +81,7 @@ namespace BelneLia.Ethylene.Database
                 XElement feedstockType = XElement.Parse(type.Value);
                 using (XmlReader reader = feedstockType.CreateReader())
                 {
-                    ECSupport.ReadFeedstocks(reader, true, (FurnaceType)null);
+                    ECSupport.ReadFeedstocks(reader, true, null);
                 }
                 ECSupport.GetFeedstockTypeByName((string)feedstockType.Attribute("name")).DBSeq = type.Key;
             }
