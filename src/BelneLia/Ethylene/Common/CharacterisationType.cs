@@ -10,7 +10,7 @@ namespace BelneLia.Ethylene.Common
         /// </summary>
         Pina = 0,
         /// <summary>
-        /// The same as <see cref="Pina"/>; the given code spells it both ways.
+        /// The same as <see cref="Pina"/>, in the other spelling callers use.
         /// </summary>
         PINA = Pina,
         /// <summary>
