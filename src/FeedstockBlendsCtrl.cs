@@ -84,6 +84,7 @@ namespace BelneLia.Ethylene.Config
                 // the other button.
                 rbGlobalBlends.Checked = !rbIndividualBlends.Checked;
                 bAutoBlend.Enabled = rbIndividualBlends.Checked;
+                bDefineBlendSets.Enabled = bAutoBlend.Enabled;
                 cbIgnorePrimaryFeedstocks.Checked = _simulationCase != null ? _simulationCase.IgnorePrimaryFeedstocks : false;
                 BuildFeedstockTree();
                 BuildBlendTable();

@@ -512,6 +512,38 @@ namespace BelneLia.Ethylene.Config.Tests
                 Click(blends, "BlendModelClick");
             }
             Assert.Equal(BlendModel.GlobalBlends, sc.FeedstockBlends.BlendModel);
+            // Opened under Global blends, the case offers no blend sets, as after the switch.
+            using (FeedstockBlendsCtrl blends = new FeedstockBlendsCtrl())
+            {
+                blends.SetSimulationCase(sc);
+                Assert.False(Find<Button>(blends, "bDefineBlendSets").Enabled);
+            }
+        }
+
+        [Fact]
+        public void GlobalBlendRowsInPercentBlendEachOtherFeedstock()
+        {
+            SimulationCase sc = NewCase();
+            sc.IgnorePrimaryFeedstocks = true;
+            sc.FeedstockBlends.BlendModel = BlendModel.GlobalBlends;
+            string[] feeds = sc.FurnaceType.FeedstockTypes.SelectMany(t => t.Feedstocks).Select(f => f.Name).ToArray();
+            // 40% + 50% of the charge, the rest the base; a row of the whole charge leaves no base.
+            sc.FeedstockBlends.SetBlendValue(feeds[0], 0, 40, BlendSource.InputBlendValue);
+            sc.FeedstockBlends.SetBlendValue(feeds[1], 0, 50, BlendSource.InputBlendValue);
+            sc.FeedstockBlends.SetBlendValue(feeds[0], 1, 70, BlendSource.InputBlendValue);
+            sc.FeedstockBlends.SetBlendValue(feeds[1], 1, 30, BlendSource.InputBlendValue);
+            // A message box (a case with no feeds) is dismissed.
+            using (WhenShown(form => form.Close()))
+            using (RunSimulationDlg dlg = new RunSimulationDlg())
+            {
+                typeof(RunSimulationDlg).GetField("_simulationCase", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(dlg, sc);
+                Call(dlg, "RunSimulation");
+                Assert.True(sc.IsValidSimulation);
+                dlg.SimCaseXmlStrm.Position = 0;
+                sc.ReadSimulationSetFromStream(dlg.SimCaseXmlStrm);
+            }
+            Assert.Equal(new[] { 2, 3 }.Select(i => feeds[i] + " + Blend(" + feeds[0] + " 40%, " + feeds[1] + " 50%)"),
+                sc.SimulationResults.Select(r => r.GetAttributeValue("feedstockName")));
         }
 
         [Fact]

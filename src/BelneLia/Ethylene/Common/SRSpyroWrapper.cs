@@ -25,15 +25,15 @@ namespace BelneLia.Ethylene.Common
         }
 
         /// <summary>
-        /// A feedstock mixed from a base feedstock and feedstocks of a furnace type given as weight fractions
+        /// A feedstock mixed from a base feedstock and feedstocks of a furnace type given as weight percent
         /// of the mix; the base feedstock makes up the rest. Named "Base + Blend(A 10%, B 5%)".
         /// </summary>
         /// <param name="feedstock">base feedstock</param>
         /// <param name="feedstockNames">names of the blended-in feedstocks</param>
-        /// <param name="fractions">weight fraction of each named feedstock in the mix</param>
+        /// <param name="fractions">weight percent of each named feedstock in the mix</param>
         /// <param name="furnaceType">furnace type whose feedstocks are named</param>
         /// <returns>the blend (no feedstock type), or null when the base is one of the named feedstocks, a
-        /// fraction is negative, the fractions sum to zero or to one or more, or a feedstock with a non-zero
+        /// fraction is negative, the fractions sum to zero or to 100 or more, or a feedstock with a non-zero
         /// fraction is not found</returns>
         public static SRFeedstock CreateBlendedFeedstock(SRFeedstock feedstock, List<string> feedstockNames, List<double> fractions, FurnaceType furnaceType)
         {
@@ -69,7 +69,7 @@ namespace BelneLia.Ethylene.Common
                 weights.Add(fractions[i]);
                 sum += fractions[i];
             }
-            if (sum <= 0.0 || (baseFeedstock != null && sum >= 1.0))
+            if (sum <= 0.0 || (baseFeedstock != null && sum >= 100.0))
             {
                 return null;
             }
@@ -79,15 +79,15 @@ namespace BelneLia.Ethylene.Common
                 {
                     name.Append(", ");
                 }
-                double percent = 100.0 * (baseFeedstock == null ? weights[i] / sum : weights[i]);
+                double percent = baseFeedstock == null ? 100.0 * weights[i] / sum : weights[i];
                 name.Append(parts[i].Name).Append(' ').Append(percent.ToString("G4", CultureInfo.InvariantCulture)).Append('%');
             }
             name.Append(')');
             if (baseFeedstock != null)
             {
                 parts.Add(baseFeedstock);
-                weights.Add(1.0 - sum);
-                sum = 1.0;
+                weights.Add(100.0 - sum);
+                sum = 100.0;
                 name.Insert(0, baseFeedstock.Name + " + ");
             }
 
