@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using BelneLia.Ethylene.Common;
 
@@ -33,6 +35,10 @@ namespace BelneLia.Ethylene.Furnace
                         return null;
                     }
 
+                    // The type read takes the place of the listed type of its name (see FurnaceType.ReadFromXml).
+                    string name = reader.GetAttribute("name");
+                    FurnaceType replaced = ECSupport.FurnaceTypeList.FirstOrDefault(
+                        t => string.Equals(t.Name, name, StringComparison.CurrentCultureIgnoreCase));
                     FurnaceType furnaceType = FurnaceType.ReadFromXml(reader);
                     if (furnaceType == null || !(reader.LocalName == "simulationResults" || reader.ReadToFollowing("simulationResults")))
                     {
@@ -60,6 +66,25 @@ namespace BelneLia.Ethylene.Furnace
                         {
                             simulationCase = furnaceType.NewSimulationCase();
                             simulationCase.Name = caseName;
+                        }
+
+                        // The replaced type's regression sets that the file lacks stay, on the type read and
+                        // its simulation case of the same name, with their database ids and regressions.
+                        foreach (RegressionDataSet set in replaced == null ? Enumerable.Empty<RegressionDataSet>() : replaced.RegressionSets)
+                        {
+                            if (furnaceType.GetRegressionSetByName(set.Name) == null)
+                            {
+                                XmlDocument document = new XmlDocument();
+                                using (XmlWriter writer = document.CreateNavigator().AppendChild())
+                                {
+                                    set.WriteToXml(writer);
+                                }
+                                RegressionDataSet carried = new RegressionDataSet(furnaceType, null);
+                                carried.ReadFromXml(document.DocumentElement);
+                                carried.DBSeq = set.DBSeq;
+                                carried.Changed = set.Changed;
+                                furnaceType.RegressionSets.Add(carried);
+                            }
                         }
 
                         results.Position = 0;
