@@ -6,6 +6,7 @@ using System.Text;
 using System.Xml;
 using BelneLia.Ethylene.Common;
 using BelneLia.Ethylene.Database;
+using BelneLia.Ethylene.Furnace;
 using Npgsql;
 using Xunit;
 
@@ -332,6 +333,53 @@ namespace BelneLia.Ethylene.Config.Tests
             ui.UploadRegressionSets(furnaceType);
             Assert.Empty(furnaceType.RegressionSets);
             Assert.Null(db.GetRegressionSetIdFromName(furnaceType.DBSeq, "Base"));
+        }
+
+        [Fact]
+        public void ImportedSimulationKeepsTheRegressionSetsTheFileLacks()
+        {
+            FeedstockType feedstockType;
+            FurnaceType furnaceType = MakeTypes(out feedstockType);
+            SimulationCase simulationCase = furnaceType.SimulationCases[0];
+            simulationCase.ReadSimulationSetFromStream(new MemoryStream(Encoding.UTF8.GetBytes(
+                "<simulationResults furnaceType=\"" + furnaceType.Name + "\" simulationCase=\"" + simulationCase.Name +
+                "\"><feedstock feedstockName=\"" + feedstockType.Feedstocks[0].Name + "\" feedstockType=\"" + feedstockType.Name +
+                "\"><spyroRun result=\"OK\" resultTxt=\"Converged\"><inputs><operating FLOWR=\"3.5\"/></inputs>" +
+                "<outputs><yields C2H4=\"28.1\"/></outputs></spyroRun></feedstock></simulationResults>")));
+            // The results file as RunSimulationDlg exports it, before the type has its set "Later".
+            string file = Path.Combine(Path.GetTempPath(), "db-" + NewId() + ".SimulationResults.xml");
+            using (XmlWriter writer = XmlWriter.Create(file))
+            {
+                writer.WriteStartElement("simulatedFurnaceType");
+                writer.WriteAttributeString("validSimulation", "true");
+                furnaceType.WriteToXml(writer);
+                simulationCase.WriteSimulationResultsToXml(writer);
+                writer.WriteEndElement();
+            }
+            RegressionDataSet later = furnaceType.NewRegressionSet("Later");
+            later.SetWeights(feedstockType.Name, feedstockType.Feedstocks[0].Name, 1, 3);
+            OrionDatabase db = Connected();
+            OrionUIDatabase ui = UI(db);
+            ui.UploadFurnaceType(furnaceType);
+            string regression = Path.Combine(Path.GetTempPath(), "db-" + furnaceType.DBSeq + ".later.regression.xml");
+            File.WriteAllText(regression, "<regression furnaceType=\"" + furnaceType.Name + "\" regressionSet=\"Later\"><correlations/></regression>");
+            Assert.True(db.ImportRegression(new List<string> { regression }));
+
+            // Import Simulations… on Regression Inputs, with the upload: the type, then the simulation.
+            SimulationCase loaded = SimulatedFurnaceType.ReadSimulationSetFromFile(file);
+            ui.UploadFurnaceType(loaded.FurnaceType);
+            db.ImportSimulation(loaded);
+
+            RegressionDataSet kept = loaded.FurnaceType.GetRegressionSetByName("Later");
+            Assert.NotNull(kept);
+            Assert.Same(kept.FurnaceType, ECSupport.GetFurnaceTypeByName(furnaceType.Name));
+            Assert.Same(loaded, kept.SimulationCase);
+            Assert.Equal(RegressionSetStatus.Regressed, kept.Status);
+            Assert.Contains("Later", kept.CorrelationsXml);
+            Assert.Contains("FLOWR", Xml(kept.WriteRegressionInputsToXml));
+            Assert.Equal(later.DBSeq, db.GetRegressionSetIdFromName(furnaceType.DBSeq, "Later"));
+            Assert.True(db.RegressionSetHasRegressions(later.DBSeq));
+            Assert.Equal(RegressionSetStatus.SimulationsOutOfDate, db.GetRegressionSetStatus(later.DBSeq));
         }
 
         [Fact]
