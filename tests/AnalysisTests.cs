@@ -311,6 +311,27 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void SensitivitySweepsAFeedComponentThroughTheFeed()
+        {
+            // C2H4 = 10 + 2 FLOWR - CH4, fitted over CH4 0..4 wt%: CH4 swept in N1's composition moves C2H4.
+            MakeFurnaceType();
+            typeof(RegressionDataSet).GetProperty("CorrelationsXml").SetValue(_regression, RegressionXml
+                .Replace("<input name='FLOWR' min='1' max='3'/>", "<input name='FLOWR' min='1' max='3'/><input name='CH4' min='0' max='4'/>")
+                .Replace("<term expression='FLOWR' coefficient='2'/>", "<term expression='FLOWR' coefficient='2'/><term expression='CH4' coefficient='-1'/>"));
+            CorrelationSensitivityPlotForm form = Show(new CorrelationSensitivityPlotForm());
+            form.SetRegression(_regression);
+            form.SetFurnaceType(_furnaceType);
+            Find<CheckBox>(form, "cbNormalise").Checked = false;
+            Find<TreeView>(form, "simulations").Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Find<ListBox>(form, "Inputs").SelectedItem = "CH4";
+            Find<ListBox>(form, "Outputs").SelectedItem = "C2H4";
+            IList<PlotterLine.PlotPoint> curve = Find<AxPlotContainer>(form, "plotContainer").Graphs.Single().Lines[0].Points;
+            Assert.Equal(14.0, curve[0].Y, 9);
+            Assert.Equal(14.0 - curve.Last().X, curve.Last().Y, 9);
+            Assert.True(curve.Last().X > 3.0);
+        }
+
+        [Fact]
         public void SensitivityPicksACurveThatTurnsWhileStayingAboveItsStart()
         {
             // COTemp = 1000 + 30 FLOWR - 6 FLOWR²: over FLOWR 0.6..3.4 it rises to its top at 2.5 and

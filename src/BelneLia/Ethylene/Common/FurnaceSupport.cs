@@ -19,7 +19,7 @@ namespace BelneLia.Ethylene.Common
 
         private static List<string> CreateInputs()
         {
-            List<string> inputs = new List<string> { "FLOWR", "STEAM", "POUT", "TEMPI", "TotalFlow", "HCRatio", "ResTime", "Control" };
+            List<string> inputs = new List<string> { "FLOWR", "STEAM", "POUT", "TEMPI", "RadWTemp", "COTemp", "TotalFlow", "HCRatio", "ResTime", "Control" };
             foreach (ComponentEntry entry in ComponentList.SpyroList.Components)
                 inputs.Add(entry.Component);
             return inputs;
@@ -33,9 +33,9 @@ namespace BelneLia.Ethylene.Common
         }
 
         /// <summary>
-        /// The correlation inputs: the operating conditions, the derived inputs (TotalFlow,
-        /// HCRatio, ResTime), the control function value, then the feed composition (wt% of each
-        /// simulator component).
+        /// The correlation inputs: the simulator's inputs (<see cref="ECSupport.SpyroInputs"/>: the operating
+        /// conditions, the derived inputs TotalFlow, HCRatio and ResTime, the control function value), then
+        /// the feed composition (wt% of each simulator component) from index 10.
         /// </summary>
         public static List<string> StandardFurnaceInputs
         {
