@@ -850,9 +850,9 @@ namespace BelneLia.Ethylene.Config
         {
           if (param.Key.ToLowerInvariant() == vary.ToLowerInvariant())
             varyParam = param;
-          else if (param.Key.ToLowerInvariant() == "cotemp")
+          if (param.Key.ToLowerInvariant() == "cotemp")
             coTempParam = param;
-          else
+          else if (param != varyParam)
           {
             // Every other correlation input is pinned to the value the correlation used in the
             // last Solve. If that value is NaN, the parameter's own range centre is used. FLOWR is

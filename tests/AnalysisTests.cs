@@ -332,6 +332,28 @@ namespace BelneLia.Ethylene.Config.Tests
         }
 
         [Fact]
+        public void SensitivityShowsSimulatedPointsOverACoilOutletTemperatureSweep()
+        {
+            // COTemp is an input; its own correlation is that input.
+            MakeFurnaceType();
+            typeof(RegressionDataSet).GetProperty("CorrelationsXml").SetValue(_regression, "<regression><correlations><input name='COTemp' min='1050' max='1200'/>"
+                + "<correlation output='C2H4' runs='6'><term expression='1' coefficient='-100'/><term expression='COTemp' coefficient='0.1'/></correlation>"
+                + "<correlation output='COTemp' runs='6'><term expression='COTemp' coefficient='1'/></correlation></correlations></regression>");
+            CorrelationSensitivityPlotForm form = Show(new CorrelationSensitivityPlotForm());
+            form.SetRegression(_regression);
+            form.SetFurnaceType(_furnaceType);
+            Find<CheckBox>(form, "cbNormalise").Checked = false;
+            Find<TreeView>(form, "simulations").Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Find<ListBox>(form, "Inputs").SelectedItem = "COTemp";
+            Find<ListBox>(form, "Outputs").SelectedItem = "C2H4";
+            Find<Button>(form, "bShowSpyro").PerformClick();
+            PlotterLine simulated = Find<AxPlotContainer>(form, "plotContainer").Graphs.Single().Lines.Last();
+            Assert.Equal(11, simulated.Points.Count);
+            Assert.Equal(1200.0, simulated.Points.Last().X, 6);
+            Assert.True(simulated.Points.Last().Y > simulated.Points[0].Y);
+        }
+
+        [Fact]
         public void SensitivityPicksACurveThatTurnsWhileStayingAboveItsStart()
         {
             // COTemp = 1000 + 30 FLOWR - 6 FLOWR²: over FLOWR 0.6..3.4 it rises to its top at 2.5 and
