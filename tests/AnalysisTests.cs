@@ -84,6 +84,24 @@ namespace BelneLia.Ethylene.Config.Tests
             typeof(RegressionDataSet).GetProperty("CorrelationsXml").SetValue(_regression, RegressionXml);
         }
 
+        /// <summary>
+        /// The sensitivity plot of set Base holding the given regression, sweeping the input over N1 for C2H4,
+        /// not normalised.
+        /// </summary>
+        private CorrelationSensitivityPlotForm SweepForC2H4(string regressionXml, string input)
+        {
+            MakeFurnaceType();
+            typeof(RegressionDataSet).GetProperty("CorrelationsXml").SetValue(_regression, regressionXml);
+            CorrelationSensitivityPlotForm form = Show(new CorrelationSensitivityPlotForm());
+            form.SetRegression(_regression);
+            form.SetFurnaceType(_furnaceType);
+            Find<CheckBox>(form, "cbNormalise").Checked = false;
+            Find<TreeView>(form, "simulations").Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Find<ListBox>(form, "Inputs").SelectedItem = input;
+            Find<ListBox>(form, "Outputs").SelectedItem = "C2H4";
+            return form;
+        }
+
         private T Show<T>(T form) where T : Form
         {
             _forms.Add(form);
@@ -314,17 +332,9 @@ namespace BelneLia.Ethylene.Config.Tests
         public void SensitivitySweepsAFeedComponentThroughTheFeed()
         {
             // C2H4 = 10 + 2 FLOWR - CH4, fitted over CH4 0..4 wt%: CH4 swept in N1's composition moves C2H4.
-            MakeFurnaceType();
-            typeof(RegressionDataSet).GetProperty("CorrelationsXml").SetValue(_regression, RegressionXml
+            CorrelationSensitivityPlotForm form = SweepForC2H4(RegressionXml
                 .Replace("<input name='FLOWR' min='1' max='3'/>", "<input name='FLOWR' min='1' max='3'/><input name='CH4' min='0' max='4'/>")
-                .Replace("<term expression='FLOWR' coefficient='2'/>", "<term expression='FLOWR' coefficient='2'/><term expression='CH4' coefficient='-1'/>"));
-            CorrelationSensitivityPlotForm form = Show(new CorrelationSensitivityPlotForm());
-            form.SetRegression(_regression);
-            form.SetFurnaceType(_furnaceType);
-            Find<CheckBox>(form, "cbNormalise").Checked = false;
-            Find<TreeView>(form, "simulations").Nodes[0].Nodes[0].Nodes[0].Checked = true;
-            Find<ListBox>(form, "Inputs").SelectedItem = "CH4";
-            Find<ListBox>(form, "Outputs").SelectedItem = "C2H4";
+                .Replace("<term expression='FLOWR' coefficient='2'/>", "<term expression='FLOWR' coefficient='2'/><term expression='CH4' coefficient='-1'/>"), "CH4");
             IList<PlotterLine.PlotPoint> curve = Find<AxPlotContainer>(form, "plotContainer").Graphs.Single().Lines[0].Points;
             Assert.Equal(14.0, curve[0].Y, 9);
             Assert.Equal(14.0 - curve.Last().X, curve.Last().Y, 9);
@@ -335,17 +345,9 @@ namespace BelneLia.Ethylene.Config.Tests
         public void SensitivityShowsSimulatedPointsOverACoilOutletTemperatureSweep()
         {
             // COTemp is an input; its own correlation is that input.
-            MakeFurnaceType();
-            typeof(RegressionDataSet).GetProperty("CorrelationsXml").SetValue(_regression, "<regression><correlations><input name='COTemp' min='1050' max='1200'/>"
+            CorrelationSensitivityPlotForm form = SweepForC2H4("<regression><correlations><input name='COTemp' min='1050' max='1200'/>"
                 + "<correlation output='C2H4' runs='6'><term expression='1' coefficient='-100'/><term expression='COTemp' coefficient='0.1'/></correlation>"
-                + "<correlation output='COTemp' runs='6'><term expression='COTemp' coefficient='1'/></correlation></correlations></regression>");
-            CorrelationSensitivityPlotForm form = Show(new CorrelationSensitivityPlotForm());
-            form.SetRegression(_regression);
-            form.SetFurnaceType(_furnaceType);
-            Find<CheckBox>(form, "cbNormalise").Checked = false;
-            Find<TreeView>(form, "simulations").Nodes[0].Nodes[0].Nodes[0].Checked = true;
-            Find<ListBox>(form, "Inputs").SelectedItem = "COTemp";
-            Find<ListBox>(form, "Outputs").SelectedItem = "C2H4";
+                + "<correlation output='COTemp' runs='6'><term expression='COTemp' coefficient='1'/></correlation></correlations></regression>", "COTemp");
             Find<Button>(form, "bShowSpyro").PerformClick();
             PlotterLine simulated = Find<AxPlotContainer>(form, "plotContainer").Graphs.Single().Lines.Last();
             Assert.Equal(11, simulated.Points.Count);
